@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum AttackType
+{
+	/// <summary>
+	/// Melee or ranged attack.
+	/// </summary>
+	Melee, Ranged
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Boost used delegate.
+/// </summary>
+public delegate void BoostUsedDelegate ();

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum BossDefeatState
+{
+	/// <summary>
+	/// Steps of a boss defeat, run in order.
+	/// </summary>
+	WaitForDefeat,
+	Defeat,
+	Done
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Death delegate.
+/// </summary>
+public delegate void DeathDelegate ();

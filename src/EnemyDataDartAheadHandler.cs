@@ -1,0 +1,14 @@
+using UnityEngine;
+
+using ThriftDataModel;
+
+public class EnemyDataDartAheadHandler : EnemyDataHandler
+{
+	public TimedEnabledTransition	transition;
+	
+	override public void LoadEnemyData(Enemy def)
+	{
+		// The wait covers the warning and the attack together. For example, 1.5 + 2 gives 3.5.
+		transition.waitTime = (float)def.LengthOfAttack + (float)def.WarningDuration;
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Enemy kill delegate.
+/// </summary>
+public delegate void EnemyKillDelegate (Enemy target,AttackInfo damage);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base type for components that apply tuning values.
+/// </summary>
+public abstract class EnemyTuningBase : MonoBehaviour
+{
+}

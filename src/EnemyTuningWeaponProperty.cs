@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Writes a tuning value to a weapon property, but only if the enemy has the chosen form.
+/// </summary>
+public class EnemyTuningWeaponProperty : EnemyTuningBase
+{
+    public string tuningKey;
+    public CharacterForm form;
+    public EnemyWeaponSelect weaponSelect;
+    public string property;
+
+    public void Awake()
+    {
+        EnemyTuningData enemyTuningData = Utilities.GetComponentInParents<EnemyTuningData>(transform);
+        if (enemyTuningData != null)
+        {
+            Enemy enemy = Utilities.GetComponentInParents<Enemy>(transform);
+            if (enemy != null)
+            {
+                // The form only gates this step. The weapon still comes from the current form, not
+                // from the matched entry.
+                foreach (var info in enemy.characterForms)
+                {
+                    if (info.form == form)
+                    {
+                        EnemyWeaponRanged weapon = null;
+                        switch (weaponSelect)
+                        {
+                            case EnemyWeaponSelect.CMS:
+                                weapon = enemy.curFormInfo.CMSWeapon();
+                                break;
+                            case EnemyWeaponSelect.Secondary:
+                                weapon = enemy.curFormInfo.secondaryWeapon;
+                                break;
+                        }
+                        string      value = enemyTuningData.GetTuningValueForKey(tuningKey);
+                        if (value == null)
+                        {
+                            return;
+                        }
+                        float       floatValue = (float)System.Convert.ToDouble(value);
+                        PropertyQuery.SetPropValue(weapon, property, floatValue);
+                        // Stops after the first matching form, so a value is applied at most once.
+                        break;
+                    }
+                }
+            }
+        }
+    }
+}

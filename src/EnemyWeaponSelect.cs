@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum EnemyWeaponSelect
+{
+	/// <summary>
+	/// Which weapon an enemy picks.
+	/// </summary>
+	CMS,
+	Secondary
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the state number being entered.
+/// </summary>
+public delegate void EnterStateDelegate(int state);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the state number being left.
+/// </summary>
+public delegate void ExitStateDelegate(int state);

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class InitializationManager : Singleton<InitializationManager>
+{
+	public void Awake()
+	{
+		// Creates the StartupManager singleton in Awake, ahead of any Start method in the loaded
+		// scene.
+		Singleton<StartupManager>.Instantiate();
+	}
+}

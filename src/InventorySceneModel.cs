@@ -1,0 +1,12 @@
+using UnityEngine;
+
+using ThriftProtocol.Inventory;
+using ThriftDataModel;
+using ThriftProtocol;
+
+/// <summary>
+/// Scene model for the inventory screen, carrying no extra data.
+/// </summary>
+public class InventorySceneModel : SceneModel
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Kill particles dt
+/// </summary>
+public delegate void KillParticlesDelegate ();

@@ -1,0 +1,9 @@
+using UnityEngine;
+using ThriftDataModel;
+
+/// <summary>
+/// Scene model for the minigame, carrying no extra data.
+/// </summary>
+public class MinigameSceneModel : SceneModel
+{
+}

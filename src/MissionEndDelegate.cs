@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when the mission ends.
+/// </summary>
+public delegate void MissionEndDelegate();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when mission time runs out.
+/// </summary>
+public delegate void MissionTimeoutDelegate();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when an objective is completed.
+/// </summary>
+public delegate void ObjectiveCompleteDelegate();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Player attack dt
+/// </summary>
+public delegate void PlayerAttackDelegate (AttackType attackType);

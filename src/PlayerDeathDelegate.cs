@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the attack that killed the player.
+/// </summary>
+public delegate void PlayerDeathDelegate (AttackInfo damage);

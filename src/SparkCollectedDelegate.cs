@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Spark collected delegate.
+/// </summary>
+public delegate void SparkCollectedDelegate (Collectible spark);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpriteImageDef  {
+	public UIAtlas atlas;
+	public string imageName;
+}
