@@ -16,7 +16,7 @@ public class ArcMissile : Projectile
     private Vector3 scatterTargetPosition;
     private Vector3 laneTargetPosition;
 
-    public override void Fire(Transform weaponHookTransform, Actor targetActor, bool maskX)
+    public override void Fire(Transform weaponHookTransform, Actor targetActor = null, bool maskX = false)
     {
         this.transform.position = weaponHookTransform.position;
         // Aims at the scatter point, so SetTargetLane must run before Fire or the stale or zero

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Collections;
 using Mobage;
 using ThriftDataModel;

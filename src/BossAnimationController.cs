@@ -172,7 +172,7 @@ public class BossAnimationController : EnemyAnimationController {
 		}
 	}
 
-	public override void TriggerFireRangedWeapon(EnemyWeaponSlot slot, EnemyAudio.RangedWeaponClip.AudioType audioType = EnemyAudio.RangedWeaponClip.AudioType.Normal) {
+	public override void TriggerFireRangedWeapon(EnemyWeaponSlot slot, EnemyAudio.RangedWeaponClip.AudioType audioType = EnemyAudio.RangedWeaponClip.AudioType.None) {
 		base.TriggerFireRangedWeapon(slot, audioType);
 		if(slot == EnemyWeaponSlot.Secondary) {
 			botAnimator.SetTrigger("secondaryGunFIRE");

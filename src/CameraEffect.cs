@@ -149,3 +149,11 @@ public class FOVSlide : MonoBehaviour
         camera.fov = oldFOV;
     }
 }
+
+public enum CameraEffect
+{
+	/// <summary>
+	/// Camera effect kinds; each one is run through CameraEffectInterface.
+	/// </summary>
+	Shake
+}

@@ -3,6 +3,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using ThriftDataModel;
+using Character = ThriftProtocol.Character;
 
 /// <summary>
 /// Shows the current character's stats and handles evolution and paid level-ups. preXp holds the XP

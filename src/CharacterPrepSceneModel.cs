@@ -1,4 +1,3 @@
-using ThriftUserInventory;
 
 public class CharacterPrepSceneModel : SceneModel
 {

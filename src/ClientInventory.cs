@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using PlayerCharacterNamespace;
 using ThriftProtocol.Equipment;
 
 /// <summary>

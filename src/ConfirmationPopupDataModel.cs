@@ -45,7 +45,7 @@ public class ConfirmationPopupDataModel : PopupController.Model
     /// from the item's CostItemId.
     /// </summary>
     public ConfirmationPopupDataModel(StoreItem storeItem, string currencyName, int balance, Action confirmAction, 
-        Action secondAction, Action cancellAction = null)
+        Action secondAction = null, Action cancellAction = null)
     {
         Init(currencyName, storeItem.CostItemId, balance, StoreHelper.GetItemPrice(storeItem.Id), confirmAction, secondAction, cancellAction);
         StoreItem = storeItem;

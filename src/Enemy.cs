@@ -204,7 +204,7 @@ public class Enemy : Actor, ICacheable
 
         // maxHP has to be set before currentHP, because currentHP copies it.
         this.maxHP = enemyDef.Hp;
-        SetSpeeds(enemyDef.LateralSpeed);
+        SetSpeeds((float)enemyDef.LateralSpeed);
         isLive = true;
         currentHP = maxHP;
         this.mover.moverEnabled = true;
@@ -317,7 +317,7 @@ public class Enemy : Actor, ICacheable
         }
     }
 
-    public void TriggerFireRangedWeapon(EnemyWeaponRanged weapon = null, EnemyAudio.RangedWeaponClip.AudioType audioType= EnemyAudio.RangedWeaponClip.AudioType.Default)
+    public void TriggerFireRangedWeapon(EnemyWeaponRanged weapon = null, EnemyAudio.RangedWeaponClip.AudioType audioType= EnemyAudio.RangedWeaponClip.AudioType.None)
     {
         if (weapon == null || weapon == curFormInfo.CMSWeapon()) {
             animController.TriggerFireRangedWeapon(EnemyWeaponSlot.Primary, audioType);
@@ -327,7 +327,7 @@ public class Enemy : Actor, ICacheable
         }
     }
 
-    public void TriggerStopFiringRangedWeapon(EnemyWeaponRanged weapon = null, EnemyAudio.RangedWeaponClip.AudioType audioType= EnemyAudio.RangedWeaponClip.AudioType.Default)
+    public void TriggerStopFiringRangedWeapon(EnemyWeaponRanged weapon = null, EnemyAudio.RangedWeaponClip.AudioType audioType= EnemyAudio.RangedWeaponClip.AudioType.None)
     {
 
         if (weapon == null || weapon == curFormInfo.CMSWeapon()) {

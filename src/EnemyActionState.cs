@@ -15,4 +15,5 @@ public enum EnemyActionState
 	AttackShoot 	= 0x00000100,
 	AttackSwipe		= 0x00000200,
 	All 			= 0x0000FFFF,
+	NotSet			= -1,
 }

@@ -44,7 +44,7 @@ public class EnemyDataAltTimeoutTransition : FSM.TimedTransition, IEnemyDataHand
 	/// Copies the flyer duration into the first TimedTransition found under the next state, so that
 	/// state's timeout comes from enemy data.
 	/// </summary>
-	public void LoadEnemyData(Enemy def)
+	public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		ready = true;
 		

@@ -10,7 +10,7 @@ public class EnemyDataAttackPatternTransition : EnemyDataTransition
 	EnemyAttackPattern value;
 	public EnemyAttackPattern matchValue;
 	
-	override public void LoadEnemyData(Enemy def)
+	override public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		// Enum.Parse is case sensitive and throws on a null or unknown name, so MoveType must
 		// exactly match an EnemyAttackPattern member.

@@ -10,7 +10,7 @@ public class EnemyDataEntranceTransition : EnemyDataTransition
 	EnemyEntrance value;
 	public EnemyEntrance matchValue;
 	
-	override public void LoadEnemyData(Enemy def)
+	override public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		// Throws on a null or unknown name. AppearType must exactly match an EnemyEntrance member.
 		value = (EnemyEntrance)System.Enum.Parse(typeof(EnemyEntrance), def.AppearType);

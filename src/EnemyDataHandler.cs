@@ -15,5 +15,5 @@ public abstract class EnemyDataHandler : MonoBehaviour, IEnemyDataHandler
 	/// based on an enemy definition.
 	/// </summary>
 	/// <param name="def"></param>
-	public abstract void LoadEnemyData(Enemy def);
+	public abstract void LoadEnemyData(ThriftDataModel.Enemy def);
 }

@@ -13,7 +13,7 @@ public class EnemyDataInitialModeTransition : EnemyDataTransition
 	EnemyStartingForm value;
 	public EnemyStartingForm matchValue;
 
-	override public void LoadEnemyData(Enemy def)
+	override public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		// Throws on a null or unknown name. InitialMode must exactly match an EnemyStartingForm
 		// member.

@@ -40,7 +40,7 @@ public class EnemyDataLTVTimeoutTransition : FSM.TimedTransition, IEnemyDataHand
 	/// Setting ready here lets this transition's own timer run. The next state's first
 	/// TimedTransition takes Ltv as its wait time.
 	/// </summary>
-	public void LoadEnemyData(Enemy def)
+	public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		ready = true;
 		

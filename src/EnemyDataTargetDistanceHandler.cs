@@ -11,7 +11,7 @@ public class EnemyDataTargetDistanceHandler : EnemyDataHandler
 	FSM.StartMoveSequenceState state;
 	public int nodeIndex;
 
-	override public void LoadEnemyData(Enemy def)
+	override public void LoadEnemyData(ThriftDataModel.Enemy def)
 	{
 		if (state == null)
 		{

@@ -7,5 +7,5 @@ using ThriftDataModel;
 /// </summary>
 public abstract class EnemyDataTransition : FSM.Transition, IEnemyDataHandler
 {
-	public abstract void LoadEnemyData(Enemy def);
+	public abstract void LoadEnemyData(ThriftDataModel.Enemy def);
 }

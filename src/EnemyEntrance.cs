@@ -15,4 +15,6 @@ public enum EnemyEntrance
 	OverpassJump,
 	Left, 
 	Right,
+	SideLeft,
+	SideRight,
 }

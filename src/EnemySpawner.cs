@@ -195,13 +195,13 @@ public class EnemySpawner : MonoBehaviour
 
     private void InitializeFromDataModel()
     {
-        Singleton<MissionManager>.Instance.GetEnemyWaves((System.Collections.Generic.List<EnemyWave> wave) =>
+        Singleton<MissionManager>.Instance.GetEnemyWaves((System.Collections.Generic.List<ThriftProtocol.Mission.EnemyWave> wave) =>
         {
             StartCoroutine(GetEnemyWavesCoroutine(wave));
         });
     }
 
-    IEnumerator GetEnemyWavesCoroutine(System.Collections.Generic.List<EnemyWave> waves)
+    IEnumerator GetEnemyWavesCoroutine(System.Collections.Generic.List<ThriftProtocol.Mission.EnemyWave> waves)
     {
         // Set mission to use group power if survival mission
         if (Singleton<MissionManager>.Instance.missionDef.IsSurvival)
@@ -218,7 +218,7 @@ public class EnemySpawner : MonoBehaviour
 
         sequentialSpawnGroups.Clear();
 
-        foreach (EnemyWave wave in waves)
+        foreach (ThriftProtocol.Mission.EnemyWave wave in waves)
         {
             // Waves load one after another, so the groups keep the same order as in the data.
             yield return StartCoroutine(AddSpawnGroupToSequence(wave, sequentialSpawnGroups));
@@ -245,7 +245,7 @@ public class EnemySpawner : MonoBehaviour
         initialized = true;
     }
 
-    private IEnumerator AddSpawnGroupToSequence(EnemyWave wave, List<SpawnGroup> sequence)
+    private IEnumerator AddSpawnGroupToSequence(ThriftProtocol.Mission.EnemyWave wave, List<SpawnGroup> sequence)
     {
         SpawnGroup group = new SpawnGroup((float)wave.SpawnTime, wave.GroupPower);
         sequence.Add(group);

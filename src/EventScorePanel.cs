@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using ThriftProtocol;
 using ThriftDataModel;
+using Armor = ThriftDataModel.Armor;
  
 public class EventScorePanel : MonoBehaviour
 {

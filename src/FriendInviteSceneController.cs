@@ -4,6 +4,7 @@ using UnityEngine;
 using SimpleJson;
 using ThriftDataModel;
 using ThriftProtocol;
+using Armor = ThriftDataModel.Armor;
 
 /// <summary>
 /// Lists friend-invite campaign rewards in ascending order of required invites.

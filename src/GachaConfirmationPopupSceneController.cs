@@ -186,7 +186,7 @@ public class GachaConfirmationPopupSceneController : ConfirmationPopupSceneContr
             return;
         }
 		
-		if(result != MobagePurchaseManager.Result.OK)
+		if(result != MobagePurchaseManager.Result.Success)
 		{
 			Debug.LogWarning("BankPageController: Fail to get mobage asc item");
 			return;

@@ -2,6 +2,7 @@ using ThriftDataModel;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Linq;
 using ThriftProtocol;
 
 /// <summary>

@@ -67,7 +67,7 @@ public class GunController : MonoBehaviour {
 		projectile.Fire(weaponHook.transform, targetObject, false);
 	}
 
-	public virtual void FireAtActor(Actor targetActor, bool maskX) {
+	public virtual void FireAtActor(Actor targetActor, bool maskX = false) {
 		Projectile projectile = GetNewProjectile(combatBehavior);
 		projectile.damage.IsCrit = false;
 		projectile.Fire(weaponHook.transform, targetActor, maskX);

@@ -1,4 +1,3 @@
-using SteeringData;
 using UnityEngine;
 using System;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ThriftProtocol.Inventory;
 using ThriftDataModel;
 using ThriftProtocol;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using ThriftDataModel;
-using PopupController;
+using static PopupController;
 
 public class MissionEventPopupHelper
 {

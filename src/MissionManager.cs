@@ -19,7 +19,7 @@ public class MissionManager : Singleton<MissionManager>
 
 	private bool enemyWavesLoading = false;
 	private bool enemyWavesLoaded = false;
-	private List<EnemyWave> enemyWaves;
+	private List<ThriftProtocol.Mission.EnemyWave> enemyWaves;
 
 	[HideInInspector]
 	public bool errorOnLoad;
@@ -164,7 +164,7 @@ public class MissionManager : Singleton<MissionManager>
 		Timer.Started = true;
 	}
 
-	public void GetEnemyWaves(System.Action<List<EnemyWave>> cb)
+	public void GetEnemyWaves(System.Action<List<ThriftProtocol.Mission.EnemyWave>> cb)
 	{
 		Debug.Log("MissionManager.GetEnemyWaves() called");
 		if (enemyWavesLoaded)
@@ -182,11 +182,11 @@ public class MissionManager : Singleton<MissionManager>
 		{
 			Log.Error("MissionManager.GetEnemyWaves() - ERROR - not loaded and not loading");
 			// Callers get an empty list rather than null when nothing was requested.
-			cb(new List<EnemyWave>());
+			cb(new List<ThriftProtocol.Mission.EnemyWave>());
 		}
 	}
 
-	IEnumerator WaitForEnemyWavesToLoad(System.Action<List<EnemyWave>> cb)
+	IEnumerator WaitForEnemyWavesToLoad(System.Action<List<ThriftProtocol.Mission.EnemyWave>> cb)
 	{
 		// Exits on success, error or loading being cleared; on error the callback gets whatever
 		// enemyWaves held before.
@@ -351,7 +351,7 @@ public class MissionManager : Singleton<MissionManager>
 		{
 			for (int i = 0; i < enemyWaves.Count; ++i)
 			{
-				EnemyWave wave = enemyWaves[i] as EnemyWave;
+				ThriftProtocol.Mission.EnemyWave wave = enemyWaves[i] as ThriftProtocol.Mission.EnemyWave;
 				time += (float)wave.SpawnTime;
 			}
 		}

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 using ThriftDataModel;
-using PopupController;
+using static PopupController;
 
 public class NewsPopupHelper
 {

@@ -53,7 +53,7 @@ public class ObjectiveUI : MonoBehaviour
 		bool isActive = false;
 		
 		if (UserProfileManager.Instance.UserProfile.MissionProgress.ContainsKey(missionId)) {
-            MissionState curState = UserProfileManager.Instance.UserProfile.MissionProgress[missionId];
+            ThriftProtocol.MissionState curState = UserProfileManager.Instance.UserProfile.MissionProgress[missionId];
             // Stars count finished objectives in order: with 2 stars, indexes 0 and 1 are
             // completed and index 2 is active.
             if (curState.Stars > objectiveIndex) {

@@ -10,7 +10,7 @@ using ThriftProtocol;
 /// </summary>
 public class OpeningCinematicSceneController : GameSceneController<OpeningCinematicSceneModel>
 {
-	public StateMachine stateMachine;
+	public FSM.StateMachine stateMachine;
 	public State startingState;
 	public GameObject StatusContainer;
 	public GameObject CinematicPanel;

@@ -66,7 +66,7 @@ public class OverlayMenuController : MonoBehaviour {
 	public void show() {
 		
 		// inbox
-		List<GiftEntry> inboxEntries = UserProfileManager.Instance.UserProfile.GiftInbox;
+		var inboxEntries = UserProfileManager.Instance.UserProfile.GiftInbox;
 		int inboxCount = inboxEntries.Count;
 		// The badge shows only when the inbox has entries.
 		InboxNotification.text = string.Format("{0}", inboxCount);

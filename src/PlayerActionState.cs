@@ -31,5 +31,11 @@ public enum PlayerActionState
 	/// <summary>
 	/// All sets every bit except the sign bit, so it stays a positive int.
 	/// </summary>
-	All 			= 0x7FFFFFFF
+	All 			= 0x7FFFFFFF,
+	NotSet			= -1,
+	DashEnter		= Dash,
+	DashExit		= Dash,
+	RobotAttackDash	= AttackDash,
+	DamageInvincible = 0x00400000,
+	LavaInvincible	= 0x00800000
 }

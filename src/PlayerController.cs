@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using ThriftProtocol;
 using ThriftDataModel;
+using Character = ThriftProtocol.Character;
+using Armor = ThriftProtocol.Armor;
 
 [RequireComponent(typeof(PlayerStateMachine))]
 [RequireComponent(typeof(PlayerCollectiblesHandler))]

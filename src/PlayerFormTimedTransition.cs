@@ -18,7 +18,7 @@ public class PlayerFormTimedTransition : TimedEnabledTransition
             stateMachine = PlayerController.instance.GetComponent<PlayerStateMachine>();
         }
         // Any state other than CarForm counts as Infantry.
-        CharacterForm			form = (stateMachine.InState(PlayerActionState.CarForm)) ? CharacterForm.Car : CharacterForm.Infantry;
+        CharacterForm			form = (stateMachine.InState(PlayerActionState.CarForm)) ? CharacterForm.Alt : CharacterForm.Robot;
         if (form != triggerForm)
         {
             ResetTimer();

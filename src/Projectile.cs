@@ -105,7 +105,7 @@ public class Projectile : MonoBehaviour, ICacheable {
 		ProjectileGenerator.Instance.ReleaseProjectile(this);
 	}
 
-	public virtual void Fire(Transform weaponHookTransform, Actor targetActor, bool maskX) {
+	public virtual void Fire(Transform weaponHookTransform, Actor targetActor = null, bool maskX = false) {
 		Vector3 origPosition = weaponHookTransform.position;
 		Quaternion origRotation = weaponHookTransform.rotation;
 

@@ -10,6 +10,7 @@ using JsonFx.Json;
 using ThriftProtocol;
 using ThriftProtocol.Equipment;
 using ThriftDataModel;
+using Character = ThriftDataModel.Character;
 
 /// <summary>
 /// Ranged-weapon variant of the gear detail screen; it keeps a working array that the filter, sort
@@ -157,7 +158,7 @@ public class RangedGearDetailSceneModel : GearDetailSceneModel
     /// </summary>
     public override void UpdateSceneUIWithDefaultData(GearDetailStatsContainer gearStats, ButtonController equipButton, CharacterTurntableController turntable, GameObject characterSpecificHolder)
     {
-        string characterId = UserProfileManager.Instance.UserProfile.CurrentCharacter.DefinitionId;
+        int characterId = UserProfileManager.Instance.UserProfile.CurrentCharacter.DefinitionId;
         RangedWeapon currSelectedGear = PlayerInventory.GetRangedWeaponForId(SharedConstants.DefaultGearId, characterId);
         WeaponRanged dataOnSelected = DataModelManager.Instance.DataModel.WeaponsRanged[currSelectedGear.DefinitionId];
 

@@ -132,7 +132,7 @@ public class SettingsSceneController : SceneControllerBase
         // The loading popup id is kept so this exact popup is hidden when the server call returns,
         // on success or on error.
         int id = LoadingPopupManager.Show();
-        RemoteNotification.setRemoteNotificationsEnabled(notificationEnabled, (SimpleAPIStatus status, Error error) => {
+        RemoteNotification.setRemoteNotificationsEnabled(notificationEnabled, (SimpleAPIStatus status, Mobage.Error error) => {
             if (status == SimpleAPIStatus.SimpleAPIStatusError)
                 {
                     StandardPopupDataModel model = StandardPopupDataModel.Ok("Error", error.localizedDescription, StandardPopupDataModel.StandarPopupType.Normal);
@@ -154,7 +154,7 @@ public class SettingsSceneController : SceneControllerBase
     {
         // Marked logged out before the request and set back to true on failure.
         Singleton<MobagePurchaseManager>.Instance.MobageLoggedIn = false;
-        SocialService.executeLogout((SimpleAPIStatus status, Error error) =>
+        SocialService.executeLogout((SimpleAPIStatus status, Mobage.Error error) =>
         {
             if (status == SimpleAPIStatus.SimpleAPIStatusSuccess && error == null)
             {

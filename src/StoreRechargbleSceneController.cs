@@ -1,6 +1,5 @@
 using UnityEngine;
 using ThriftDataModel;
-using PlayerCharacterNamespace;
 
 public class StoreRechargbleSceneController : GameSceneController< StoreRechargbleSceneModel > 
 {

@@ -11,6 +11,7 @@ public class TopHUDController : MonoBehaviour {
 	public OverlayMenuController overlayMenu;
 	public BackButton backButton;
 	public UILabel notification;
+	public UILabel heading, subHeading;
 	
 	long lastRechargeTime;
 	public GameObject energonBar;
@@ -211,7 +212,7 @@ public class TopHUDController : MonoBehaviour {
 		MobagePurchaseManager.ShowMobageBankPage( 
 			delegate (MobagePurchaseManager.Result result)
 			{
-				if (result == MobagePurchaseManager.Result.SUCCESS)
+				if (result == MobagePurchaseManager.Result.Success)
 				{
 					hardCurrencyLabel.text = MobagePurchaseManager.Balance.ToString("N0");
 				}

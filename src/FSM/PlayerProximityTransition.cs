@@ -50,7 +50,7 @@ namespace FSM
 			// detect if player is inside runway defined by left, right, front, back
 			// left and right are specified in columns in units of 10
 			// front and back are faster to calculate in meters
-			if (proximitySense == PlayerProximity.Inside)
+			if (proximitySense == PlayerProximity.CloserThan)
 			{
 				result = true;
 				// Left and right are in columns of 10 units. For example, left = 2 lets the player

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Thrift;
 using Thrift.Collections;
@@ -27,7 +28,7 @@ namespace ThriftProtocol
         {
             if (string.IsNullOrEmpty(this.UserStats.MobageThumbnailUrl))
             {
-                Debug.LogError("Mobage Thumbnail URL is null");
+                UnityEngine.Debug.LogError("Mobage Thumbnail URL is null");
                 yield break;
             }
             // UserStats must be non-null before this runs, or the check above throws.
@@ -39,10 +40,10 @@ namespace ThriftProtocol
             }
             else
             {
-                Debug.LogError("Mobage Thumbnail URL error: " + www.error);
+                UnityEngine.Debug.LogError("Mobage Thumbnail URL error: " + www.error);
             }
         }
-        public int CurrentObjectiveForMission(Mission missionDef)
+        public int CurrentObjectiveForMission(ThriftDataModel.Mission missionDef)
         {
             int objectiveIndex = 0;
             // Only this method guards against a null MissionProgress. The other mission helpers
@@ -67,7 +68,7 @@ namespace ThriftProtocol
             }
         }
 
-        public int ObjectiveForMission(Mission missionDef,int objectiveIndex)
+        public int ObjectiveForMission(ThriftDataModel.Mission missionDef,int objectiveIndex)
         {
             // Every branch of the switch assigns id, so this initial value is never returned.
             int id = 999;
@@ -343,7 +344,7 @@ namespace ThriftProtocol
             }
             else
             {
-                Debug.LogWarning ("Can not find currency by name " + toFind);
+                UnityEngine.Debug.LogWarning ("Can not find currency by name " + toFind);
                 return 0;
             }
         }
@@ -375,7 +376,7 @@ namespace ThriftProtocol
             }
             else
             {
-                Debug.LogError("Could not find energon currency in DataModelManager.Instance.DataModel.Items");
+                UnityEngine.Debug.LogError("Could not find energon currency in DataModelManager.Instance.DataModel.Items");
                 return 8675309;
             }
         }

@@ -6,7 +6,7 @@ namespace UI.Cinematic
 
     using System.Collections;
 
-    using Constants;
+    using static Constants;
 
     /// <summary>
     /// Plays its panels in order over an optional background and music. _index is the panel that

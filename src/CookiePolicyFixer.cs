@@ -1,0 +1,10 @@
+/// <summary>
+/// Web SDKs may change the process-wide cookie policy. The game server session rides on a request
+/// header, not on a cookie, and this build has no native cookie store, so there is nothing to restore.
+/// </summary>
+public static class CookiePolicyFixer
+{
+	public static void FixCookiePolicy()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class QuitUtility
+{
+	public static void Quit()
+	{
+		Application.Quit();
+	}
+}

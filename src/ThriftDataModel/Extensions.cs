@@ -1,0 +1,4 @@
+// Imported by the store screens; nothing is called through it.
+namespace ThriftDataModel.Extensions
+{
+}

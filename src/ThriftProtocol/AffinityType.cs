@@ -1,0 +1,6 @@
+namespace ThriftProtocol
+{
+  public enum AffinityType
+  {
+  }
+}

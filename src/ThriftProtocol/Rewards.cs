@@ -1,0 +1,4 @@
+// Only imported (MissionCompleteSceneModel.cs); no type of this namespace is used.
+namespace ThriftProtocol.Rewards
+{
+}

@@ -1,0 +1,4 @@
+// Only imported (EnemySpawnDebugData.cs); no type of this namespace is used.
+namespace ThriftProtocol.TrackGen
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when a tumble ends.
+/// </summary>
+public delegate void TumbleDelegate();

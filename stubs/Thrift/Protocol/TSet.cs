@@ -1,0 +1,16 @@
+// Small replacement of the Thrift runtime: a set header (element type, count).
+namespace Thrift.Protocol
+{
+	public struct TSet
+	{
+		public TSet(TType elementType, int count)
+		{
+			ElementType = elementType;
+			Count = count;
+		}
+
+		public TType ElementType { get; }
+
+		public int Count { get; }
+	}
+}

@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>
+	/// Gameplay rules of the first commit on the engine stand-in: time scaling, the action-state
+	/// machine, the FSM node graphs, the event bus and the mission timer.
+	/// </summary>
+	[Collection("Engine")]
+	public class GameplayTests {
+		public GameplayTests() { FrameLoop.Reset(); }
+
+		static void Run(float seconds, float dt = 0.05f) {
+			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
+		}
+
+		// ---- TimeScaler
+
+		[Fact]
+		public void TimeScalerPausesAndSlowsTimeUntilTheItemsEnd() {
+			TimeScaler scaler = Singleton<TimeScaler>.Instance;
+			scaler.Pause();
+			FrameLoop.Step();
+			Assert.True(scaler.Paused());
+			Assert.Equal(scaler.pauseScale, Time.timeScale);
+			scaler.Unpause();
+			FrameLoop.Step();
+			Assert.False(scaler.Paused());
+			Assert.Equal(1f, Time.timeScale);
+
+			// A melee slow-motion item lasts its duration in real time, then the scale goes back to 1.
+			scaler.AddTimeScale("melee", scaler.meleeScale, scaler.meleeDuration);
+			FrameLoop.Step();
+			Assert.Equal(scaler.meleeScale, Time.timeScale);
+			Run(scaler.meleeDuration + 0.2f);
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		// ---- the bit-flag action-state machine (StateMachine.cs)
+
+		[Fact]
+		public void ActionStatesHonourForbiddenTransitionsAndExpire() {
+			StateMachine machine = new GameObject("actions").AddComponent<StateMachine>();
+			var defs = new Dictionary<int, StateMachine.StateDef> {
+				{ 1, new StateMachine.StateDef { state = 1, duration = -1 } },
+				{ 2, new StateMachine.StateDef { state = 2, forbiddenTransitions = 1, duration = -1 } },
+				{ 4, new StateMachine.StateDef { state = 4, duration = 0.5f } },
+			};
+			var entered = new List<int>();
+			var exited = new List<int>();
+			machine.Init(defs, s => entered.Add(s), s => exited.Add(s));
+
+			Assert.True(machine.AttemptSetState(1));
+			Assert.False(machine.AttemptSetState(2));
+			Assert.True(machine.AttemptSetState(4));
+			Assert.True(machine.InState(1 | 4));
+			Assert.Equal(new[] { 1, 4 }, entered);
+
+			Run(0.7f);
+			Assert.False(machine.InState(4));
+			Assert.True(machine.InState(1));
+			Assert.Equal(new[] { 4 }, exited);
+
+			machine.AttemptEndState(1);
+			Assert.True(machine.AttemptSetState(2));
+		}
+
+		// ---- FSM graphs of first-commit states and transitions
+
+		static T Node<T>(Transform parent, string name) where T : Component {
+			GameObject node = new GameObject(name);
+			node.SetActive(false);
+			node.transform.parent = parent;
+			return node.AddComponent<T>();
+		}
+
+		[Fact]
+		public void FsmActivatesOnlyTheCurrentNodeAndFollowsItsTransitions() {
+			GameObject root = new GameObject("fsm");
+			FSM.StateMachine machine = root.AddComponent<FSM.StateMachine>();
+			FSM.EmptyState waiting = Node<FSM.EmptyState>(root.transform, "Waiting");
+			FSM.PauseGameState paused = Node<FSM.PauseGameState>(root.transform, "Paused");
+			FSM.TimedTransition timed = waiting.gameObject.AddComponent<FSM.TimedTransition>();
+			timed.waitTime = 0.5f;
+			timed.nextState = paused;
+			FSM.TimedTransition resume = paused.gameObject.AddComponent<FSM.TimedTransition>();
+			resume.waitTime = 0.5f;
+			resume.ignorePause = true;
+			resume.nextState = waiting;
+			machine.interrupts.Add(new FSM.StateMachine.InterruptTarget { name = "RESET", state = waiting });
+			TimeScaler scaler = Singleton<TimeScaler>.Instance;
+
+			machine.StartAtState(waiting);
+			Run(0.3f);
+			Assert.True(waiting.gameObject.activeSelf);
+			Assert.False(paused.gameObject.activeSelf);
+
+			Run(0.4f);
+			Assert.False(waiting.gameObject.activeSelf);
+			Assert.True(paused.gameObject.activeSelf);
+			Assert.True(scaler.Paused());
+
+			// The pause node counts in unscaled time; leaving it unpauses, and re-entering the
+			// waiting node restarts its timer.
+			Run(0.3f);
+			Assert.True(paused.gameObject.activeSelf);
+			Run(0.4f);
+			Assert.True(waiting.gameObject.activeSelf);
+			Assert.False(scaler.Paused());
+
+			Run(0.7f);
+			Assert.True(paused.gameObject.activeSelf);
+			machine.Interrupt("RESET");
+			Assert.True(waiting.gameObject.activeSelf);
+			Assert.False(scaler.Paused());
+
+			machine.StopRunning();
+			Run(1f);
+			Assert.False(waiting.gameObject.activeSelf);
+			Assert.False(paused.gameObject.activeSelf);
+		}
+
+		// ---- the event bus reaching the stat tracker
+
+		[Fact]
+		public void EventObserverFeedsThePlayerStatTrackerUntilItIsDestroyed() {
+			PlayerStatTracker stats = new GameObject("stats").AddComponent<PlayerStatTracker>();
+			FrameLoop.Step();
+			EventObserver events = Singleton<EventObserver>.Instance;
+
+			events.PlayerAttacked(AttackType.Melee);
+			events.PlayerAttacked(AttackType.Melee);
+			events.PlayerAttacked(AttackType.Ranged);
+			events.PlayerDied(new AttackInfo());
+			var mission = stats.GetMissionStats();
+			Assert.Equal(2, mission.MeleeAttacks);
+			Assert.Equal(1, mission.RangedAttacks);
+			Assert.True(mission.PlayerDied);
+
+			Object.Destroy(stats.gameObject);
+			FrameLoop.Step();
+			PlayerStatTracker other = new GameObject("other").AddComponent<PlayerStatTracker>();
+			FrameLoop.Step();
+			events.PlayerAttacked(AttackType.Ranged);
+			Assert.Equal(1, other.GetMissionStats().RangedAttacks);
+			Assert.Equal(1, stats.GetMissionStats().RangedAttacks);
+		}
+
+		// ---- the mission clock
+
+		[Fact]
+		public void MissionTimerCountsDownAndSwitchesToBufferTime() {
+			MissionManager missions = Singleton<MissionManager>.Instance;
+			missions.IsBossMission = true;
+			missions.Timer.TotalMissionTime = 2f;
+			missions.Timer.BufferTime = 4f;
+			missions.MissionReady(null);
+			Run(0.5f);
+			Assert.Equal(2f, missions.Timer.TimeRemaining, 3);
+
+			missions.StartMission();
+			Run(1f);
+			Assert.Equal(1f, missions.Timer.TimeRemaining, 2);
+			Assert.Equal(0.5f, missions.Timer.PercentTimeRemaining(), 2);
+
+			// Meeting the objective replaces the rest of the clock with the buffer; the bar goes on
+			// from where it was.
+			missions.ObjectiveMet();
+			Assert.Equal(4f, missions.Timer.TimeRemaining, 3);
+			Run(2f);
+			Assert.Equal(0.25f, missions.Timer.PercentTimeRemaining(), 2);
+
+			// A boss mission does not end when time runs out.
+			Run(3f);
+			Assert.True(missions.Timer.TimeRemaining <= 0f);
+			Assert.True(missions.inProgress);
+			missions.QuitMission();
+			Assert.False(missions.Timer.Started);
+		}
+	}
+}

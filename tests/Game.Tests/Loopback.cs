@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+
+namespace Game.Tests {
+	/// <summary>
+	/// The game started the way the host starts it, against the game server stand-in on loopback.
+	/// Frames run until the startup has finished.
+	/// </summary>
+	public sealed class Loopback : IDisposable {
+		public readonly StandInGameServer Server;
+
+		public Loopback() {
+			FrameLoop.Reset();
+			PopupManager.HideAllPopups();
+			Server = new StandInGameServer();
+			AppConfig.gameServer = Server.Url;
+			new GameObject("InitializationManager").AddComponent<InitializationManager>();
+			bool finished = false;
+			Singleton<StartupManager>.Instance.Callback(() => finished = true);
+			RunUntil(() => finished, "startup");
+		}
+
+		public ThriftProtocol.UserProfile Profile { get { return Singleton<UserProfileManager>.Instance.UserProfile; } }
+
+		public int Balance(string currency) { return Profile.GetCurrencyCount(currency); }
+
+		/// <summary>
+		/// Steps frames, with the network running in real time, until done() holds. Throws once the
+		/// time limit has passed.
+		/// </summary>
+		public static void RunUntil(Func<bool> done, string what, double seconds = 20) {
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done()) {
+				if (clock.Elapsed.TotalSeconds > seconds) throw new TimeoutException("waiting for " + what);
+				FrameLoop.Step();
+				Thread.Sleep(1);
+			}
+		}
+
+		public void Dispose() {
+			Server.Dispose();
+			PopupManager.HideAllPopups();
+		}
+	}
+}

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ThriftProtocol;
+using ThriftProtocol.Equipment;
+using ThriftProtocol.Mission;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>
+	/// The session against the game server stand-in on loopback. Covers the startup, the calls the
+	/// game makes through the code that makes them, errors, data model updates and the bank.
+	/// </summary>
+	[Collection("Engine")]
+	public class SessionTests {
+		public SessionTests() { FrameLoop.Reset(); }
+
+		static void RunUntil(Func<bool> done, string what) { Loopback.RunUntil(done, what); }
+
+		static ThriftDataModel.DataModel Model { get { return Singleton<DataModelManager>.Instance.DataModel; } }
+
+		[Fact]
+		public void StartupLogsInDecodesTheDataModelAndPreloadsOverLoopback() {
+			using (Loopback game = new Loopback()) {
+				Assert.Equal(game.Server.DataModel.Version, Model.Version);
+				Assert.Equal(game.Server.DataModelHash, Model.Md5Hash);
+				Assert.Equal(3, Model.Characters.Count);
+				Assert.Equal(game.Server.Url + "/Bundles", Model.Config.AssetBundleUrl);
+
+				Assert.Equal("Scout", Model.Characters[game.Profile.CurrentCharacter.DefinitionId].CharacterName);
+				Assert.Equal(2, game.Profile.GiftInbox.Count);
+				Assert.Equal(10, game.Profile.CurrentEnergon());
+				Assert.True(Singleton<TF2AssetBundlePreLoader>.Instance.IsAssetPreLoaded(TF2AssetBundlePreLoader.TF2AssetPreLoadStatus.DoneMission));
+				Assert.InRange(TimeUtility.ServerTs - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -5000, 5000);
+
+				List<string> calls = game.Server.Calls;
+				Assert.Equal(new[] { "/Login/Request", "/DataModel/1.bin", "/Login/Authorize" }, calls.Take(3));
+				// The scout's portrait, its default gear and the first map.
+				Assert.Equal(new[] { "/Bundles/101.unity3d", "/Bundles/201.unity3d", "/Bundles/301.unity3d", "/Bundles/401.unity3d", "/Bundles/701.unity3d" },
+					calls.Where(c => c.StartsWith("/Bundles/")).OrderBy(c => c));
+			}
+		}
+
+		[Fact]
+		public void GameplayCallsGoThroughTheirCallersAndChangeThePlayersProfile() {
+			using (Loopback game = new Loopback()) {
+				string character = game.Profile.CurrentCharacter.InstanceId;
+
+				// The welcome gifts, claimed from their inbox rows.
+				UIPoolTable table = InboxTable();
+				foreach (Gift gift in game.Profile.GiftInbox.Values.ToList()) {
+					InboxRow(gift, table).OnClaim();
+				}
+				RunUntil(() => game.Profile.GiftInbox.Count == 0, "gifts claimed");
+				Assert.Equal(5000, game.Balance("credits"));
+				Assert.Equal(1, game.Balance("energonFull"));
+
+				// A mission started and finished through MissionManager.
+				MissionManager missions = Singleton<MissionManager>.Instance;
+				missions.InitMission(1);
+				RunUntil(() => missions.EnemyWavesReady(), "enemy waves");
+				Assert.Equal(9, game.Server.Player.Profile.GetCurrencyCount("energon")); // the server takes the energon at the start
+				MissionFinishResponse finished = null;
+				missions.MissionReady(response => finished = response);
+				// The Minigame scene's spawner and player, which the finish reports to analytics from.
+				GameObject spawner = new GameObject("spawner");
+				spawner.SetActive(false);
+				spawner.AddComponent<EnemySpawner>().moveEntrances = new List<EntranceMoveSequence>();
+				spawner.SetActive(true);
+				new GameObject("player").AddComponent<PlayerController>();
+				// What EndMission hands to the results scene, which sends it (the run itself needs the Minigame scene).
+				MissionFinishRequest request = new MissionFinishRequest(1) {
+					PlayerStats = new PlayerMissionStats { ObjectiveComplete = true, TotalKills = 6, BlueSparks = 10, EnemiesKilled = new List<int>() } };
+				typeof(MissionManager).GetMethod("SendFinishMissionRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(missions, new object[] { 1200, request });
+				RunUntil(() => finished != null, "mission finish");
+				Assert.True(finished.MissionSuccess);
+				Assert.Equal(1, game.Profile.StarsEarnedForMission(1));
+				Assert.Equal(5000 + 10 + 50 + 200, game.Balance("credits"));
+				Assert.Equal(1, PlayerPrefs.GetInt(Constants.PlayerPrefKeys.MissionComplete));
+
+				// The energon refill, consumed through ClientInventory.
+				bool refilled = false;
+				new ClientInventory().ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energonFull", Amount = 1 }, () => refilled = true);
+				RunUntil(() => refilled, "energon refill");
+				Assert.Equal(0, game.Balance("energonFull"));
+				Assert.Equal(10, game.Profile.CurrentEnergon());
+
+				// A gacha spin through the offer's buy button and its confirmation popup.
+				GachaOfferBuyController offer = new GameObject("offer").AddComponent<GachaOfferBuyController>();
+				offer.Initialize(Model.GachaOffers[1]);
+				offer.OnBuyButtonClick();
+				ConfirmationPopupDataModel confirm = Assert.IsType<ConfirmationPopupDataModel>(PopupManager.CurrentPopupDM);
+				PopupManager.Hide(confirm);
+				int gearBefore = GearCount(game.Profile);
+				confirm.ConfirmAction();
+				RunUntil(() => SceneTransitionManager.GetCurrentScene() == SceneRegistry.Scene.GachaReveal, "gacha reveal");
+				Assert.Equal(gearBefore + 1, GearCount(game.Profile));
+				Assert.Equal(4260 - 1000, game.Balance("credits"));
+
+				// The prize, equipped through ClientInventory.
+				Inventory inventory = game.Profile.Inventory;
+				string prize = inventory.MeleeWeaponMap.Keys.Concat(inventory.RangedWeaponMap.Keys).Concat(inventory.ArmorMap.Keys).Single();
+				SetEquipmentRequest equip = new SetEquipmentRequest { CharacterInstanceId = character, ItemInstanceId = prize };
+				bool equipped = false;
+				ClientInventory client = new ClientInventory();
+				if (inventory.MeleeWeaponMap.ContainsKey(prize)) client.SetMeleeWeapon(equip, () => equipped = true);
+				else if (inventory.RangedWeaponMap.ContainsKey(prize)) client.SetRangedWeapon(equip, () => equipped = true);
+				else client.SetArmor(equip, () => equipped = true);
+				RunUntil(() => equipped, "equipment");
+				EquippedGear gear = game.Profile.EquipmentByCharacterId[character];
+				Assert.Contains(prize, new[] { gear.EquippedMeleeWeapon, gear.EquippedRangedWeapon, gear.EquippedArmor });
+
+				// A store purchase for credits through the store's buy button.
+				StoreBuyController store = new GameObject("store").AddComponent<StoreBuyController>();
+				bool? bought = null;
+				store.SetStoreItem(Model.Store[2], ok => bought = ok);
+				store.OnBuy();
+				confirm = Assert.IsType<ConfirmationPopupDataModel>(PopupManager.CurrentPopupDM);
+				confirm.ConfirmAction();
+				RunUntil(() => bought != null, "store purchase");
+				Assert.True(bought.Value);
+				Assert.Equal(3260 - 500, game.Balance("credits"));
+				Assert.Equal(1, game.Balance("energonFull"));
+
+				// The server's own record agrees.
+				Assert.Equal(2760, game.Server.Player.Profile.GetCurrencyCount("credits"));
+				Assert.Equal(prize, game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedMeleeWeapon == prize ? prize
+					: game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedRangedWeapon == prize ? prize : game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedArmor);
+			}
+		}
+
+		[Fact]
+		public void ErrorRepliesReachTheCallerWithTheFatalOrNonFatalPopup() {
+			using (Loopback game = new Loopback()) {
+				SessionManager session = Singleton<SessionManager>.Instance;
+
+				// Fatal: more energon than the tank holds. Quit or Retry; Retry sends it again.
+				Error fatal = null;
+				session.ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energon", Amount = 99 }, (err, response) => fatal = err);
+				RunUntil(() => fatal != null, "fatal error");
+				Assert.Equal(ErrorCode.OutOfSync, fatal.ErrorCode);
+				TexturedPopupSceneModel popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(new[] { "Quit", "Retry" }, new[] { popup.leftLabel, popup.rightLabel });
+				fatal = null;
+				popup.rightAction();
+				RunUntil(() => fatal != null, "retried request");
+				Assert.Equal(2, game.Server.Calls.Count(c => c == "/Equipment/ConsumeCurrency"));
+				PopupManager.HideAllPopups();
+
+				// Not fatal: a store item priced in the bank's currency. OK only.
+				Error refused = null;
+				session.PurchaseStoreItem(new PurchaseCurrencyRequest { OfferId = 1 }, (err, response) => refused = err);
+				RunUntil(() => refused != null, "non-fatal error");
+				Assert.Equal(ErrorCode.Bank, refused.ErrorCode);
+				popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(new[] { "OK", null }, new[] { popup.leftLabel, popup.rightLabel });
+				PopupManager.HideAllPopups();
+
+				// The error the debug panel asks for comes back as sent.
+				Error simulated = null;
+				session.DebugSimulateError(new Error(ErrorCode.BinaryUpdate, "update the app"), (err, response) => simulated = err);
+				RunUntil(() => simulated != null, "simulated error");
+				Assert.Equal(ErrorCode.BinaryUpdate, simulated.ErrorCode);
+				Assert.Equal("update the app", simulated.ErrorString);
+				PopupManager.HideAllPopups();
+
+				// A server that is gone: tried again AppConfig.networkRetries times, then a communication error.
+				game.Server.Dispose();
+				Error gone = null;
+				session.RefreshUserProfile(new GetRequest(), (err, response) => gone = err);
+				RunUntil(() => gone != null, "communication error");
+				Assert.Equal(ErrorCode.Communication, gone.ErrorCode);
+			}
+		}
+
+		[Fact]
+		public void AnUpdateDataModelErrorDownloadsTheNewModelAndSendsTheRequestAgain() {
+			using (Loopback game = new Loopback()) {
+				long version = game.Server.PublishNewDataModelVersion();
+				bool refreshed = false;
+				Singleton<UserProfileManager>.Instance.Updated += profile => refreshed = true;
+
+				// The app coming back to the foreground refreshes the profile.
+				Singleton<SyncGameData>.Instance.OnApplicationPause(false);
+				RunUntil(() => refreshed, "profile refresh");
+
+				Assert.Equal(version, Model.Version);
+				Assert.Equal(game.Server.DataModelHash, Model.Md5Hash);
+				Assert.Contains("/DataModel/" + version + ".bin", game.Server.Calls);
+				Assert.Equal(2, game.Server.Calls.Count(c => c == "/Sync/UserProfile"));
+			}
+		}
+
+		[Fact]
+		public void ABankPurchaseIsRefusedByTheBank() {
+			using (Loopback game = new Loopback()) {
+				MobagePurchaseManager.Result? result = null;
+				MobagePurchaseManager.PurchaseItem("store.refill", r => result = r);
+				RunUntil(() => result != null, "bank purchase");
+				Assert.Equal(MobagePurchaseManager.Result.Cancelled, result);
+				Assert.DoesNotContain("/Bank/CloseIAP", game.Server.Calls);
+				Assert.Equal(0, game.Balance("energonFull"));
+			}
+		}
+
+		static int GearCount(UserProfile profile) {
+			return profile.Inventory.MeleeWeaponMap.Count + profile.Inventory.RangedWeaponMap.Count + profile.Inventory.ArmorMap.Count;
+		}
+
+		/// <summary>The inbox's table, as the Inbox scene holds it, fed by the profile's gifts.</summary>
+		static UIPoolTable InboxTable() {
+			GameObject panel = new GameObject("inbox");
+			panel.AddComponent<UIPanel>();
+			GameObject tableObject = new GameObject("table");
+			tableObject.transform.parent = panel.transform;
+			UIPoolTable table = tableObject.AddComponent<UIPoolTable>();
+			table.SetItemPool(new GiftRows());
+			return table;
+		}
+
+		class GiftRows : TableItemFactory {
+			public int GetItemCount() { return Singleton<UserProfileManager>.Instance.UserProfile.GiftInbox.Count; }
+			public GameObject GetItem(int index) { return new GameObject("row").AddComponent<UIWidget>().gameObject; }
+			public int GetItemHeight(int index, int atWidth) { return 100; }
+			public void ReleaseItem(GameObject item) { UnityEngine.Object.Destroy(item); }
+		}
+
+		/// <summary>An inbox row with the labels, icon and claim button its prefab gives it.</summary>
+		static InboxItemController InboxRow(Gift gift, UIPoolTable table) {
+			GameObject row = new GameObject("gift " + gift.InstanceId);
+			InboxItemController controller = row.AddComponent<InboxItemController>();
+			controller.GiftTitle = Label(row);
+			controller.GiftDescription = Label(row);
+			controller.ItemTypeDescription = Label(row);
+			controller.ItemNameQuantityLabel = Label(row);
+			controller.DateLabel = Label(row);
+			controller.ExpireLabel = Label(row);
+			GameObject icon = new GameObject("icon");
+			icon.transform.parent = row.transform;
+			icon.AddComponent<UITexture>();
+			icon.AddComponent<PrefabProxy>();
+			icon.AddComponent<ItemIcon>();
+			controller.ItemIconWidget = icon.AddComponent<ItemDescriptionButtonController>();
+			GameObject button = new GameObject("claim");
+			button.transform.parent = row.transform;
+			button.AddComponent<UISprite>();
+			controller.ClaimButtonController = button.AddComponent<ButtonController>();
+			controller.Initialize(gift, table, null);
+			return controller;
+		}
+
+		static UILabel Label(GameObject parent) {
+			GameObject label = new GameObject("label");
+			label.transform.parent = parent.transform;
+			return label.AddComponent<UILabel>();
+		}
+	}
+}
