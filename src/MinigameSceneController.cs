@@ -91,7 +91,7 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 
 		ThriftDataModel.Mission mission = missions.missionDef;
 		int objectiveId = profile.CurrentObjectiveForMission(mission);
-		Objective objective = objectiveId > 0 ? dataModel.ObjectiveDefinitionForId(objectiveId) : null;
+		Objective objective = objectiveId != -1 ? dataModel.ObjectiveDefinitionForId(objectiveId) : null;
 		stats = missions.minigameMgr.GetPlayerStats();
 		stats.hudController = ui;
 		stats.audioController = player.audioController;

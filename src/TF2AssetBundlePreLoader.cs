@@ -124,7 +124,7 @@ public class TF2AssetBundlePreLoader : Singleton<TF2AssetBundlePreLoader>
 	static List<int> BundleIds(Func<IEnumerable<int>> bundleIds)
 	{
 		try {
-			return bundleIds().Distinct().ToList();
+			return bundleIds().Where(id => id > 0).Distinct().ToList();
 		} catch (Exception e) {
 			Log.Warning("TF2AssetBundlePreLoader: skipping a stage: " + e.Message);
 			return new List<int>();

@@ -118,7 +118,7 @@ namespace GameServerStandIn
 			return call(body);
 		}
 
-		public UserProfile LoggedIn(string fbToken)
+		public UserProfile LoggedIn()
 		{
 			Profile.UserStats.LastLogin = Now();
 			return Profile;

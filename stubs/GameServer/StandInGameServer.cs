@@ -219,7 +219,7 @@ namespace GameServerStandIn
 					throw new Player.Refusal(ErrorCode.OutOfSync, "verifier does not match the login token");
 				}
 				session.Authorized = true;
-				return new LoginAuthorizeResponse { UserProfile = Player.LoggedIn(authorize.FbToken) };
+				return new LoginAuthorizeResponse { UserProfile = Player.LoggedIn() };
 			}
 			if (!session.Authorized) {
 				throw new Player.Refusal(ErrorCode.OutOfSync, "session not authorized");

@@ -110,6 +110,7 @@ namespace Mobage
 		{
 			LastLoginParams = Pair(paramNames, paramValues);
 			SignedInUser = standInUser;
+			Debug.Log("Mobage stand-in: signed in as " + standInUser.uid);
 			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
 		}
 

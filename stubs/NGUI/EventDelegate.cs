@@ -6,7 +6,7 @@ public class EventDelegate {
 
 	readonly Callback mCallback;
 
-	public EventDelegate(Callback call) { mCallback = call; }
+	EventDelegate(Callback call) { mCallback = call; }
 
 	/// <summary>Adds the callback to the list unless it is there already.</summary>
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback) {

@@ -8,7 +8,7 @@ public class TweenAlpha : UITweener {
 	UIRect mRect;
 
 	/// <summary>The alpha of the UIRect on this object, or the first one below it.</summary>
-	public float value {
+	float value {
 		get { return rect != null ? rect.alpha : 1f; }
 		set { if (rect != null) rect.alpha = value; }
 	}
@@ -33,7 +33,7 @@ public class TweenColor : UITweener {
 	UIWidget mWidget;
 
 	/// <summary>The colour of the widget on this object.</summary>
-	public Color value {
+	Color value {
 		get { return widget != null ? widget.color : Color.white; }
 		set { if (widget != null) widget.color = value; }
 	}
@@ -49,7 +49,7 @@ public class TweenPosition : UITweener {
 	public Vector3 from;
 	public Vector3 to;
 
-	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+	Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = Vector3.Lerp(from, to, factor); }
 	public override void SetStartToCurrentValue() { from = value; }
@@ -60,7 +60,7 @@ public class TweenScale : UITweener {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+	Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = Vector3.Lerp(from, to, factor); }
 	public override void SetStartToCurrentValue() { from = value; }

@@ -27,15 +27,13 @@ public class UITable : MonoBehaviour {
 		}
 	}
 
-	/// <summary>Lays the children out top-down, each one's top-left corner under the previous one; with no list
-	/// yet, the active child objects are taken in order.</summary>
+	/// <summary>Takes the active child objects in order and lays them out top-down, each one's top-left corner
+	/// under the previous one.</summary>
 	public void Reposition() {
-		if (mChildren.Count == 0) {
-			foreach (Transform t in transform) if (t.gameObject.activeSelf) mChildren.Add(t);
-		}
+		mChildren.Clear();
+		foreach (Transform t in transform) if (t.gameObject.activeSelf) mChildren.Add(t);
 		float y = 0f;
 		foreach (Transform t in mChildren) {
-			if (t == null) continue;
 			UIWidget w = t.GetComponent<UIWidget>();
 			Vector2 po = w != null ? w.pivotOffset : new Vector2(0f, 1f);
 			float wid = w != null ? w.width : 0f, hgt = w != null ? w.height : 0f;

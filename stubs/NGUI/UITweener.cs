@@ -9,32 +9,25 @@ public abstract class UITweener : MonoBehaviour {
 	public string callWhenFinished;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	float mFactor;
+	float mFactor;  // how far the tween has run, 0 to 1
 	float mDirection = 1f;
-
-	/// <summary>How far the tween has run, 0 to 1.</summary>
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp(value, 0f, 1f); } }
 
 	/// <summary>Shows the value of the current factor once the component starts.</summary>
 	protected virtual void Start() {
-		Sample(mFactor, false);
+		OnUpdate(mFactor, false);
 	}
 
-	protected virtual void Update() {
+	void Update() {
 		float step = duration > 0f ? Time.deltaTime / duration : 1f;
 		mFactor = Mathf.Clamp(mFactor + mDirection * step, 0f, 1f);
 		bool finished = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;
-		Sample(mFactor, finished);
+		OnUpdate(mFactor, finished);
 		if (!finished) return;
 		enabled = false;
 		EventDelegate.Execute(onFinished);
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) {
 			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
-	}
-
-	void Sample(float factor, bool isFinished) {
-		OnUpdate(factor, isFinished);
 	}
 
 	/// <summary>Plays from the current factor towards the end (forward) or the start.</summary>
@@ -50,7 +43,7 @@ public abstract class UITweener : MonoBehaviour {
 	/// <summary>Goes back to the start of the current direction and shows that value.</summary>
 	public void ResetToBeginning() {
 		mFactor = mDirection > 0f ? 0f : 1f;
-		Sample(mFactor, false);
+		OnUpdate(mFactor, false);
 	}
 
 	public virtual void SetStartToCurrentValue() {}

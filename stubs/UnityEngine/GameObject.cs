@@ -124,19 +124,34 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		/// <summary>Adds the component (its [RequireComponent]s first); Awake and OnEnable run at once when active.</summary>
+		/// <summary>
+		/// Adds the component, and first the components its [RequireComponent]s name that are missing (a
+		/// requirement back on a type being added is already met). When the object is active, each new
+		/// component then gets Awake and OnEnable, in the order added.
+		/// </summary>
 		public Component AddComponent(Type componentType)
 		{
-			foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true)) {
-				if (GetComponent(required.type) == null) {
-					AddComponent(required.type);
+			var added = new List<Component>();
+			Component c = Add(componentType, added, new List<Type>());
+			if (activeInHierarchy) {
+				foreach (Component a in added) {
+					a.Refresh();
 				}
 			}
-			var c = (Component)Activator.CreateInstance(componentType, true);
-			Attach(c);
-			if (activeInHierarchy) {
-				c.Refresh();
+			return c;
+		}
+
+		Component Add(Type type, List<Component> added, List<Type> adding)
+		{
+			adding.Add(type);
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true)) {
+				if (GetComponent(required.type) == null && !adding.Exists(t => required.type.IsAssignableFrom(t))) {
+					Add(required.type, added, adding);
+				}
 			}
+			var c = (Component)Activator.CreateInstance(type, true);
+			Attach(c);
+			added.Add(c);
 			return c;
 		}
 
@@ -207,11 +222,11 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, false, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, true, value, options); }
 
-		/// <summary>Calls the named method (any access level) on every script of this object.</summary>
+		/// <summary>Calls the named method (any access level) on every script of this object, if it is active.</summary>
 		void Send(string methodName, bool hasValue, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (Component c in components.ToArray()) {
+			foreach (Component c in activeInHierarchy ? components.ToArray() : new Component[0]) {
 				if (c is MonoBehaviour && !c.destroyed) {
 					received |= Messages.Send((MonoBehaviour)c, methodName, hasValue ? new[] { value } : null);
 				}

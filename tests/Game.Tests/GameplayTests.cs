@@ -147,6 +147,60 @@ namespace Game.Tests {
 			Assert.Equal(1, stats.GetMissionStats().RangedAttacks);
 		}
 
+		// ---- the track streamer with one environment of 50-unit pieces
+
+		[Fact]
+		public void TrackIsLaidToTheHorizonDressedAndRecycledBehind() {
+			GameObject rocks = new GameObject("rocks");
+			rocks.AddComponent<TF2Environment.ObstacleGroup>().tags.Add(TF2Environment.ObstacleTag.Baseline);
+			new GameObject("rock").transform.parent = rocks.transform;
+
+			Segment piece = new GameObject("piece").AddComponent<Segment>();
+			piece.exit = new GameObject("exit").AddComponent<SegmentExit>();
+			piece.exit.transform.parent = piece.transform;
+			piece.exit.transform.localPosition = new Vector3(0f, 0f, 50f);
+			GameObject slot = new GameObject("slot");
+			slot.transform.parent = piece.transform;
+			piece.obstacleSlots.Add(slot.transform);
+			piece.obstacleTags.Add(TF2Environment.ObstacleTag.Baseline);
+			new GameObject("spawn").AddComponent<EnemySpawnPoint>().transform.parent = piece.transform;
+
+			GameObject desert = new GameObject("desert");
+			desert.AddComponent<TF2Environment.EnvRenderSettings>();
+			desert.AddComponent<SegmentFactory>().segments.Add(piece);
+			desert.AddComponent<TF2Environment.ObstacleFactory>().obstacleGroups.Add(new WeightedObject { gameObject = rocks, weight = 1f });
+			TF2Environment.Environment environment = desert.AddComponent<TF2Environment.Environment>();
+
+			GameObject world = new GameObject("world");
+			world.SetActive(false);
+			TF2Environment.EnvironmentSystem system = world.AddComponent<TF2Environment.EnvironmentSystem>();
+			system.environments = new List<TF2Environment.Environment> { environment };
+			PathManager path = world.AddComponent<PathManager>();
+			path.environment = system;
+			path.startExit = new GameObject("start").AddComponent<SegmentExit>();
+			path.farHorizon = 200f;
+			path.keepBehind = 60f;
+			world.SetActive(true);
+			Run(0.1f);
+
+			// Pieces reach past the horizon, each with its obstacles and a free spawn point.
+			Segment[] laid = path.GetComponentsInChildren<Segment>();
+			Assert.Equal(4, laid.Length);
+			Assert.Equal(new Vector3(0f, 0f, 150f), laid[3].transform.position);
+			Assert.Same(laid[1], laid[0].exit.nextSegment);
+			Assert.Equal(4, path.GetComponentsInChildren<TF2Environment.ObstacleGroup>().Length);
+			Assert.Equal(4, path.AllUnusedSpawnPoints().Count);
+
+			// Running 150 on lays three more pieces and gives the first one back to the pool.
+			path.Run(150f);
+			laid = path.GetComponentsInChildren<Segment>();
+			Assert.Equal(6, laid.Length);
+			Assert.Equal(50f, laid[0].transform.position.z);
+			Assert.Equal(300f, laid[5].transform.position.z);
+			Assert.Equal(6, path.AllUnusedSpawnPoints().Count);
+			Assert.Equal(new Vector3(0f, 0f, 150f), path.PlaceForDistance(path.runDistance).position);
+		}
+
 		// ---- the mission clock
 
 		[Fact]

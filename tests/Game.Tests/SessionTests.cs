@@ -97,7 +97,7 @@ namespace Game.Tests {
 				confirm.ConfirmAction();
 				RunUntil(() => SceneTransitionManager.GetCurrentScene() == SceneRegistry.Scene.GachaReveal, "gacha reveal");
 				Assert.Equal(gearBefore + 1, GearCount(game.Profile));
-				Assert.Equal(4260 - 1000, game.Balance("credits"));
+				Assert.Equal(5260 - 1000, game.Balance("credits"));
 
 				// The prize, equipped through ClientInventory.
 				Inventory inventory = game.Profile.Inventory;
@@ -121,13 +121,15 @@ namespace Game.Tests {
 				confirm.ConfirmAction();
 				RunUntil(() => bought != null, "store purchase");
 				Assert.True(bought.Value);
-				Assert.Equal(3260 - 500, game.Balance("credits"));
-				Assert.Equal(1, game.Balance("energonFull"));
+				Assert.Equal(4260 - 500, game.Balance("credits"));
+				Assert.Equal(2, game.Balance("energonFull")); // one came with the spin as its bonus
 
 				// The server's own record agrees.
-				Assert.Equal(2760, game.Server.Player.Profile.GetCurrencyCount("credits"));
-				Assert.Equal(prize, game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedMeleeWeapon == prize ? prize
-					: game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedRangedWeapon == prize ? prize : game.Server.Player.Profile.EquipmentByCharacterId[character].EquippedArmor);
+				UserProfile server = game.Server.Player.Profile;
+				Assert.Equal(3760, server.GetCurrencyCount("credits"));
+				gear = server.EquipmentByCharacterId[character];
+				Assert.Contains(prize, new[] { gear.EquippedMeleeWeapon, gear.EquippedRangedWeapon, gear.EquippedArmor });
+				Assert.Equal(1, server.StarsEarnedForMission(1));
 			}
 		}
 
