@@ -57,4 +57,7 @@ public static class NGUITools {
 public static class RealTime {
 	/// <summary>Seconds since start, not affected by the time scale.</summary>
 	public static float time { get { return Time.realtimeSinceStartup; } }
+
+	/// <summary>The frame's length, not affected by the time scale.</summary>
+	public static float deltaTime { get { return Time.unscaledDeltaTime; } }
 }

@@ -18,7 +18,8 @@ public abstract class UITweener : MonoBehaviour {
 	}
 
 	void Update() {
-		float step = duration > 0f ? Time.deltaTime / duration : 1f;
+		// NGUI tweens ignore the time scale, so they still run while the game is paused.
+		float step = duration > 0f ? RealTime.deltaTime / duration : 1f;
 		mFactor = Mathf.Clamp(mFactor + mDirection * step, 0f, 1f);
 		bool finished = mDirection > 0f ? mFactor >= 1f : mFactor <= 0f;
 		OnUpdate(mFactor, finished);

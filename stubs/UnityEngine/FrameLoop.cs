@@ -8,6 +8,8 @@ namespace UnityEngine
 		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
 		public static float deltaTime { get; internal set; }
+		/// <summary>The frame's length before Time.timeScale (what NGUI's RealTime reads).</summary>
+		internal static float unscaledDeltaTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
@@ -43,6 +45,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime = 1f / 60f)
 		{
 			Time.frameCount++;
+			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			MonoBehaviour[] scripts = MonoBehaviour.all.ToArray();
