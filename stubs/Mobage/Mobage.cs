@@ -242,8 +242,12 @@ namespace Mobage
 
 	public static class Analytics
 	{
+		/// <summary>The events reported, each as {eventName, payload, playerState}.</summary>
+		public static readonly List<string[]> Reported = new List<string[]>();
+
 		public static void reportGameEvent(string eventName, string payload, string playerState)
 		{
+			Reported.Add(new[] { eventName, payload, playerState });
 			Debug.Log("Mobage stand-in analytics: " + eventName + " " + payload + " " + playerState);
 		}
 	}
