@@ -139,7 +139,10 @@ public class GameRequestQueue
 		}
 		request.Replied = true;
 		request.Callback(err, response);
-		if (err != null && request.ShowsErrorPopup) {
+		if (err != null && err.ErrorCode == ThriftProtocol.ErrorCode.BinaryUpdate) {
+			// The client is too old: the only way on is the store's update page.
+			PopupManager.Show(StandardPopupDataModel.One("Update Required", err.ErrorString, "Update", () => Application.OpenURL(UpdateUrl(err)), StandardPopupDataModel.StandarPopupType.Error));
+		} else if (err != null && request.ShowsErrorPopup) {
 			if (request.Params.FatalOnError) {
 				PopupManager.Show(TexturedPopupSceneModel.NetworkErrorWithTexture(null, () => QueueRequest(request)));
 			} else {
@@ -158,6 +161,15 @@ public class GameRequestQueue
 		if (profile != null) {
 			Singleton<UserProfileManager>.Instance.UpdateUserProfile(profile);
 		}
+	}
+
+	static string UpdateUrl(ThriftProtocol.Error err)
+	{
+		if (err.BinaryUpdateParams != null && !string.IsNullOrEmpty(err.BinaryUpdateParams.UpdateUrl)) {
+			return err.BinaryUpdateParams.UpdateUrl;
+		}
+		ThriftDataModel.Config config = Singleton<DataModelManager>.Instance.DataModel.Config;
+		return Application.platform == RuntimePlatform.IPhonePlayer ? config.IosUpdateUrl : config.AndroidUpdateUrl;
 	}
 
 	static string Header(WWW www, string name)

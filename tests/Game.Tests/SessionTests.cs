@@ -166,6 +166,9 @@ namespace Game.Tests {
 				RunUntil(() => simulated != null, "simulated error");
 				Assert.Equal(ErrorCode.BinaryUpdate, simulated.ErrorCode);
 				Assert.Equal("update the app", simulated.ErrorString);
+				// A client too old is sent to the store's update page.
+				StandardPopupDataModel update = Assert.IsType<StandardPopupDataModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(new[] { "update the app", "Update" }, new[] { update.message, update.leftLabel });
 				PopupManager.HideAllPopups();
 
 				// A server that is gone: tried again AppConfig.networkRetries times, then a communication error.
