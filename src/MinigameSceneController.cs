@@ -47,6 +47,8 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 
 	void OnDestroy()
 	{
+		// The level the run settled on is kept for the next launch.
+		Singleton<QualitySettingsManager>.Instance.setAutoAdjust(false);
 		if (Singleton<MissionManager>.Instance.inProgress) {
 			Singleton<MissionManager>.Instance.QuitMission();
 		}
@@ -114,6 +116,7 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 		yield return ui.StartCoroutine(ui.ShowIntro());
 
 		missions.StartMission();
+		Singleton<QualitySettingsManager>.Instance.setAutoAdjust(true);
 		EnemySpawner.instance.started = true;
 		player.GetComponent<PlayerMotor>().started = true;
 		stats.tracking = true;

@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public Quaternion rotation {
 			get { return parentField == null ? localRot : parentField.rotation * localRot; }
-			set { localRot = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
+			set { value = Quaternion.Normalize(value); localRot = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
