@@ -8,6 +8,8 @@ using ThriftProtocol;
 using Xunit;
 using Character = ThriftDataModel.Character;
 
+// The running event reads the server clock, which other tests set.
+[Collection("Engine")]
 public class DataModelTests
 {
 	private static byte[] Encode(TAbstractBase value)
