@@ -47,6 +47,19 @@ public class CharacterTurntableController : MonoBehaviour
 		get { return currentCharacter; }
 	}
 
+	/// <summary>
+	/// Shows the player's current character until a screen asks for another: the screens read
+	/// CurrentVisibleCharacter from their Start, and the transition into the first menu scene, which
+	/// makes this object, waits for the load.
+	/// </summary>
+	private IEnumerator Start()
+	{
+		yield return StartCoroutine(Singleton<UserProfileManager>.Instance.WaitForUserProfile());
+		if (currentCharacter == null) {
+			LoadNextModel(Singleton<UserProfileManager>.Instance.UserProfile.CurrentCharacter.DefinitionId);
+		}
+	}
+
 	public void LoadNextModel(int characterDefinitionId)
 	{
 		DataModel dataModel = Singleton<DataModelManager>.Instance.DataModel;

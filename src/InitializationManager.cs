@@ -7,7 +7,8 @@ public class InitializationManager : Singleton<InitializationManager>
 		// Creates the StartupManager singleton in Awake, ahead of any Start method in the loaded
 		// scene.
 		Singleton<StartupManager>.Instantiate();
-		// The splash is the first scene shown and the bottom of the navigation history.
-		SceneTransitionManager.PushToScene(SceneRegistry.Scene.OpeningSplash);
+		// The splash is the first scene shown. Like the cinematic and the main menu after it, it is
+		// left off the history, so a pop from the menus falls back to the main menu.
+		SceneTransitionManager.PushToScene(SceneRegistry.Scene.OpeningSplash, null, false);
 	}
 }

@@ -29,6 +29,7 @@ public static class SceneTransitionManager
 	private class Host : MonoBehaviour
 	{
 		public readonly List<Entry> history = new List<Entry>();
+		public readonly HashSet<SceneRegistry.Scene> leftOff = new HashSet<SceneRegistry.Scene>();
 		public SceneRegistry.Scene currentScene;
 		public SceneModel currentModel;
 		public SceneControllerBase current;
@@ -61,6 +62,11 @@ public static class SceneTransitionManager
 			history.RemoveAt(history.Count - 1);
 		}
 		history.Add(NewEntry(scene, model, keepOnHistory));
+		if (keepOnHistory) {
+			State.leftOff.Remove(scene);
+		} else {
+			State.leftOff.Add(scene);
+		}
 		Begin(Type.Push);
 	}
 
@@ -86,7 +92,8 @@ public static class SceneTransitionManager
 
 	/// <summary>
 	/// Unwinds the history to the scene's entry, giving it model when one is passed. A scene not in
-	/// the history becomes the new root.
+	/// the history becomes the new root, kept on the history as it was when last pushed (a logout
+	/// pops to the opening scenes, which stay off it).
 	/// </summary>
 	public static void PopToScene(SceneRegistry.Scene scene, SceneModel model = null)
 	{
@@ -94,7 +101,7 @@ public static class SceneTransitionManager
 		int index = history.FindLastIndex(e => e.scene == scene);
 		if (index < 0) {
 			history.Clear();
-			history.Add(NewEntry(scene, model, true));
+			history.Add(NewEntry(scene, model, !State.leftOff.Contains(scene)));
 		} else {
 			history.RemoveRange(index + 1, history.Count - index - 1);
 			if (model != null) {

@@ -189,6 +189,19 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheMenuTurntableShowsThePlayersCurrentCharacter() {
+			using (Loopback game = new Loopback()) {
+				// Made by the first menu scene; the character prep screen reads CurrentVisibleCharacter from its Start.
+				CharacterTurntableController turntable = new GameObject("Turntable").AddComponent<CharacterTurntableController>();
+				turntable.characterProxy = new GameObject("character").AddComponent<PrefabProxy>();
+				turntable.meleeProxy = new GameObject("melee").AddComponent<PrefabProxy>();
+				turntable.rangedProxy = new GameObject("ranged").AddComponent<PrefabProxy>();
+				RunUntil(() => turntable.characterProxy.Prefab != null, "character model");
+				Assert.Equal(game.Profile.CurrentCharacter.DefinitionId, turntable.CurrentVisibleCharacter.CharacterId);
+			}
+		}
+
+		[Fact]
 		public void EveryReplySetsTheServerClockWhichTheRunningEventAndItsCountdownFollow() {
 			using (Loopback game = new Loopback()) {
 				ThriftDataModel.EventMaster running = Model.CurrentlyRunningEvent;

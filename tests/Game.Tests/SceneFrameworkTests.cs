@@ -80,6 +80,21 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheOpeningScenesStayOffTheHistoryAlsoAfterALogout() {
+			// Boot pushes the splash, the splash the cinematic, the cinematic the main menu; back from the menus' screens is the main menu.
+			new GameObject("InitializationManager").AddComponent<InitializationManager>();
+			SceneTransitionManagerHelper.PushToScene(Scene.OpeningCinematic, null, false);
+			SceneTransitionManager.PushToScene(Scene.MainMenu, new MainMenuSceneModel(), false);
+			SceneTransitionManagerHelper.PushToScene(Scene.MissionSelect, new MissionSelectSceneModel());
+			Assert.Equal(new[] { Scene.MissionSelect }, Stack());
+			// Settings' logout pops to the cinematic, which pushes the main menu again.
+			SceneTransitionManager.PopToScene(Scene.OpeningCinematic);
+			SceneTransitionManager.PushToScene(Scene.MainMenu, new MainMenuSceneModel(), false);
+			SceneTransitionManagerHelper.PushToScene(Scene.MissionSelect, new MissionSelectSceneModel());
+			Assert.Equal(new[] { Scene.MissionSelect }, Stack());
+		}
+
+		[Fact]
 		public void PushLoadsTheSceneByIndexAndHandsItsModelOver() {
 			LevelProbe probe = new GameObject("probe").AddComponent<LevelProbe>();
 			SceneModel finished = null;
