@@ -69,9 +69,10 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 		ThriftProtocol.UserProfile profile = Singleton<UserProfileManager>.Instance.UserProfile;
 		Character character = profile.CurrentCharacter;
 		EquippedGear gear = profile.CurrentCharacterEquipment;
-		MeleeWeapon melee = profile.MeleeWeaponForId(gear.EquippedMeleeWeapon);
-		RangedWeapon ranged = profile.RangedWeaponForId(gear.EquippedRangedWeapon);
-		ThriftProtocol.Armor armor = profile.ArmorForId(gear.EquippedArmor);
+		// Default gear is not in the inventory; these give the character's default piece for it.
+		MeleeWeapon melee = PlayerInventory.GetMeleeWeaponForId(gear.EquippedMeleeWeapon, character.DefinitionId);
+		RangedWeapon ranged = PlayerInventory.GetRangedWeaponForId(gear.EquippedRangedWeapon, character.DefinitionId);
+		ThriftProtocol.Armor armor = PlayerInventory.GetArmorForId(gear.EquippedArmor, character.DefinitionId);
 
 		PlayerTransformer transformer = CreateCharacterModel(character.DefinitionId);
 		if (transformer == null) {
@@ -169,6 +170,8 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 		results.missionSuccessful = response.MissionSuccess;
 		results.characterLevelUp = response.LevelUp;
 		results.xpGained = response.XpGained;
+		// The profile already holds the finished run, and the results screen reports this level at once.
+		levelUpData.endLevel = Singleton<UserProfileManager>.Instance.UserProfile.CurrentCharacter.Level;
 		results.levelUpData = levelUpData;
 		results.hasBoss = Singleton<MissionManager>.Instance.IsBossMission;
 		SceneTransitionManager.PushToScene(SceneRegistry.Scene.MissionResults, results, false);

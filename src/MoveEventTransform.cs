@@ -22,10 +22,11 @@ public class MoveEventTransform : MoveEvent
 		if (player == null) {
 			return false;
 		}
-		float sign = Mathf.Sign(enemy.transform.position.z - player.transform.position.z - triggerValue);
+		float beyond = enemy.transform.position.z - player.transform.position.z - triggerValue;
 		if (startSign == 0f) {
-			startSign = sign;
+			startSign = Mathf.Sign(beyond);
 		}
-		return sign != startSign;
+		// Reaching the distance counts (within a move step's 0.05 tolerance), not only passing it.
+		return beyond * startSign <= 0.05f;
 	}
 }
