@@ -32,6 +32,16 @@ namespace Game.Tests {
 		static ThriftDataModel.DataModel Model { get { return Singleton<DataModelManager>.Instance.DataModel; } }
 
 		[Fact]
+		public void TheThriftTestRequestComesBackFromTheServerIntact() {
+			using (Loopback game = new Loopback()) {
+				SessionManager.TestThriftResponse? result = null;
+				Session.TestThrift(response => result = response);
+				RunUntil(() => result != null, "thrift test");
+				Assert.True(result.Value.succeeded);
+			}
+		}
+
+		[Fact]
 		public void LogoutAndAccountResetLogInAgainAndTheProfileArrivesAgain() {
 			using (Loopback game = new Loopback()) {
 				// Settings' logout: Mobage and prefs cleared, SessionManager/UserProfileManager/bank reset, a full new login.
