@@ -34,6 +34,8 @@ public class ScorePanel : ResultsPanel
     /// </summary>
     public override IEnumerator DoPostScrollAnimations() 
     {
+        // Runs as soon as the panel is made, before its Start has found the audio controller.
+        audioController = Utilities.GetComponentInParents<UISceneAudioController>(transform);
         float multiplier = (float)serverResponse.CombinedSoftCurrencyMultiplier;
         float baseNum = serverResponse.SoftCurrencyGained;
         

@@ -1,0 +1,452 @@
+using System.Collections.Generic;
+using ThriftDataModel;
+using ThriftProtocol;
+using ThriftProtocol.Mission;
+using UnityEngine;
+using Xunit;
+using Objective = ThriftDataModel.Objective;
+
+namespace Game.Tests {
+	/// <summary>
+	/// In-mission jobs run through the game's own code on the engine stand-in, with the objects a
+	/// Minigame scene would hold: pickups and score, the HUD, bosses, scripted sequences, the
+	/// specials and enemy movement.
+	/// </summary>
+	[Collection("Engine")]
+	public class MissionRunTests {
+		public MissionRunTests() { FrameLoop.Reset(); }
+
+		static void Run(float seconds, float dt = 0.05f) {
+			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
+		}
+
+		static T Child<T>(Transform parent, string name) where T : Component {
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent;
+			return go.AddComponent<T>();
+		}
+
+		static UISprite Button(Transform parent, string name) {
+			UISprite button = Child<UISprite>(parent, name);
+			button.gameObject.AddComponent<SpriteSwapper>().spriteName1 = name + "Up";
+			return button;
+		}
+
+		/// <summary>The in-mission HUD as the Minigame scene holds it, with its loading screen.</summary>
+		static UIController Hud() {
+			GameObject root = new GameObject("HUD root");
+			root.SetActive(false);
+			Transform t = root.transform;
+			GameObject loading = new GameObject("Loading");
+			loading.SetActive(false);
+			loading.AddComponent<MinigameLoadingScreenController>().loadingScreen = Child<UIPanel>(loading.transform, "panel");
+			root.AddComponent<PersistentSceneObjects>().persistentObjects = new List<PersistentSceneObject> {
+				new PersistentSceneObject { prefab = loading, parentObject = root } };
+
+			UIController ui = root.AddComponent<UIController>();
+			ui.playerStats = new GameObject("stats").AddComponent<PlayerStatTracker>();
+			ui.HUD = new GameObject("HUD");
+			ui.HUD.transform.parent = t;
+			ui.progressBar = Child<UISlider>(t, "progress");
+			ui.comboLabel = Child<UILabel>(t, "combo");
+			ui.comboLabel.gameObject.AddComponent<TweenScale>();
+			ui.levelScore = Child<UILabel>(t, "score");
+			ui.bossNameLabel = Child<UILabel>(t, "bossName");
+			ui.bossBar = Child<UISlider>(t, "bossBar");
+			ui.bossBar.foregroundWidget = Child<UISprite>(ui.bossBar.transform, "fill");
+			ui.bossBarLag = Child<UISlider>(t, "bossBarLag");
+			ui.bossBarLag.foregroundWidget = Child<UISprite>(ui.bossBarLag.transform, "fill");
+			ui.healthCurrent = Child<MeshRenderer>(t, "health");
+			ui.healthDrain = Child<MeshRenderer>(t, "drain");
+			ui.damageDrainRate = 1f;
+			ui.healthLabel = new GameObject("healthLabel");
+			ui.healthLabel.transform.parent = t;
+			Child<UILabel>(ui.healthLabel.transform, "text");
+			ui.blueSparkCount = Child<UILabel>(t, "blue");
+			ui.greenSparkCount = Child<UILabel>(t, "green");
+			ui.redSparkCount = Child<UILabel>(t, "red");
+			ui.timeRemainLabel = Child<UILabel>(t, "timeLeft");
+			ui.timeRemain = Child<TweenPosition>(t, "timeRemain").gameObject;
+			Child<UILabel>(ui.timeRemain.transform, "TitleLabel");
+
+			UIObjectiveManager objectives = Child<UIObjectiveManager>(t, "objective");
+			Transform o = objectives.transform;
+			objectives.star = Child<UISprite>(o, "star");
+			objectives.star.gameObject.AddComponent<TweenScale>();
+			objectives.star.gameObject.SetActive(false);
+			objectives.objectiveIntroText = Child<UILabel>(o, "intro");
+			objectives.objectiveText = Child<UILabel>(o, "text");
+			objectives.objectiveProgress = Child<UILabel>(o, "progress");
+			objectives.objectiveProgress.gameObject.AddComponent<TweenScale>();
+			objectives.objectiveTotal = Child<UILabel>(o, "total");
+			objectives.objectiveSlashText = Child<UILabel>(o, "slash");
+			ui.objectiveManager = objectives;
+
+			UIActionButtonManager buttons = Child<UIActionButtonManager>(t, "buttons");
+			Transform b = buttons.transform;
+			buttons.jump = Button(b, "jump");
+			buttons.xform = Button(b, "xform");
+			buttons.shoot = Button(b, "shoot");
+			buttons.dash = Button(b, "dash");
+			buttons.specialBar = Child<UISlider>(b, "special");
+			buttons.specialBar.gameObject.AddComponent<UISprite>();
+			GameObject segments = new GameObject("4 segments");
+			segments.SetActive(false);
+			segments.transform.parent = b;
+			buttons.GetComponent<SpecialBarSegmentManager>().segmentGroups = new GameObject[4];
+			buttons.GetComponent<SpecialBarSegmentManager>().segmentGroups[3] = segments;
+			ui.buttonManager = buttons;
+			return ui;
+		}
+
+		/// <summary>The player object without its character model; its HUD is shown once both are in place.</summary>
+		static PlayerController Player(UIController hud) {
+			PlayerController player = new GameObject("player").AddComponent<PlayerController>();
+			player.uiController = hud;
+			ComboController combo = player.GetComponent<ComboController>();
+			combo.maxCombo = 5;
+			combo.maxKillStreak = 10;
+			combo.degradeTime = 2f;
+			hud.gameObject.SetActive(true);
+			return player;
+		}
+
+		/// <summary>
+		/// An enemy as its prefab holds it (body, motor, mover, action states, animation, one robot
+		/// form), made ready by the spawner's Initialize with the given health.
+		/// </summary>
+		static T Spawn<T>(string name, int hp, EnemyAudio audio = null) where T : Enemy {
+			GameObject go = new GameObject(name + "(Clone)");
+			go.SetActive(false);
+			go.AddComponent<Rigidbody>();
+			go.AddComponent<Motor>();
+			go.AddComponent<Mover>().moveSequences = new List<MoveSequence>();
+			go.AddComponent<EnemyStateMachine>();
+			go.AddComponent<EnemyAnimationController>().enabled = false;
+			T enemy = go.AddComponent<T>();
+			enemy.characterForms = new List<CharacterFormInfo> { Child<CharacterFormInfo>(go.transform, "robot") };
+			go.SetActive(true);
+			enemy.Initialize(new GameObject(name), 7, new ThriftDataModel.Enemy { Hp = hp }, audio, null, null);
+			return enemy;
+		}
+
+		static MissionManager StartedMission(float seconds) {
+			MissionManager missions = Singleton<MissionManager>.Instance;
+			missions.Timer.TotalMissionTime = seconds;
+			missions.Timer.BufferTime = 30f;
+			missions.MissionReady(null);
+			missions.StartMission();
+			return missions;
+		}
+
+		// ---- C7 collectibles and score, C9 HUD counters
+
+		[Fact]
+		public void DroppedSparksArePickedUpCountedScoredAndCompleteTheObjectiveOnTheHud() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config { BlueSpark = 5, GreenSpark = 10, RedSpark = 25 } };
+			MissionManager missions = StartedMission(100f);
+			UIController hud = Hud();
+			PlayerController player = Player(hud);
+			player.audioController = new GameObject("playerAudio").AddComponent<PlayerStateAudioController>();
+			PlayerStatTracker stats = hud.playerStats;
+			var objective = new Objective { Type = ObjectiveType.SparksCollected, Count = 3, Description = "Collect 3 packs" };
+			stats.hudController = hud;
+			stats.audioController = player.audioController;
+			stats.LoadObjectiveData(objective);
+			hud.MissionTimer = missions.Timer;
+			hud.SetupUIForObjectiveType(objective);
+			stats.tracking = true;
+
+			// The spark prefabs, in CollectibleType order.
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			var prefabs = new List<Transform>();
+			foreach (CollectibleType type in new[] { CollectibleType.SparkBlue, CollectibleType.SparkGreen, CollectibleType.SparkRed }) {
+				Collectible spark = Child<Collectible>(assets.transform, type.ToString());
+				spark.type = type;
+				spark.gameObject.AddComponent<Rigidbody>();
+				prefabs.Add(spark.transform);
+			}
+			CollectibleGenerator generator = new GameObject("collectibles").AddComponent<CollectibleGenerator>();
+			generator.collectiblePrefabs = prefabs;
+			generator.player = player;
+			FrameLoop.Step();
+			Assert.Equal("ENERGON PACKS", hud.objectiveManager.objectiveText.text);
+			Assert.Equal("3", hud.objectiveManager.objectiveTotal.text);
+
+			// An enemy 30 ahead and off the road to the right drops two blue sparks and a red one.
+			var drops = new DropData();
+			drops.SetDropCount(CollectibleType.SparkBlue, 2);
+			drops.SetDropCount(CollectibleType.SparkRed, 1);
+			generator.GenerateCollectiblesFromData(drops, new Vector3(14f, 0f, 30f));
+			Collectible[] live = generator.GetComponentsInChildren<Collectible>();
+			Assert.Equal(3, live.Length);
+			Assert.Equal(3, generator.NumLiveInstances());
+			Assert.Equal(new Vector3(10f, 3f, 30f), live[0].transform.position);
+			Assert.Equal(new Vector3(0f, 0f, 15f), live[0].rigidbody.velocity);
+			Assert.Equal(new[] { 5, 5, 25 }, new[] { live[0].value, live[1].value, live[2].value });
+
+			PlayerCollectiblesHandler pickups = player.GetComponent<PlayerCollectiblesHandler>();
+			foreach (Collectible spark in live) pickups.Collect(spark);
+			Assert.Equal(10, pickups.GetCountForType(CollectibleType.SparkBlue));
+			Assert.Equal(25, pickups.GetCountForType(CollectibleType.SparkRed));
+			Assert.Equal(0, generator.NumLiveInstances());
+			Assert.All(live, spark => Assert.False(spark.gameObject.activeInHierarchy));
+
+			PlayerMissionStats result = stats.GetMissionStats();
+			Assert.Equal(3, result.SparksCollected);
+			Assert.Equal(2, result.BlueSparks);
+			Assert.Equal(1, result.RedSparks);
+			Assert.True(result.ObjectiveComplete);
+			Assert.Equal(35, stats.levelScore);
+			// Meeting the objective switched the clock to the buffer time.
+			Assert.Equal(30f, missions.Timer.TimeRemaining, 3);
+
+			FrameLoop.Step();
+			Assert.Equal("35", hud.levelScore.text);
+			Assert.Equal("x2", hud.blueSparkCount.text);
+			Assert.Equal("x0", hud.greenSparkCount.text);
+			Assert.Equal("x1", hud.redSparkCount.text);
+			Assert.Equal("Complete!", hud.objectiveManager.objectiveText.text);
+			Assert.True(hud.objectiveManager.star.gameObject.activeSelf);
+			Assert.Equal("100%", hud.healthLabel.GetComponentInChildren<UILabel>().text);
+
+			// Five kills in a row (counted by the player's melee hits) lift the combo to 3 of 5.
+			ComboController combo = player.GetComponent<ComboController>();
+			combo.IncreaseKillCount(5);
+			FrameLoop.Step();
+			Assert.Equal("3X", hud.comboLabel.text);
+			Assert.False(combo.crossedComboThreshhold);
+			Run(2.1f);
+			Assert.Equal(4, combo.currKillCount);
+
+			// A pooled spark comes back for the next drop.
+			generator.GenerateCollectiblesFromData(drops, new Vector3(0f, 0f, 30f));
+			Assert.Contains(live[0], generator.GetComponentsInChildren<Collectible>());
+		}
+
+		// ---- C6 bosses
+
+		[Fact]
+		public void ABossBringsItsBarNameAndMusicTheBarFollowsTheBossesHealthAndLeavesWithThem() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config() };
+			MissionManager missions = StartedMission(100f);
+			UIController hud = Hud();
+			Player(hud);
+			hud.playerStats.tracking = true;
+			hud.MissionTimer = missions.Timer;
+			GameObject sceneRoot = new GameObject("Minigame");
+			AudioSource music = sceneRoot.AddComponent<AudioSource>();
+			AudioClip runMusic = music.clip = new AudioClip();
+			MinigameSceneController scene = sceneRoot.AddComponent<MinigameSceneController>();
+			FrameLoop.Step();
+			Assert.False(hud.bossBar.gameObject.activeSelf);
+
+			// The spawner reports the boss: bar, name and the boss's own music.
+			BossAudio bossAudio = new GameObject("bossAudio").AddComponent<BossAudio>();
+			bossAudio.BossMusicClip = new AudioClip();
+			EnemyBoss boss = Spawn<EnemyBoss>("Stinger", 300, bossAudio);
+			scene.BossEncountered(boss);
+			Assert.True(hud.bossBar.gameObject.activeSelf);
+			Assert.Equal("Stinger", hud.bossNameLabel.text);
+			Assert.Equal(1f, hud.bossBar.value);
+			Assert.Same(bossAudio.BossMusicClip, music.clip);
+
+			// Gone with health left (e.g. culled) keeps the bar; gone when beaten removes it.
+			boss.TakeDamage(100f);
+			scene.BossGone();
+			Assert.True(hud.bossBar.gameObject.activeSelf);
+			boss.TakeDamage(250f);
+			scene.BossGone();
+			Assert.False(hud.bossBar.gameObject.activeSelf);
+			Assert.Same(runMusic, music.clip);
+
+			// Two bosses share one bar: their summed health, an overkilled one counting as none.
+			var bosses = new BossManager { hudController = hud };
+			EnemyBoss left = Spawn<EnemyBoss>("Left", 300), right = Spawn<EnemyBoss>("Right", 100);
+			bosses.AddBoss(left);
+			bosses.AddBoss(right);
+			Assert.Equal(400f, bosses.GetMaxHP());
+			hud.ResetBossBar();
+			hud.ShowBossBar();
+			left.TakeDamage(200f);
+			right.TakeDamage(150f);
+			bosses.Update();
+			FrameLoop.Step();
+			Assert.Equal(0.25f, hud.bossBar.value, 3);
+			Assert.Equal(1f, hud.bossBar.foregroundWidget.alpha);
+
+			left.TakeDamage(100f);
+			bosses.Update();
+			FrameLoop.Step();
+			Assert.Equal(0f, hud.bossBar.value);
+			Assert.Equal(0f, hud.bossBar.foregroundWidget.alpha);
+			Run(0.6f);
+			Assert.Equal(0f, hud.bossBarLag.alpha);
+		}
+
+		// ---- C10 tutorial and scripted sequences
+
+		static T Node<T>(Transform machine, string name) where T : Component {
+			GameObject node = new GameObject(name);
+			node.SetActive(false);
+			node.transform.parent = machine;
+			return node.AddComponent<T>();
+		}
+
+		[Fact]
+		public void ALessonScriptTeachesOneButtonThenItsMessageMovesTheOtherScriptWhichHidesTheHud() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel {
+				Config = new Config(),
+				TutorialText = new Dictionary<int, TutorialTextEntry> { { 3, new TutorialTextEntry { Title = "JUMP", Text = "Tap to jump the barrier" } } } };
+			UIController hud = Hud();
+			Player(hud);
+			new GameObject("input").AddComponent<InputController>();
+			UILabel title = new GameObject("title").AddComponent<UILabel>();
+			UILabel text = new GameObject("text").AddComponent<UILabel>();
+
+			// Two scripts under the mission's script root, which holds the persistent messages.
+			GameObject scripts = new GameObject("Tutorial");
+			scripts.SetActive(false);
+			MiniGameManager manager = scripts.AddComponent<MiniGameManager>();
+			PersistentMessageHandler messages = scripts.AddComponent<PersistentMessageHandler>();
+
+			FSM.StateMachine lesson = Child<FSM.StateMachine>(scripts.transform, "Lesson");
+			FSM.EmptyState teach = Node<FSM.EmptyState>(lesson.transform, "Teach");
+			SetTutorialText words = teach.gameObject.AddComponent<SetTutorialText>();
+			words.id = 3;
+			words.title = title;
+			words.text = text;
+			teach.gameObject.AddComponent<ShowButtons>().jump = true;
+			FSM.TimedTransition taught = teach.gameObject.AddComponent<FSM.TimedTransition>();
+			taught.waitTime = 1f;
+			taught.nextState = Node<FSM.EmptyState>(lesson.transform, "Report");
+			taught.nextState.gameObject.AddComponent<SendPersistentMessage>().message = "JUMP_TAUGHT";
+			lesson.startState = teach;
+			lesson.runOnStart = true;
+
+			FSM.StateMachine flow = Child<FSM.StateMachine>(scripts.transform, "Flow");
+			FSM.EmptyState wait = Node<FSM.EmptyState>(flow.transform, "Wait");
+			FSM.PersistentMessageTransition heard = wait.gameObject.AddComponent<FSM.PersistentMessageTransition>();
+			heard.message = "JUMP_TAUGHT";
+			heard.clearMessageOnCheck = true;
+			heard.nextState = Node<FSM.EmptyState>(flow.transform, "Hide");
+			heard.nextState.gameObject.AddComponent<ShowHud>().show = false;
+			flow.startState = wait;
+			flow.runOnStart = true;
+			scripts.SetActive(true);
+			FrameLoop.Step();
+
+			Assert.Same(manager, Singleton<MissionManager>.Instance.minigameMgr);
+			Assert.Equal("JUMP", title.text);
+			Assert.Equal("Tap to jump the barrier", text.text);
+			UIActionButtonManager buttons = hud.buttonManager;
+			Assert.True(buttons.jump.gameObject.activeSelf);
+			Assert.False(buttons.xform.gameObject.activeSelf || buttons.shoot.gameObject.activeSelf || buttons.dash.gameObject.activeSelf);
+			Assert.False(buttons.specialBar.gameObject.activeSelf);
+
+			Run(0.5f);
+			Assert.True(wait.gameObject.activeSelf);
+			Assert.True(hud.HUD.activeSelf);
+
+			// The lesson's report reaches the waiting script, which takes (clears) the message.
+			Run(0.7f);
+			Assert.True(taught.nextState.gameObject.activeSelf);
+			Assert.True(heard.nextState.gameObject.activeSelf);
+			Assert.False(hud.HUD.activeSelf);
+			Assert.False(messages.CheckMessage("JUMP_TAUGHT", false));
+		}
+
+		// ---- C3 player specials and input overrides
+
+		[Fact]
+		public void TheSpecialButtonDoublesTheFireRateUntilItsBarRunsDryThenTimeAndKillsRefillIt() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config() };
+			UIController hud = Hud();
+			PlayerController player = Player(hud);
+			// The prefab links its shooting component through a private serialized field.
+			typeof(PlayerController).GetField("shootBehavior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.SetValue(player, player.GetComponent<PlayerShootBehavior>());
+			player.ShootBehavior.fireRate = 0.2f;
+			InputController input = new GameObject("input").AddComponent<InputController>();
+
+			// The special on the character model, and what PlayerController.Initialize does with its overrides.
+			GameObject model = new GameObject("rapid fire");
+			model.SetActive(false);
+			RateOfFireSpecial special = model.AddComponent<RateOfFireSpecial>();
+			special.timeToFill = 10f;
+			special.timeToDrain = 2f;
+			special.rofMultiplier = 2f;
+			UIOverride look = model.GetComponent<UIOverride>();
+			look.useSpecialBar = true;
+			look.specialBarSegments = 4;
+			look.specialSprite = "rapidFire";
+			model.SetActive(true);
+			input.Overrides = model.GetComponentsInChildren<InputOverride>(true);
+			look.OverrideUI(hud);
+			FrameLoop.Step();
+			UISlider bar = hud.buttonManager.specialBar;
+			Assert.True(bar.gameObject.activeSelf);
+			Assert.True(hud.buttonManager.GetComponent<SpecialBarSegmentManager>().segmentGroups[3].activeSelf);
+			Assert.Equal("rapidFire", bar.GetComponent<UISprite>().spriteName);
+			Assert.Equal(1f, bar.value);
+
+			input.OnSpecialStart();
+			Assert.Equal(0.1f, player.ShootBehavior.fireRate, 4);
+			Run(1f);
+			Assert.Equal(0.5f, bar.value, 1);
+			Run(1.2f);
+			Assert.Equal(0.2f, player.ShootBehavior.fireRate, 4);
+			Assert.True(bar.value < 0.03f);
+
+			// Not full: the button does nothing. A kill adds a tenth, time the rest.
+			input.OnSpecialStart();
+			Assert.Equal(0.2f, player.ShootBehavior.fireRate, 4);
+			float before = bar.value;
+			Singleton<EventObserver>.Instance.EnemyKilled(null, new AttackInfo());
+			Run(1f);
+			Assert.Equal(before + 0.1f + 0.1f, bar.value, 0.005f);
+		}
+
+		// ---- C5 enemy movement
+
+		[Fact]
+		public void AnEnemyTakesUpItsPlaceBesideThePlayerAndItsMoveEventSendsItOffLater() {
+			PlayerController player = new GameObject("player").AddComponent<PlayerController>();
+			Enemy enemy = Spawn<Enemy>("Grounder", 50);
+			enemy.curFormInfo = enemy.characterForms[0];
+			enemy.transform.position = new Vector3(0f, 0f, 40f);
+			Mover mover = enemy.GetComponent<Mover>();
+			var park = new MoveSequence { name = "Parked", boundryBehavior = BoundryBehavior.StateMachineStop, moveActions = new List<MoveAction> {
+				new MoveAction { duration = 1f, weapon = WeaponChoice.RangedCMS,
+					xPosition = new TranslationAction { relativeTo = Relation.Absolute, value = 6f },
+					zPosition = new TranslationAction { relativeTo = Relation.Target, value = 20f } } } };
+			var escape = new MoveSequence { name = "Escape", boundryBehavior = BoundryBehavior.StateMachineStop, moveActions = new List<MoveAction> {
+				new MoveAction { duration = 5f, zPosition = new TranslationAction { relativeTo = Relation.Speed, value = 30f } } } };
+			mover.AddMovementSequence(park);
+			mover.AddMovementSequence(escape);
+			GameObject events = new GameObject("move events");
+			events.transform.parent = enemy.transform;
+			MoveEventTimer later = Child<MoveEventTimer>(events.transform, "Parked_Timeout");
+			later.time = 2f;
+			later.moveSequenceName = "Escape";
+
+			mover.Go(mover.GetMoveSequenceIndex("Parked"));
+			Run(0.5f);
+			Assert.Equal(3f, enemy.transform.position.x, 1);
+			Assert.Equal(30f, enemy.transform.position.z, 1);
+			Assert.Equal(WeaponChoice.RangedCMS, mover.curMoveSequence.ActiveWeapon());
+			Run(0.6f);
+			Assert.True(mover.IsDone());
+			Assert.Equal(new Vector3(6f, 0f, 20f), enemy.transform.position);
+
+			// Two seconds after it was enabled the timer event switches the mover; the enemy speeds off.
+			Run(1f);
+			Assert.Equal("Escape", mover.GetCurrentMoveSequenceName());
+			Assert.False(later.enabled);
+			float z = enemy.transform.position.z;
+			Run(1f);
+			Assert.Equal(z + 30f, enemy.transform.position.z, 0);
+		}
+	}
+}

@@ -1,0 +1,414 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ThriftProtocol;
+using ThriftProtocol.Debug;
+using ThriftProtocol.Equipment;
+using UnityEngine;
+using Xunit;
+using Scene = SceneRegistry.Scene;
+
+namespace Game.Tests {
+	/// <summary>
+	/// The front-end screens, each through its own controller built as its scene holds it, against
+	/// the game server stand-in on loopback: the main menu, the energon recharge popup, the bank page,
+	/// the gacha offer, the inventory and the mission results.
+	/// </summary>
+	[Collection("Engine")]
+	public class ScreenTests {
+		public ScreenTests() { FrameLoop.Reset(); }
+
+		static void RunUntil(Func<bool> done, string what) { Loopback.RunUntil(done, what); }
+
+		static void Done(string what, Action<Action> call) {
+			bool done = false;
+			call(() => done = true);
+			RunUntil(() => done, what);
+		}
+
+		static ThriftDataModel.DataModel Model { get { return Singleton<DataModelManager>.Instance.DataModel; } }
+
+		static T Child<T>(GameObject parent) where T : Component {
+			GameObject child = new GameObject(typeof(T).Name);
+			child.transform.parent = parent.transform;
+			return child.AddComponent<T>();
+		}
+
+		static GameObject Child(GameObject parent, string name) {
+			GameObject child = new GameObject(name);
+			child.transform.parent = parent.transform;
+			return child;
+		}
+
+		/// <summary>Builds the scenes the test names as their levels load.</summary>
+		static void BuildScenes(Dictionary<Scene, Action> scenes) {
+			new GameObject("levels").AddComponent<JobUiTests.SceneBuilder>().build = level => {
+				Action build;
+				if (scenes.TryGetValue((Scene)level, out build)) build();
+			};
+		}
+
+		// ---- B2 main menu
+
+		/// <summary>The main menu as its scene holds it, with the mission loading screen among its persistent objects.</summary>
+		static MainMenuSceneController MainMenu(GameObject loadingScreen) {
+			GameObject root = new GameObject("MainMenu");
+			root.SetActive(false);
+			root.AddComponent<PersistentSceneObjects>().persistentObjects = new List<PersistentSceneObject> {
+				new PersistentSceneObject { prefab = loadingScreen, parentObject = root } };
+			root.AddComponent<SceneTurntableController>();
+			MainMenuSceneController menu = root.AddComponent<MainMenuSceneController>();
+			menu.gestureController = Child<SwipeGestureController>(root);
+			menu.InboxCountLabel = Child<UILabel>(root);
+			menu.InboxButton = Child(root, "inbox");
+			menu.InboxButton.SetActive(false);
+			root.SetActive(true);
+			return menu;
+		}
+
+		[Fact]
+		public void TheMainMenuPromptsANewPlayerToTheTutorialAndItsButtonsOpenTheirScreens() {
+			using (Loopback game = new Loopback()) {
+				GameObject assets = new GameObject("assets");
+				assets.SetActive(false);
+				GameObject loadingScreen = Child(assets, "MinigameLoadingScreen");
+				loadingScreen.tag = "PersistentSceneObject";
+				MinigameLoadingScreenController loading = loadingScreen.AddComponent<MinigameLoadingScreenController>();
+				loading.loadingScreen = Child<UIPanel>(loadingScreen);
+				loading.loadingScreen.gameObject.SetActive(false);
+
+				MainMenuSceneController menu = null;
+				BuildScenes(new Dictionary<Scene, Action> { { Scene.MainMenu, () => menu = MainMenu(loadingScreen) } });
+				SceneModel arrived = null;
+				Action<SceneModel> onArrived = m => arrived = m;
+				SceneTransitionManager.SceneTransitionInFinishedCallback += onArrived;
+				try {
+					Func<StandardPopupDataModel> enterMenu = () => {
+						PopupManager.HideAllPopups();
+						SceneTransitionManager.PushToScene(Scene.MainMenu, new MainMenuSceneModel(), false);
+						RunUntil(() => PopupManager.CurrentPopupDM is StandardPopupDataModel, "tutorial prompt");
+						return (StandardPopupDataModel)PopupManager.CurrentPopupDM;
+					};
+
+					// The player has not played the tutorial mission: its prompt shows, with the data model's text.
+					StandardPopupDataModel prompt = enterMenu();
+					Assert.Equal(new[] { "Welcome", "Tilt to steer, tap to attack.", "OK" }, new[] { prompt.title, prompt.message, prompt.leftLabel });
+					Assert.Equal("2", menu.InboxCountLabel.text);
+					Assert.True(menu.InboxButton.activeSelf);
+
+					PopupManager.Hide(prompt);
+					menu.OnStore();
+					RunUntil(() => arrived is StoreGachaSceneModel, "store");
+
+					// Play asks for the kind of mission first; its choice opens the map.
+					enterMenu();
+					PopupManager.HideAllPopups();
+					menu.OnPlay();
+					MissionChoicePopupModel choice = Assert.IsType<MissionChoicePopupModel>(PopupManager.CurrentPopupDM);
+					Assert.Equal(Scene.MissionChoicePopupScene, choice.scene);
+					PopupManager.Hide(choice);
+					choice.continueAction();
+					RunUntil(() => arrived is MissionSelectSceneModel, "mission select");
+
+					// OK on the prompt starts the tutorial mission behind the loading screen.
+					prompt = enterMenu();
+					PopupManager.Hide(prompt);
+					prompt.leftAction();
+					Assert.Equal(Scene.Minigame, SceneTransitionManager.GetCurrentScene());
+					Assert.True(menu.GetComponent<PersistentSceneObjects>().GetPersistentObjectComponent<MinigameLoadingScreenController>().loadingScreen.gameObject.activeSelf);
+					RunUntil(() => Singleton<MissionManager>.Instance.EnemyWavesReady(), "tutorial mission start");
+					Assert.Contains("/Mission/Start", game.Server.Calls);
+					Assert.Equal(9999, Singleton<MissionManager>.Instance.missionDef.MissionId);
+					RunUntil(() => !UICamera.IsBlockingInput(), "minigame pushed");
+				} finally {
+					SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
+				}
+			}
+		}
+
+		// ---- B11 energon recharge
+
+		[Fact]
+		public void TheEnergonPopupOffersARefillToBuyAndOnceOneIsOwnedUsesIt() {
+			using (Loopback game = new Loopback()) {
+				Done("energon spent", cb => new ClientInventory().ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energon", Amount = 3 }, cb));
+				// What the character prep screen shows for a mission that needs all ten.
+				PopupManager.Show(new EnergonRechargePopupModel(10f));
+				GameObject root = new GameObject("EnergonRechargePopup");
+				root.SetActive(false);
+				EnergonRechargePopupController popup = root.AddComponent<EnergonRechargePopupController>();
+				popup.UseButton = Child(root, "use");
+				popup.AddButton = Child(root, "add");
+				popup.PriceLabel = Child<UILabel>(root);
+				popup.ItemCountLabel = Child<UILabel>(root);
+				popup.Message = Child<UILabel>(root);
+				popup.TimeRemainLabel = Child<UILabel>(root);
+				popup.ItemCountBg = Child<UISprite>(root);
+				popup.AudioController = Child<UISceneAudioController>(root);
+				popup.AudioController.AudioDatas = new AudioData[0];
+				popup.VideoAdPanel = Child(root, "video");
+				popup.LoadingSpinner = Child(root, "spinner");
+				root.SetActive(true);
+				FrameLoop.Step();
+
+				// No refill owned: buy one for the store's price; the wait for three energon counts down.
+				Assert.Equal(new[] { "X0", "Purchase Energon Refill", "10" }, new[] { popup.ItemCountLabel.text, popup.Message.text, popup.PriceLabel.text });
+				Assert.Equal(new[] { false, true }, new[] { popup.UseButton.activeSelf, popup.AddButton.activeSelf });
+				Assert.StartsWith("Next play in: 00:2", popup.TimeRemainLabel.text);
+				RunUntil(() => !popup.LoadingSpinner.activeSelf, "video check");
+				Assert.False(popup.VideoAdPanel.activeSelf);
+
+				// The refill is priced in the bank's currency: the confirmation shows the bank's balance.
+				popup.OnAddButton();
+				RunUntil(() => PopupManager.CurrentPopupDM is ConfirmationPopupDataModel, "confirmation");
+				ConfirmationPopupDataModel confirm = (ConfirmationPopupDataModel)PopupManager.CurrentPopupDM;
+				Assert.Equal(new[] { 0, 0, 10 }, new[] { confirm.CurrencyId, confirm.Balance, confirm.Cost });
+				PopupManager.Hide(confirm);
+
+				// A refill arrives (here from the debug panel): the popup turns to using it.
+				Done("refill given", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "energonFull", Amount = 1 }, (e, r) => cb()));
+				Assert.Equal(new[] { "X1", "Energon Refill", "  " }, new[] { popup.ItemCountLabel.text, popup.Message.text, popup.TimeRemainLabel.text });
+				Assert.Equal(new[] { true, false }, new[] { popup.UseButton.activeSelf, popup.AddButton.activeSelf });
+
+				popup.OnUseButton();
+				Assert.Equal(0, PopupManager.PopupCount);
+				RunUntil(() => game.Balance("energonFull") == 0, "refill used");
+				Assert.Equal(10, game.Profile.CurrentEnergon());
+				Assert.Equal(10, game.Server.Player.Profile.CurrentEnergon());
+			}
+		}
+
+		// ---- B9 bank page
+
+		[Fact]
+		public void AStoreItemPricedInTheBankCurrencyLeadsToTheBankPageWhichShowsTheUnpaidBalanceAndSellsNothing() {
+			using (Loopback game = new Loopback()) {
+				int calls = game.Server.Calls.Count;
+				StoreBuyController store = new GameObject("store").AddComponent<StoreBuyController>();
+				store.SetStoreItem(Model.Store[1]);
+				store.OnBuy();
+				RunUntil(() => PopupManager.CurrentPopupDM is ConfirmationPopupDataModel, "confirmation");
+				ConfirmationPopupDataModel confirm = (ConfirmationPopupDataModel)PopupManager.CurrentPopupDM;
+				Assert.Equal(new object[] { "Coins", 0, 10 }, new object[] { confirm.CurrencyName, confirm.Balance, confirm.Cost });
+
+				// Short of coins, the confirmation's ADD MORE opens the bank page.
+				PopupManager.Hide(confirm);
+				confirm.SecondAction();
+				BankPagePopupDataModel page = Assert.IsType<BankPagePopupDataModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(Scene.BankPage, page.scene);
+				bool closed = false;
+				page.CloseCallback = () => closed = true;
+
+				GameObject root = new GameObject("BankPage");
+				root.SetActive(false);
+				root.AddComponent<UIPanel>();
+				BankPageController bank = root.AddComponent<BankPageController>();
+				bank.ScrollView = Child<UIScrollView>(root).gameObject;
+				bank.ScrollViewContainer = Child<UIWidget>(root).gameObject;
+				bank.DisabledText = Child<UILabel>(root);
+				bank.UserNameLabel = Child<UILabel>(root);
+				bank.CurrentBalanceLabel = Child<UILabel>(root);
+				bank.overlay = Child<UISprite>(root);
+				foreach (string name in new[] { "FrontGround", "ResultPopup", "SuccessResult", "FailResult", "FyberAd", "LoadingSpinner" }) {
+					typeof(BankPageController).GetField(name).SetValue(bank, Child(root, name));
+				}
+				root.SetActive(true);
+				FrameLoop.Step();
+				RunUntil(() => !bank.LoadingSpinner.activeSelf, "video check");
+				Assert.Equal("Current Balance: 0", bank.CurrentBalanceLabel.text);
+				Assert.Equal("Stand-in Player", bank.UserNameLabel.text);
+				Assert.Equal(0, bank.ScrollView.transform.childCount); // the bank stand-in sells no coin packs
+				Assert.False(bank.FyberAd.activeSelf);
+
+				bank.OnCloseButton();
+				Assert.True(closed);
+				Assert.Equal(0, PopupManager.PopupCount);
+				Assert.Equal(calls, game.Server.Calls.Count);
+				Assert.Equal(0, game.Balance("energonFull"));
+			}
+		}
+
+		// ---- B10 gacha
+
+		[Fact]
+		public void AGachaSpinHandsTheRevealScreenThePrizeAndTheBonusTheServerGave() {
+			using (Loopback game = new Loopback()) {
+				Done("credits", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 1500 }, (e, r) => cb()));
+				SceneModel arrived = null;
+				Action<SceneModel> onArrived = m => arrived = m;
+				SceneTransitionManager.SceneTransitionInFinishedCallback += onArrived;
+				try {
+					GachaOfferBuyController offer = new GameObject("offer").AddComponent<GachaOfferBuyController>();
+					offer.Initialize(Model.GachaOffers[1]);
+					offer.OnBuyButtonClick();
+					ConfirmationPopupDataModel confirm = Assert.IsType<ConfirmationPopupDataModel>(PopupManager.CurrentPopupDM);
+					Assert.Equal(Scene.GachaConfirmationPopupScene, confirm.scene);
+					Assert.Equal(new[] { 1500, 1000, 3 }, new[] { confirm.Balance, confirm.Cost, confirm.BucketItems.Length });
+					PopupManager.Hide(confirm);
+					confirm.ConfirmAction();
+					RunUntil(() => arrived is GachaRevealSceneModel, "gacha reveal");
+				} finally {
+					SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
+				}
+
+				GachaRevealSceneModel reveal = (GachaRevealSceneModel)arrived;
+				Inventory inventory = game.Profile.Inventory;
+				string prize = reveal.meleeIds.Concat(reveal.rangedIds).Concat(reveal.techIds).Single();
+				Assert.True(inventory.MeleeWeaponMap.ContainsKey(prize) || inventory.RangedWeaponMap.ContainsKey(prize) || inventory.ArmorMap.ContainsKey(prize));
+				GachaExtraItem bonus = Assert.Single(reveal.bonusItems);
+				Assert.Equal(new[] { 102, 1 }, new[] { bonus.ItemId, bonus.Amount });
+				Assert.Equal(500, game.Balance("credits"));
+				Assert.Equal(1, game.Balance("energonFull"));
+			}
+		}
+
+		// ---- B7 inventory
+
+		[Fact]
+		public void TheInventoryOpensFromTheMenuAndItsRowsShowWhatThePlayerOwns() {
+			using (Loopback game = new Loopback()) {
+				GameObject overlay = new GameObject("overlay");
+				overlay.AddComponent<UIPanel>();
+				OverlayMenuController menu = overlay.AddComponent<OverlayMenuController>();
+				menu.fade = Child(overlay, "fade");
+				menu.mainBackButton = Child<BackButton>(overlay);
+				SceneModel arrived = null;
+				Action<SceneModel> onArrived = m => arrived = m;
+				SceneTransitionManager.SceneTransitionInFinishedCallback += onArrived;
+				try {
+					menu.InventoryButtonPressed();
+					RunUntil(() => arrived is InventorySceneModel, "inventory");
+				} finally {
+					SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
+				}
+
+				// A row of the Inventory scene (whose controller is not in the project) with three cells.
+				GameObject row = new GameObject("row");
+				InventoryRow inventory = row.AddComponent<InventoryRow>();
+				inventory.rowItems = Enumerable.Range(0, 3).Select(i => {
+					GameObject cell = Child(row, "cell " + i);
+					InventoryItem item = cell.AddComponent<InventoryItem>();
+					item.ItemName = Child<UILabel>(cell);
+					item.ItemCount = Child<UILabel>(Child(cell, "badge"));
+					item.ItemIcon = IconButton(cell);
+					return item;
+				}).ToArray();
+				inventory.InitRow(new[] { Model.ItemForName("energon"), Model.ItemForName("energonFull") });
+
+				InventoryItem[] cells = inventory.rowItems;
+				Assert.Equal(new[] { "Energon", "Energon Refill" }, new[] { cells[0].ItemName.text, cells[1].ItemName.text });
+				Assert.Equal("10", cells[0].ItemCount.text);
+				Assert.True(cells[0].ItemCount.transform.parent.gameObject.activeSelf);
+				Assert.False(cells[1].ItemCount.transform.parent.gameObject.activeSelf); // none owned: no count badge
+				Assert.False(cells[2].gameObject.activeSelf);
+			}
+		}
+
+		// ---- C12 mission results
+
+		/// <summary>An item icon with the button that describes it, as the panels' prefabs give it.</summary>
+		static ItemDescriptionButtonController IconButton(GameObject parent) {
+			GameObject icon = Child(parent, "icon");
+			icon.AddComponent<UITexture>();
+			icon.AddComponent<PrefabProxy>();
+			icon.AddComponent<ItemIcon>();
+			return icon.AddComponent<ItemDescriptionButtonController>();
+		}
+
+		/// <summary>The results scene: its labels, buttons, a score panel prefab and the experience panel.</summary>
+		static MissionCompleteSceneController Results() {
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			GameObject scorePrefab = Child(assets, "ScorePanel");
+			scorePrefab.AddComponent<UIWidget>().height = 100;
+			ScorePanel score = scorePrefab.AddComponent<ScorePanel>();
+			score.scoreLabel = Child<UILabel>(scorePrefab);
+			score.softCurrencyLabel = Child<UILabel>(scorePrefab);
+			score.boostLabel = Child<UILabel>(scorePrefab);
+			score.creditsIconController = IconButton(scorePrefab);
+
+			GameObject root = new GameObject("MissionResults");
+			root.SetActive(false);
+			root.AddComponent<PersistentSceneObjects>().persistentObjects = new List<PersistentSceneObject>();
+			root.AddComponent<SceneTurntableController>();
+			UISceneAudioController audio = root.AddComponent<UISceneAudioController>();
+			audio.AudioDatas = new AudioData[0];
+			MissionCompleteSceneController results = root.AddComponent<MissionCompleteSceneController>();
+			results.audioController = audio;
+			results.mainTextLabel = Child<UILabel>(root);
+			results.winLooseWidgets = new UIWidget[] { results.mainTextLabel };
+			results.winColor = Color.green;
+			results.panels = new ResultsPanel[] { score };
+			results.panelRoot = Child(root, "panels").transform;
+			results.continueButton = Child<ButtonController>(root);
+			results.continueButton2 = Child<ButtonController>(root);
+			results.levelupButton = Child<ButtonController>(root);
+			results.buyGearButton = Child<ButtonController>(root);
+			results.buyController = Child<GachaOfferBuyController>(root);
+			results.eventScorePanel = Child<EventScorePanel>(root);
+			results.highScorePanel = Child(root, "highScore");
+
+			ExperiencePanel exp = Child<ExperiencePanel>(root);
+			exp.levelUpSpeed = 1f;
+			exp.boostLabel = Child<UILabel>(exp.gameObject);
+			exp.barFrontground = Child<UISprite>(exp.gameObject);
+			CharacterNameXpController xp = exp.characterNameXpController = Child<CharacterNameXpController>(exp.gameObject);
+			xp.characterName = Child<UILabel>(xp.gameObject);
+			xp.characterXp = Child<UILabel>(xp.gameObject);
+			xp.characterLevel = Child<UILabel>(xp.gameObject);
+			xp.characterTier = Child<UILabel>(xp.gameObject);
+			xp.currentExp = Child<UISprite>(xp.gameObject);
+			xp.maxExp = Child<UISprite>(xp.gameObject);
+			xp.maxExp.width = 300;
+			results.expPanel = exp;
+			root.SetActive(true);
+			return results;
+		}
+
+		[Fact]
+		public void TheResultsShowTheFinishedMissionsScoreCreditsAndExperienceAndLeadToTheLevelUp() {
+			using (Loopback game = new Loopback()) {
+				// Mission 1 played and finished on the server: one objective met, 6 kills, 10 blue sparks.
+				Done("mission start", cb => Singleton<SessionManager>.Instance.StartMission(
+					new ThriftProtocol.Mission.MissionStartRequest { MissionId = 1, CharacterId = game.Profile.CurrentCharacter.InstanceId }, (e, r) => cb()));
+				ThriftProtocol.Mission.MissionFinishResponse finished = null;
+				Singleton<SessionManager>.Instance.FinishMission(new ThriftProtocol.Mission.MissionFinishRequest(1) {
+					PlayerStats = new ThriftProtocol.Mission.PlayerMissionStats { ObjectiveComplete = true, TotalKills = 6, BlueSparks = 10, EnemiesKilled = new List<int>() } },
+					(e, r) => finished = r);
+				RunUntil(() => finished != null, "mission finish");
+
+				// What the minigame scene hands to the results.
+				PlayerStatTracker stats = new GameObject("stats").AddComponent<PlayerStatTracker>();
+				stats.levelScore = 1200;
+				MissionCompleteSceneModel model = new MissionCompleteSceneModel {
+					playerStats = stats, serverResponse = finished, mission = Model.Missions[1], missionSuccessful = finished.MissionSuccess,
+					characterLevelUp = finished.LevelUp, xpGained = finished.XpGained, levelUpData = new CharacterLevelupStatsModel { startLevel = 1 } };
+				MissionCompleteSceneController results = null;
+				BuildScenes(new Dictionary<Scene, Action> { { Scene.MissionResults, () => results = Results() } });
+				SceneTransitionManager.PushToScene(Scene.MissionResults, model, false);
+				RunUntil(() => results != null && results.GetComponentInChildren<ScorePanel>() != null
+					&& results.GetComponentInChildren<ScorePanel>().softCurrencyLabel.text == "10", "credits tally");
+
+				Assert.Equal("MISSION COMPLETE!", results.mainTextLabel.text);
+				Assert.Equal(Color.green, results.mainTextLabel.color);
+				ScorePanel score = results.panelRoot.GetComponentInChildren<ScorePanel>();
+				Assert.Equal("1200", score.scoreLabel.text);
+				// 6 kills and the win give 110 xp: the scout reaches level 2, so only the level-up button shows.
+				Assert.True(finished.LevelUp);
+				Assert.Equal(new[] { true, false, false, false }, new[] { results.levelupButton.gameObject.activeSelf,
+					results.continueButton.gameObject.activeSelf, results.continueButton2.gameObject.activeSelf, results.buyGearButton.gameObject.activeSelf });
+				CharacterNameXpController xp = results.expPanel.characterNameXpController;
+				RunUntil(() => xp.characterLevel.text == "LV. 2" && xp.characterXp.text == "140 XP  TO 3", "experience bar");
+				Assert.Equal("Scout", xp.characterName.text);
+				Assert.Contains("MissionSuccess:1", OtherLevelsSDK.Events);
+
+				results.OnLevelup();
+				RunUntil(() => SceneTransitionManager.GetCurrentScene() == Scene.CharacterLevelupStats, "level-up stats");
+				Assert.Equal(2, model.levelUpData.endLevel);
+				Assert.Equal(Scene.MissionSelect, model.levelUpData.popSceneOverride);
+				Assert.Equal(1, ((MissionSelectSceneModel)model.levelUpData.popSceneModelOverride).lastMissionId);
+				RunUntil(() => !UICamera.IsBlockingInput(), "level-up stats shown");
+			}
+		}
+	}
+}
