@@ -121,6 +121,34 @@ namespace Game.Tests {
 			Assert.False(paused.gameObject.activeSelf);
 		}
 
+		[Fact]
+		public void FsmMessagesMoveTheGraphOnlyFromTheStateThatWaitsForThem() {
+			GameObject root = new GameObject("chain attack");
+			FSM.StateMachine machine = root.AddComponent<FSM.StateMachine>();
+			FSM.EmptyState idle = Node<FSM.EmptyState>(root.transform, "Idle");
+			FSM.EmptyState attack = Node<FSM.EmptyState>(root.transform, "Attack");
+			FSM.EmptyState follow = Node<FSM.EmptyState>(root.transform, "Follow");
+			FSM.MessageTransition fire = idle.gameObject.AddComponent<FSM.MessageTransition>();
+			fire.message = "FIRE_ATTACK";
+			fire.nextState = attack;
+			FSM.MessageTransition hit = attack.gameObject.AddComponent<FSM.MessageTransition>();
+			hit.message = "ATTACK_HIT";
+			hit.nextState = follow;
+
+			machine.StartAtState(idle);
+			machine.SendFSMMessage("ATTACK_HIT");
+			Run(0.1f);
+			Assert.True(idle.gameObject.activeSelf);
+			machine.SendFSMMessage("FIRE_ATTACK");
+			Run(0.1f);
+			Assert.True(attack.gameObject.activeSelf);
+			Run(0.1f);
+			Assert.True(attack.gameObject.activeSelf);
+			machine.SendFSMMessage("ATTACK_HIT");
+			Run(0.1f);
+			Assert.True(follow.gameObject.activeSelf);
+		}
+
 		// ---- the event bus reaching the stat tracker
 
 		[Fact]
@@ -145,6 +173,28 @@ namespace Game.Tests {
 			events.PlayerAttacked(AttackType.Ranged);
 			Assert.Equal(1, other.GetMissionStats().RangedAttacks);
 			Assert.Equal(1, stats.GetMissionStats().RangedAttacks);
+		}
+
+		[Fact]
+		public void ObstacleFactoryPenalisesEachPickUntilThePenaltyWearsOff() {
+			GameObject desert = new GameObject("desert");
+			desert.SetActive(false);
+			TF2Environment.ObstacleFactory factory = desert.AddComponent<TF2Environment.ObstacleFactory>();
+			WeightedObject rocks = new WeightedObject { gameObject = new GameObject("rocks"), weight = 1f, penaltyDecayTime = 1f };
+			rocks.gameObject.AddComponent<TF2Environment.ObstacleGroup>().tags.Add(TF2Environment.ObstacleTag.Baseline);
+			factory.obstacleGroups.Add(rocks);
+			desert.SetActive(true);
+			factory.SetCacheObject(new InstanceCache(desert));
+			List<TF2Environment.ObstacleTag> allowed = new List<TF2Environment.ObstacleTag> { TF2Environment.ObstacleTag.Baseline };
+
+			Assert.NotNull(factory.GetObstacleGroupForTags(allowed));
+			Assert.NotNull(factory.GetObstacleGroupForTags(allowed));
+			Assert.Equal(1f / 3f, rocks.weight, 3);
+			Assert.Null(factory.GetObstacleGroupForTags(new List<TF2Environment.ObstacleTag>()));
+			Run(1.1f);
+			Assert.Equal(0.5f, rocks.weight, 3);
+			Run(1f);
+			Assert.Equal(1f, rocks.weight, 3);
 		}
 
 		// ---- the track streamer with one environment of 50-unit pieces

@@ -42,6 +42,23 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void WithNoOffersTheVideoCheckAnswersNoAndTheOfferWallGoesOutOnceWithItsParameters() {
+			using (Loopback game = new Loopback()) {
+				FyberManager fyber = Singleton<FyberManager>.Instance;
+				bool? available = null;
+				fyber.CheckVideoAvailablilityAsync(FyberManager.CurrencyType.Energon, answer => available = answer);
+				RunUntil(() => available != null, "video check");
+				Assert.False(available.Value);
+				Assert.Equal("energon", SponsorPayPluginMonoBehaviour.PluginInstance.Parameters["pub1"]);
+
+				fyber.StartCoroutine(fyber.ShowOfferWall());
+				FrameLoop.Step();
+				Assert.Equal(new[] { "pub0" }, SponsorPayPluginMonoBehaviour.PluginInstance.Parameters.Keys.ToArray());
+				Assert.Equal(AppConfig.specName, SponsorPayPluginMonoBehaviour.PluginInstance.Parameters["pub0"]);
+			}
+		}
+
+		[Fact]
 		public void LogoutAndAccountResetLogInAgainAndTheProfileArrivesAgain() {
 			using (Loopback game = new Loopback()) {
 				// Settings' logout: Mobage and prefs cleared, SessionManager/UserProfileManager/bank reset, a full new login.

@@ -62,6 +62,11 @@ namespace Game.Tests {
 				missions.InitMission(1);
 				RunUntil(() => missions.EnemyWavesReady(), "enemy waves");
 				Assert.Equal(9, game.Server.Player.Profile.GetCurrencyCount("energon")); // the server takes the energon at the start
+				// The mission lasts as long as its waves, plus 10 s for the last collectibles.
+				float waveTime = 0f;
+				missions.GetEnemyWaves(waves => waveTime = waves.Sum(w => (float)w.SpawnTime));
+				Assert.True(waveTime > 0f);
+				Assert.Equal(waveTime + 10f, missions.totalMissionTime);
 				MissionFinishResponse finished = null;
 				missions.MissionReady(response => finished = response);
 				// The Minigame scene's spawner and player, which the finish reports to analytics from.
