@@ -149,6 +149,9 @@ public class GameRequestQueue
 				PopupManager.Show(TexturedPopupSceneModel.NetworkErrorNonFatalWithTexture(null, null));
 			}
 		}
+		if (err != null && AppConfig.showDebugErrorPopup) {
+			PopupManager.Show(StandardPopupDataModel.Ok(request.Params.Path + ": " + err.ErrorCode, err.ToString(), StandardPopupDataModel.StandarPopupType.Error));
+		}
 	}
 
 	/// <summary>

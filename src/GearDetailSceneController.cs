@@ -158,10 +158,17 @@ public class GearDetailSceneController : GameSceneController<GearDetailSceneMode
 		model.waitingForServerChangeStatus++;
 		int loadingId = LoadingPopupManager.Show(0f, string.Empty);
 		SellGearRequest request = new SellGearRequest { ItemId = gearInstanceId, ItemType = model.gearType };
+		// The analytics id is taken now: once sold, the gear is no longer in the profile.
+		TF2Analytics.GearAnalyticsId analyticsId = new TF2Analytics.GearAnalyticsId(gearInstanceId, model.gearType == ItemType.Armor ? TF2Analytics.GearType.Armor
+			: model.gearType == ItemType.MeleeWeapon ? TF2Analytics.GearType.Melee : TF2Analytics.GearType.Ranged);
+		int price = (int)model.SellCost(selected);
 		InventoryHelpers.SellGear(request, () => {
 			LoadingPopupManager.Hide(loadingId);
 			model.waitingForServerChangeStatus--;
 			Refresh();
+			if (!buttons.Exists(b => b.gearInstanceId == gearInstanceId)) {
+				Singleton<TF2Analytics>.Instance.GearSell(analyticsId, price);
+			}
 		});
 	}
 }

@@ -52,6 +52,9 @@ public class MinigameSceneController : GameSceneController<MinigameSceneModel>
 		if (Singleton<MissionManager>.Instance.inProgress) {
 			Singleton<MissionManager>.Instance.QuitMission();
 		}
+		// The pools outlive the scene; the run's pooled effects and projectiles go with it.
+		ParticleFactory.Instance.CleanData();
+		ProjectileGenerator.Instance.CleanData();
 	}
 
 	IEnumerator RunMission()

@@ -100,6 +100,7 @@ public class TF2AssetBundlePreLoader : Singleton<TF2AssetBundlePreLoader>
 			while (!done) {
 				yield return null;
 			}
+			Singleton<TF2Analytics>.Instance.LoadSubtaskInProgress(task, subtask);
 		}
 		if (subtask != null) {
 			Singleton<TF2Analytics>.Instance.LoadSubtaskEnded(task, subtask);
