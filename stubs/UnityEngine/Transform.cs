@@ -107,7 +107,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>Turns by angle degrees about the axis in local space.</summary>
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 

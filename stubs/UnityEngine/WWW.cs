@@ -58,7 +58,6 @@ namespace UnityEngine
 
 		public void Dispose() { cancel.Cancel(); }
 
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
 		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
 		{
@@ -124,29 +123,5 @@ namespace UnityEngine
 			}
 			return asset;
 		}
-
-		/// <summary>The same as Load, already done when returned.</summary>
-		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest(Load(name, type)); }
-
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-			if (unloadAllLoadedObjects) {
-				foreach (Object asset in loaded.Values) {
-					DestroyNow(asset);
-				}
-			}
-			loaded.Clear();
-		}
-	}
-
-	public class AssetBundleRequest : AsyncOperation
-	{
-		internal AssetBundleRequest(Object asset)
-		{
-			this.asset = asset;
-			isDone = true;
-		}
-
-		public Object asset { get; private set; }
 	}
 }
