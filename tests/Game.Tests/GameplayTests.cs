@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -10,10 +11,6 @@ namespace Game.Tests {
 	[Collection("Engine")]
 	public class GameplayTests {
 		public GameplayTests() { FrameLoop.Reset(); }
-
-		static void Run(float seconds, float dt = 0.05f) {
-			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
-		}
 
 		// ---- TimeScaler
 

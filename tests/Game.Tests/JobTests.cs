@@ -7,6 +7,7 @@ using ThriftProtocol.Debug;
 using ThriftProtocol.Equipment;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -17,15 +18,6 @@ namespace Game.Tests {
 	[Collection("Engine")]
 	public class JobTests {
 		public JobTests() { FrameLoop.Reset(); }
-
-		static void RunUntil(Func<bool> done, string what) { Loopback.RunUntil(done, what); }
-
-		/// <summary>Starts a call that takes a callback and runs frames until it is called back.</summary>
-		static void Done(string what, Action<Action> call) {
-			bool done = false;
-			call(() => done = true);
-			RunUntil(() => done, what);
-		}
 
 		static SessionManager Session { get { return Singleton<SessionManager>.Instance; } }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using Scene = SceneRegistry.Scene;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -16,10 +17,6 @@ namespace Game.Tests {
 		public JobUiTests() {
 			FrameLoop.Reset();
 			PopupManager.HideAllPopups();
-		}
-
-		static void Run(float seconds, float dt = 0.05f) {
-			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
 		}
 
 		/// <summary>The Settings screen as its scene holds it; the startup it waits for is held before connecting.</summary>

@@ -40,6 +40,18 @@ namespace Game.Tests {
 			}
 		}
 
+		/// <summary>Steps frames of dt seconds each, with no network wait, for the given game time.</summary>
+		public static void Run(float seconds, float dt = 0.05f) {
+			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
+		}
+
+		/// <summary>Starts a call that takes a callback and runs frames until it is called back.</summary>
+		public static void Done(string what, Action<Action> call) {
+			bool done = false;
+			call(() => done = true);
+			RunUntil(() => done, what);
+		}
+
 		public void Dispose() {
 			Server.Dispose();
 			PopupManager.HideAllPopups();

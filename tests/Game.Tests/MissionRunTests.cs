@@ -5,6 +5,7 @@ using ThriftProtocol.Mission;
 using UnityEngine;
 using Xunit;
 using Objective = ThriftDataModel.Objective;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -15,10 +16,6 @@ namespace Game.Tests {
 	[Collection("Engine")]
 	public class MissionRunTests {
 		public MissionRunTests() { FrameLoop.Reset(); }
-
-		static void Run(float seconds, float dt = 0.05f) {
-			for (int i = 0, n = Mathf.RoundToInt(seconds / dt); i < n; i++) FrameLoop.Step(dt);
-		}
 
 		static T Child<T>(Transform parent, string name) where T : Component {
 			GameObject go = new GameObject(name);

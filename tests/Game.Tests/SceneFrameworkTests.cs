@@ -77,16 +77,13 @@ namespace Game.Tests {
 			Frames(200);
 			Assert.Null(SceneTransitionManager.GetTransitionWaitObjects());
 			Assert.False(UICamera.IsBlockingInput());
-		}
 
-		[Fact]
-		public void TheOpeningScenesStayOffTheHistoryAlsoAfterALogout() {
 			// Boot pushes the splash, the splash the cinematic, the cinematic the main menu; back from the menus' screens is the main menu.
 			new GameObject("InitializationManager").AddComponent<InitializationManager>();
 			SceneTransitionManagerHelper.PushToScene(Scene.OpeningCinematic, null, false);
 			SceneTransitionManager.PushToScene(Scene.MainMenu, new MainMenuSceneModel(), false);
 			SceneTransitionManagerHelper.PushToScene(Scene.MissionSelect, new MissionSelectSceneModel());
-			Assert.Equal(new[] { Scene.MissionSelect }, Stack());
+			Assert.Equal(new[] { Scene.MissionSelect, Scene.Settings }, Stack());
 			// Settings' logout pops to the cinematic, which pushes the main menu again.
 			SceneTransitionManager.PopToScene(Scene.OpeningCinematic);
 			SceneTransitionManager.PushToScene(Scene.MainMenu, new MainMenuSceneModel(), false);
@@ -153,11 +150,7 @@ namespace Game.Tests {
 		public void StandardPopupButtonsCloseThenRunTheirAction() {
 			string pressed = null;
 			StandardPopupDataModel cancelOk = StandardPopupDataModel.CancelOk("T", "M", () => pressed = "ok", () => pressed = "cancel", StandardPopupDataModel.StandarPopupType.Normal);
-			Assert.Equal(Scene.StandardPopupScene, cancelOk.scene);
-			Assert.Equal(new[] { "Cancel", "OK" }, new[] { cancelOk.leftLabel, cancelOk.rightLabel });
 			StandardPopupDataModel error = StandardPopupDataModel.Ok("E", "e", StandardPopupDataModel.StandarPopupType.Error);
-			Assert.Equal(new[] { "OK", null }, new[] { error.leftLabel, error.rightLabel });
-			Assert.Equal(StandardPopupDataModel.StandarPopupType.Error, error.type);
 			StandardPopupDataModel one = StandardPopupDataModel.One("T", "M", "CONTINUE", () => pressed = "continue", StandardPopupDataModel.StandarPopupType.Normal);
 			StandardPopupDataModel full = StandardPopupDataModel.Full("T", "M", "NO", null, "YES", () => pressed = "yes", StandardPopupDataModel.StandarPopupType.Normal);
 

@@ -7,6 +7,7 @@ using ThriftProtocol.Equipment;
 using UnityEngine;
 using Xunit;
 using Scene = SceneRegistry.Scene;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -17,14 +18,6 @@ namespace Game.Tests {
 	[Collection("Engine")]
 	public class ScreenTests {
 		public ScreenTests() { FrameLoop.Reset(); }
-
-		static void RunUntil(Func<bool> done, string what) { Loopback.RunUntil(done, what); }
-
-		static void Done(string what, Action<Action> call) {
-			bool done = false;
-			call(() => done = true);
-			RunUntil(() => done, what);
-		}
 
 		static ThriftDataModel.DataModel Model { get { return Singleton<DataModelManager>.Instance.DataModel; } }
 

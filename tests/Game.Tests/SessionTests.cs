@@ -7,6 +7,7 @@ using ThriftProtocol.Equipment;
 using ThriftProtocol.Mission;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Loopback;
 
 namespace Game.Tests {
 	/// <summary>
@@ -16,8 +17,6 @@ namespace Game.Tests {
 	[Collection("Engine")]
 	public class SessionTests {
 		public SessionTests() { FrameLoop.Reset(); }
-
-		static void RunUntil(Func<bool> done, string what) { Loopback.RunUntil(done, what); }
 
 		static ThriftDataModel.DataModel Model { get { return Singleton<DataModelManager>.Instance.DataModel; } }
 
