@@ -1,6 +1,18 @@
 using UnityEngine;
 
 
+// The motor doesn't particularly know or want to know which phase its in
+// its the matter of the phases to place the correct data in the motor
+public enum ArcMissilePhase
+{
+    Aim,
+    Scatter,
+    FindLane,
+    Home,
+    Return,
+    Complete
+};
+
 public class BeamWeapon : Projectile
 {
     public GameObject beamObject;

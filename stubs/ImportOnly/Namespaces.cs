@@ -8,3 +8,4 @@ namespace FBWrapper { internal static class NamespaceMarker { } }
 namespace Networks { internal static class NamespaceMarker { } }
 namespace Fabric { internal static class NamespaceMarker { } }
 namespace Flash2Unity { internal static class NamespaceMarker { } }
+namespace ExtensionMethods { internal static class NamespaceMarker { } }

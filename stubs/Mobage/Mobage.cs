@@ -65,19 +65,8 @@ namespace Mobage
 
 		public static event MobageUIVisibleNotificationDelegate MobageUIVisible;
 
-		public static ServerEnvironment Environment { get; private set; }
-		public static string AppId { get; private set; }
-		public static string Version { get; private set; }
-		public static string ConsumerKey { get; private set; }
-		public static string ConsumerSecret { get; private set; }
-
 		public static void initializeMobageWithStandardParameters(ServerEnvironment environment, string appId, string version, string consumerKey, string consumerSecret)
 		{
-			Environment = environment;
-			AppId = appId;
-			Version = version;
-			ConsumerKey = consumerKey;
-			ConsumerSecret = consumerSecret;
 		}
 
 		/// <summary>A Mobage page opens and, with nothing to show, closes again.</summary>
@@ -93,22 +82,10 @@ namespace Mobage
 		static readonly User standInUser = new User { uid = "stub-user-1", nickname = "Stand-in Player" };
 
 		internal static User SignedInUser { get; private set; }
-		public static Dictionary<string, string> LastLoginParams { get; private set; }
-		public static bool CommunityButtonShown { get; private set; }
-		public static Gravity CommunityButtonGravity { get; private set; }
-		public static string CommunityButtonStyle { get; private set; }
 		public static string LastCustomerRelationPage { get; private set; }
-
-		internal static Dictionary<string, string> Pair(List<string> names, List<string> values)
-		{
-			var d = new Dictionary<string, string>();
-			for (int i = 0; i < names.Count && i < values.Count; i++) d[names[i]] = values[i];
-			return d;
-		}
 
 		public static void executeLoginWithParams(List<string> paramNames, List<string> paramValues, Action<CancelableAPIStatus, Error> onComplete)
 		{
-			LastLoginParams = Pair(paramNames, paramValues);
 			SignedInUser = standInUser;
 			Debug.Log("Mobage stand-in: signed in as " + standInUser.uid);
 			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
@@ -143,14 +120,10 @@ namespace Mobage
 
 		public static void showCommunityButton(Gravity gravity, string style)
 		{
-			CommunityButtonShown = true;
-			CommunityButtonGravity = gravity;
-			CommunityButtonStyle = style;
 		}
 
 		public static void hideCommunityButton()
 		{
-			CommunityButtonShown = false;
 		}
 
 		public static void openCustomerRelationPage(string page)
@@ -175,8 +148,6 @@ namespace Mobage
 
 	public static class Auth
 	{
-		public static Dictionary<string, string> LastUpgradeParams { get; private set; }
-
 		public static void authorizeToken(string token, Action<SimpleAPIStatus, Error, string> onComplete)
 		{
 			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, "verifier-" + token);
@@ -184,7 +155,6 @@ namespace Mobage
 
 		public static void executeUserUpgradeWithParams(List<string> paramNames, List<string> paramValues, Action<CancelableAPIStatus, Error> onComplete)
 		{
-			LastUpgradeParams = SocialService.Pair(paramNames, paramValues);
 			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
 		}
 	}
@@ -231,11 +201,8 @@ namespace Mobage
 
 	public static class RemoteNotification
 	{
-		public static bool Enabled { get; private set; }
-
 		public static void setRemoteNotificationsEnabled(bool enabled, Action<SimpleAPIStatus, Error> onComplete)
 		{
-			Enabled = enabled;
 			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null);
 		}
 	}

@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		static string dataPath;
-		static readonly List<(int level, bool additive, AsyncOperation op)> pendingLoads = new List<(int, bool, AsyncOperation)>();
+		static readonly List<(int level, AsyncOperation op)> pendingLoads = new List<(int, AsyncOperation)>();
 
 		/// <summary>
 		/// The run's folder for saved data: $UNITY_PERSISTENT_DATA_PATH if set, else "persistent" beside the
@@ -49,43 +49,23 @@ namespace UnityEngine
 			FrameLoop.QuitRequested = true;
 		}
 
-		/// <summary>Index of the last level loaded (non-additively).</summary>
-		public static int loadedLevel { get; private set; }
-
-		public static void LoadLevel(int index) { pendingLoads.Add((index, false, null)); }
-		public static void LoadLevelAdditive(int index) { pendingLoads.Add((index, true, null)); }
-
-		public static AsyncOperation LoadLevelAsync(int index)
-		{
-			var op = new AsyncOperation();
-			pendingLoads.Add((index, false, op));
-			return op;
-		}
+		public static void LoadLevelAdditive(int index) { pendingLoads.Add((index, null)); }
 
 		public static AsyncOperation LoadLevelAdditiveAsync(int index)
 		{
 			var op = new AsyncOperation();
-			pendingLoads.Add((index, true, op));
+			pendingLoads.Add((index, op));
 			return op;
 		}
 
 		/// <summary>
-		/// At the end of the frame: a non-additive load destroys every root object not kept by
-		/// DontDestroyOnLoad; then OnLevelWasLoaded(level) goes to every active script. There are no scene files.
+		/// At the end of the frame, OnLevelWasLoaded(level) goes to every active script. There are no scene files.
 		/// </summary>
 		internal static void LoadPending()
 		{
 			var loads = pendingLoads.ToArray();
 			pendingLoads.Clear();
 			foreach (var load in loads) {
-				if (!load.additive) {
-					foreach (GameObject go in GameObject.all.ToArray()) {
-						if ((object)go.transform.parentField == null && !go.keepOnLoad && !go.isAsset) {
-							Object.DestroyNow(go);
-						}
-					}
-					loadedLevel = load.level;
-				}
 				foreach (MonoBehaviour mb in MonoBehaviour.all.ToArray()) {
 					if (!mb.destroyed && mb.gameObject.activeInHierarchy) {
 						Messages.Send(mb, "OnLevelWasLoaded", new object[] { load.level });
@@ -99,7 +79,6 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			loadedLevel = 0;
 			pendingLoads.Clear();
 			dataPath = null;
 		}

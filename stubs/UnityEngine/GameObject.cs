@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		internal readonly List<Component> components = new List<Component>();
 		readonly Transform tf;
-		internal bool activeSelfField = true, isAsset, keepOnLoad, destroying;
+		internal bool activeSelfField = true, isAsset, destroying;
 
 		public GameObject() : this("New Game Object") { }
 

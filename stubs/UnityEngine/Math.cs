@@ -357,12 +357,6 @@ namespace UnityEngine
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; }
-
-		public Bounds(Vector3 center, Vector3 size) : this()
-		{
-			this.center = center;
-			this.size = size;
-		}
 	}
 
 	public static class Random

@@ -44,13 +44,9 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
 
-		/// <summary>Keeps the object's root through non-additive level loads.</summary>
+		/// <summary>Keeps the object's root through non-additive level loads; the game loads levels additively only.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
-			if (go != null) {
-				go.transform.root.gameObject.keepOnLoad = true;
-			}
 		}
 
 		/// <summary>First component of the type on an object of an active hierarchy, or null.</summary>

@@ -1,24 +1,20 @@
 // Plain stand-in of the web view plug-in and its NGUI wrapper: they keep what they are given and answer not available where
-// asked. No page is loaded; observers, the override flag and the url are kept.
+// asked. No page is loaded; the url observer and the override flag are kept.
 using UnityEngine;
 
 public static class WebView
 {
 	public static GameObject URLObserver { get; private set; }
 	public static string URLObserverMethod { get; private set; }
-	public static GameObject StartObserver { get; private set; }
-	public static string StartObserverMethod { get; private set; }
-	public static GameObject FinishObserver { get; private set; }
-	public static string FinishObserverMethod { get; private set; }
 
 	/// <summary>True when the game handles the last url itself.</summary>
 	public static bool URLOverridden { get; private set; }
 
 	public static void SetURLObserver(GameObject observer, string method) { URLObserver = observer; URLObserverMethod = method; }
 
-	public static void SetStartObserver(GameObject observer, string method) { StartObserver = observer; StartObserverMethod = method; }
+	public static void SetStartObserver(GameObject observer, string method) { }
 
-	public static void SetFinishObserver(GameObject observer, string method) { FinishObserver = observer; FinishObserverMethod = method; }
+	public static void SetFinishObserver(GameObject observer, string method) { }
 
 	public static void OverrideURL(bool overrideUrl) { URLOverridden = overrideUrl; }
 }
