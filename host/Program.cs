@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Does what the engine does at launch, and no more: points AppConfig.gameServer at the server, builds
 /// scene 0's root object (the InitializationManager the boot scene holds) and runs the frame loop until
-/// the startup has finished and the scene pushes after it have settled, or a time limit passes.
+/// the startup has finished and the scene pushes after it have settled, the game quits, or a time limit passes.
 /// The server is the first argument or GAME_SERVER; without either, the stand-in is started on loopback.
 /// </summary>
 public static class Program
@@ -36,7 +36,7 @@ public static class Program
 
 		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		double finishedAt = -1;
-		while (clock.Elapsed.TotalSeconds < TimeLimitSeconds) {
+		while (clock.Elapsed.TotalSeconds < TimeLimitSeconds && !FrameLoop.QuitRequested) {
 			FrameLoop.Step(1f / 60f);
 			if (finished && finishedAt < 0) {
 				finishedAt = clock.Elapsed.TotalSeconds;
@@ -49,8 +49,8 @@ public static class Program
 		if (standIn != null) {
 			standIn.Dispose();
 		}
-		Console.WriteLine(finished ? "Host: startup finished in " + finishedAt.ToString("F1") + " s" : "Host: startup did not finish within " + TimeLimitSeconds + " s");
-		return finished ? 0 : 1;
+		Console.WriteLine(FrameLoop.QuitRequested ? "Host: the game called Application.Quit" : finished ? "Host: startup finished in " + finishedAt.ToString("F1") + " s" : "Host: startup did not finish within " + TimeLimitSeconds + " s");
+		return finished || FrameLoop.QuitRequested ? 0 : 1;
 	}
 }
 

@@ -72,6 +72,7 @@ public class GameRequestQueue
 	{
 		ThriftProtocol.Error err = null;
 		TBase response = null;
+		bool failed = false; // no reply, or one that cannot be read
 		for (int attempt = 0; ; attempt++) {
 			if (AppConfig.traceNetworkRequests) {
 				Log.Debug("GameServer: POST {0} ({1} bytes)", request.Url, request.Body.Length);
@@ -94,6 +95,7 @@ public class GameRequestQueue
 					continue;
 				}
 				err = ThriftProtocol.Error.Communication(request.Params.Path + ": " + failure);
+				failed = true;
 				break;
 			}
 
@@ -114,6 +116,7 @@ public class GameRequestQueue
 				}
 			} catch (Exception e) {
 				err = ThriftProtocol.Error.Deserialize(request.Params.Path + ": " + e.Message);
+				failed = true;
 			}
 
 			// The server has a newer data model: fetch it, then send the request again (once).
@@ -137,17 +140,19 @@ public class GameRequestQueue
 		} else {
 			ApplyUserProfile(response);
 		}
-		request.Replied = true;
-		request.Callback(err, response);
+		bool waits = failed && request.ShowsErrorPopup && request.Params.FatalOnError;
+		if (!waits) {
+			request.Replied = true;
+			request.Callback(err, response);
+		}
 		if (err != null && err.ErrorCode == ThriftProtocol.ErrorCode.BinaryUpdate) {
 			// The client is too old: the only way on is the store's update page.
 			PopupManager.Show(StandardPopupDataModel.One("Update Required", err.ErrorString, "Update", () => Application.OpenURL(UpdateUrl(err)), StandardPopupDataModel.StandarPopupType.Error));
+		} else if (waits) {
+			// The caller and the queue wait: Retry sends the request again and the caller gets that outcome; Quit closes the app.
+			PopupManager.Show(TexturedPopupSceneModel.NetworkErrorWithTexture(null, () => Singleton<NetworkQueue>.Instance.StartCoroutine(Send(request))));
 		} else if (err != null && request.ShowsErrorPopup) {
-			if (request.Params.FatalOnError) {
-				PopupManager.Show(TexturedPopupSceneModel.NetworkErrorWithTexture(null, () => QueueRequest(request)));
-			} else {
-				PopupManager.Show(TexturedPopupSceneModel.NetworkErrorNonFatalWithTexture(null, null));
-			}
+			PopupManager.Show(TexturedPopupSceneModel.NetworkErrorNonFatalWithTexture(null, null));
 		}
 		if (err != null && AppConfig.showDebugErrorPopup) {
 			PopupManager.Show(StandardPopupDataModel.Ok(request.Params.Path + ": " + err.ErrorCode, err.ToString(), StandardPopupDataModel.StandarPopupType.Error));

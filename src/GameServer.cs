@@ -39,7 +39,8 @@ public static class GameServer
 		}
 
 		/// <summary>
-		/// Fatal errors offer Quit or Retry; others only an OK. The callback gets the error either way.
+		/// A communication failure of a fatal request offers Quit or Retry, and the callback waits for the
+		/// retried outcome; every other error reaches the callback once, with an OK.
 		/// </summary>
 		public bool FatalOnError { get; set; }
 

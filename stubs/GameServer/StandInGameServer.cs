@@ -30,7 +30,7 @@ namespace GameServerStandIn
 			public bool Authorized;
 		}
 
-		readonly HttpListener listener = new HttpListener();
+		HttpListener listener;
 		readonly object gate = new object();
 		readonly string dataModelPath;
 		readonly Dictionary<string, LoginSession> sessions = new Dictionary<string, LoginSession>();
@@ -67,6 +67,15 @@ namespace GameServerStandIn
 			Url = "http://127.0.0.1:" + port;
 			Publish(LoadDataModel(0));
 			Player = new Player(() => DataModel);
+			Start();
+		}
+
+		/// <summary>
+		/// Listens on Url: at construction, and again after Dispose (the same player and sessions).
+		/// </summary>
+		public void Start()
+		{
+			listener = new HttpListener();
 			listener.Prefixes.Add(Url + "/");
 			listener.Start();
 			Task.Run(Listen);

@@ -138,29 +138,16 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void ErrorRepliesReachTheCallerWithTheFatalOrNonFatalPopup() {
+		public void ErrorRepliesReachTheCallerWithTheirPopups() {
 			using (Loopback game = new Loopback()) {
 				SessionManager session = Singleton<SessionManager>.Instance;
-
-				// Fatal: more energon than the tank holds. Quit or Retry; Retry sends it again.
-				Error fatal = null;
-				session.ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energon", Amount = 99 }, (err, response) => fatal = err);
-				RunUntil(() => fatal != null, "fatal error");
-				Assert.Equal(ErrorCode.OutOfSync, fatal.ErrorCode);
-				TexturedPopupSceneModel popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
-				Assert.Equal(new[] { "Quit", "Retry" }, new[] { popup.leftLabel, popup.rightLabel });
-				fatal = null;
-				popup.rightAction();
-				RunUntil(() => fatal != null, "retried request");
-				Assert.Equal(2, game.Server.Calls.Count(c => c == "/Equipment/ConsumeCurrency"));
-				PopupManager.HideAllPopups();
 
 				// Not fatal: a store item priced in the bank's currency. OK only.
 				Error refused = null;
 				session.PurchaseStoreItem(new PurchaseCurrencyRequest { OfferId = 1 }, (err, response) => refused = err);
 				RunUntil(() => refused != null, "non-fatal error");
 				Assert.Equal(ErrorCode.Bank, refused.ErrorCode);
-				popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
+				TexturedPopupSceneModel popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
 				Assert.Equal(new[] { "OK", null }, new[] { popup.leftLabel, popup.rightLabel });
 				PopupManager.HideAllPopups();
 
@@ -175,12 +162,64 @@ namespace Game.Tests {
 				Assert.Equal(new[] { "update the app", "Update" }, new[] { update.message, update.leftLabel });
 				PopupManager.HideAllPopups();
 
-				// A server that is gone: tried again AppConfig.networkRetries times, then a communication error.
+				// A server that is gone: a non-fatal request is tried again AppConfig.networkRetries times, then a communication error.
 				game.Server.Dispose();
 				Error gone = null;
-				session.RefreshUserProfile(new GetRequest(), (err, response) => gone = err);
+				session.PurchaseStoreItem(new PurchaseCurrencyRequest { OfferId = 1 }, (err, response) => gone = err);
 				RunUntil(() => gone != null, "communication error");
 				Assert.Equal(ErrorCode.Communication, gone.ErrorCode);
+			}
+		}
+
+		[Fact]
+		public void AFatalRequestWhoseServerStopsAndComesBackCallsBackOnceWithTheRetry() {
+			using (Loopback game = new Loopback()) {
+				// A mission started while the server is down: Quit or Retry, and MissionManager is not called back meanwhile.
+				game.Server.Dispose();
+				MissionManager missions = Singleton<MissionManager>.Instance;
+				missions.InitMission(1);
+				TexturedPopupSceneModel popup = null;
+				RunUntil(() => (popup = PopupManager.CurrentPopupDM as TexturedPopupSceneModel) != null, "Cannot Connect");
+				Assert.Equal(new[] { "Quit", "Retry" }, new[] { popup.leftLabel, popup.rightLabel });
+				Run(1f);
+				Assert.False(missions.errorOnLoad);
+
+				// The server is back: Retry starts the mission, once.
+				game.Server.Start();
+				popup.rightAction();
+				RunUntil(() => missions.EnemyWavesReady(), "enemy waves");
+				Assert.False(missions.errorOnLoad);
+				Assert.Equal(9, game.Server.Player.Profile.GetCurrencyCount("energon"));
+				Assert.Single(game.Server.Calls, c => c == "/Mission/Start");
+			}
+		}
+
+		[Fact]
+		public void ARequestTheServerRefusesCallsBackOnceWithTheOkPopupAndIsNotSentAgain() {
+			using (Loopback game = new Loopback()) {
+				// The Bruiser costs 3000 credits; a new player has none.
+				List<Error> errors = new List<Error>();
+				Singleton<SessionManager>.Instance.UnlockCharacter(new UnlockCharacterRequest { CharacterId = 2 }, (err, response) => errors.Add(err));
+				RunUntil(() => errors.Count > 0, "refusal");
+				TexturedPopupSceneModel popup = Assert.IsType<TexturedPopupSceneModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(new[] { "OK", null }, new[] { popup.leftLabel, popup.rightLabel });
+				Run(1f);
+				Assert.Equal(ErrorCode.OutOfSync, Assert.Single(errors).ErrorCode);
+				Assert.Single(game.Server.Calls, c => c == "/Equipment/UnlockCharacter");
+			}
+		}
+
+		[Fact]
+		public void QuitOnTheCannotConnectPopupEndsTheStart() {
+			using (Loopback game = new Loopback()) {
+				game.Server.Dispose();
+				bool calledBack = false;
+				Singleton<SessionManager>.Instance.RefreshUserProfile(new GetRequest(), (err, response) => calledBack = true);
+				TexturedPopupSceneModel popup = null;
+				RunUntil(() => (popup = PopupManager.CurrentPopupDM as TexturedPopupSceneModel) != null, "Cannot Connect");
+				popup.leftAction();
+				Assert.True(FrameLoop.QuitRequested); // what the host's frame loop ends on
+				Assert.False(calledBack);
 			}
 		}
 
