@@ -1,5 +1,6 @@
 // Plain stand-in of the Mobage SDK: they keep what they are given and answer not available where asked. Sign-in completes
-// with one stand-in user; the Bank answers unpaid unless a test sets Bank.TestOnlyPayAllowed. Callbacks run at once.
+// with one stand-in user (an "establish_session" sign-in is cancelled while a test sets SocialService.TestOnlyNoSession);
+// the Bank answers unpaid unless a test sets Bank.TestOnlyPayAllowed. Callbacks run at once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -106,8 +107,16 @@ namespace Mobage
 			return d;
 		}
 
+		/// <summary>Test switch, stand-in only: while true, there is no session to establish and an "establish_session" sign-in answers cancelled.</summary>
+		public static bool TestOnlyNoSession;
+
 		public static void executeLoginWithParams(List<string> paramNames, List<string> paramValues, Action<CancelableAPIStatus, Error> onComplete)
 		{
+			if (TestOnlyNoSession && paramValues.Contains("establish_session")) {
+				Debug.Log("Mobage stand-in: no session to establish (test switch), sign-in cancelled");
+				onComplete(CancelableAPIStatus.CancelableAPIStatusCancel, null);
+				return;
+			}
 			LastLoginParams = Pair(paramNames, paramValues);
 			SignedInUser = standInUser;
 			Debug.Log("Mobage stand-in: signed in as " + standInUser.uid);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using ThriftProtocol;
 using ThriftProtocol.Debug;
 using ThriftProtocol.Equipment;
@@ -13,7 +14,7 @@ namespace Game.Tests {
 	/// <summary>
 	/// The front-end screens, each through its own controller built as its scene holds it, against
 	/// the game server stand-in on loopback: the main menu, the energon recharge popup, the bank page,
-	/// the gacha offer, the inventory and the mission results.
+	/// the gacha offer, the inventory, the inbox, the leaderboard popup and the mission results.
 	/// </summary>
 	[Collection("Engine")]
 	public class ScreenTests {
@@ -255,45 +256,194 @@ namespace Game.Tests {
 			}
 		}
 
-		// ---- B7 inventory
+		// ---- B7 inventory, inbox, leaderboard
+
+		/// <summary>Gives each object field the component serializes that is still unset a child object holding one, as its scene does.</summary>
+		static T Wire<T>(T component) where T : Component {
+			for (Type t = component.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.GetValue(component) != null) continue;
+					if (f.FieldType == typeof(GameObject)) f.SetValue(component, Child(component.gameObject, f.Name));
+					else if (f.FieldType == typeof(Transform)) f.SetValue(component, Child(component.gameObject, f.Name).transform);
+					else if (f.FieldType.IsSubclassOf(typeof(Component))) f.SetValue(component, Child(component.gameObject, f.Name).AddComponent(f.FieldType));
+				}
+			}
+			return component;
+		}
+
+		static T Field<T>(object o, string name) {
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		/// <summary>Presses a button of the overlay menu that opens the scene, which is built as its level loads.</summary>
+		static T OpenFromOverlay<T>(Scene scene, Func<T> build, Action<OverlayMenuController> press) where T : Component {
+			T opened = null;
+			BuildScenes(new Dictionary<Scene, Action> { { scene, () => opened = build() } });
+			GameObject overlay = new GameObject("overlay");
+			overlay.AddComponent<UIPanel>();
+			OverlayMenuController menu = overlay.AddComponent<OverlayMenuController>();
+			menu.fade = Child(overlay, "fade");
+			menu.mainBackButton = Child<BackButton>(overlay);
+			press(menu);
+			RunUntil(() => opened != null, scene.ToString());
+			return opened;
+		}
+
+		/// <summary>The Inventory scene: its table, a header prefab and a row prefab of three cells.</summary>
+		static InventorySceneController Inventory() {
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			InventoryCategory header = Wire(Child<InventoryCategory>(assets));
+			InventoryRow row = Child<InventoryRow>(assets);
+			row.rowItems = Enumerable.Range(0, 3).Select(i => {
+				GameObject cell = Child(row.gameObject, "cell " + i);
+				InventoryItem item = cell.AddComponent<InventoryItem>();
+				item.ItemName = Child<UILabel>(cell);
+				item.ItemCount = Child<UILabel>(Child(cell, "badge"));
+				item.ItemIcon = IconButton(cell);
+				return item;
+			}).ToArray();
+
+			GameObject root = new GameObject("Inventory");
+			root.SetActive(false);
+			root.AddComponent<UIPanel>();
+			InventorySceneController inventory = root.AddComponent<InventorySceneController>();
+			inventory.table = Child<UITable>(root);
+			inventory.categoryPrefab = header;
+			inventory.rowPrefab = row;
+			root.SetActive(true);
+			return inventory;
+		}
 
 		[Fact]
-		public void TheInventoryOpensFromTheMenuAndItsRowsShowWhatThePlayerOwns() {
+		public void TheInventoryOpensFromTheMenuAndListsTheItemsByKindWithThePlayersCounts() {
 			using (Loopback game = new Loopback()) {
-				GameObject overlay = new GameObject("overlay");
-				overlay.AddComponent<UIPanel>();
-				OverlayMenuController menu = overlay.AddComponent<OverlayMenuController>();
-				menu.fade = Child(overlay, "fade");
-				menu.mainBackButton = Child<BackButton>(overlay);
-				SceneModel arrived = null;
-				Action<SceneModel> onArrived = m => arrived = m;
-				SceneTransitionManager.SceneTransitionInFinishedCallback += onArrived;
-				try {
-					menu.InventoryButtonPressed();
-					RunUntil(() => arrived is InventorySceneModel, "inventory");
-				} finally {
-					SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
-				}
+				InventorySceneController inventory = OpenFromOverlay(Scene.Inventory, Inventory, menu => menu.InventoryButtonPressed());
+				RunUntil(() => inventory.table.children.Count > 0, "inventory rows");
 
-				// A row of the Inventory scene (whose controller is not in the project) with three cells.
-				GameObject row = new GameObject("row");
-				InventoryRow inventory = row.AddComponent<InventoryRow>();
-				inventory.rowItems = Enumerable.Range(0, 3).Select(i => {
-					GameObject cell = Child(row, "cell " + i);
-					InventoryItem item = cell.AddComponent<InventoryItem>();
-					item.ItemName = Child<UILabel>(cell);
-					item.ItemCount = Child<UILabel>(Child(cell, "badge"));
-					item.ItemIcon = IconButton(cell);
-					return item;
-				}).ToArray();
-				inventory.InitRow(new[] { Model.ItemForName("energon"), Model.ItemForName("energonFull") });
+				// Credits arrive while the screen is open: it shows them.
+				Done("credits", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 1500 }, (e, r) => cb()));
+				Func<InventoryItem, string> cell = c => c.ItemName.text + (c.ItemCount.transform.parent.gameObject.activeSelf ? " " + c.ItemCount.text : "");
+				Assert.Equal(new[] { "# Currency", "Energon 10, Energon Refill, Credits 1500", "Stars", "# Boost", "Blue Spark, Green Spark, Red Spark" },
+					inventory.table.children.Select(t => t.GetComponent<InventoryCategory>() != null ? "# " + t.GetComponent<InventoryCategory>().categoryName.text
+						: string.Join(", ", t.GetComponent<InventoryRow>().rowItems.Where(c => c.gameObject.activeSelf).Select(cell))));
+			}
+		}
 
-				InventoryItem[] cells = inventory.rowItems;
-				Assert.Equal(new[] { "Energon", "Energon Refill" }, new[] { cells[0].ItemName.text, cells[1].ItemName.text });
-				Assert.Equal("10", cells[0].ItemCount.text);
-				Assert.True(cells[0].ItemCount.transform.parent.gameObject.activeSelf);
-				Assert.False(cells[1].ItemCount.transform.parent.gameObject.activeSelf); // none owned: no count badge
-				Assert.False(cells[2].gameObject.activeSelf);
+		/// <summary>The Inbox scene: its pooled table in a scroll view, and the row prefab with the labels, icon and claim button it gives each gift.</summary>
+		internal static InboxSceneController Inbox() {
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			GameObject row = Child(assets, "row");
+			row.AddComponent<UIWidget>().height = 100;
+			InboxItemController prefab = row.AddComponent<InboxItemController>();
+			prefab.ItemIconWidget = IconButton(row);
+
+			GameObject root = new GameObject("Inbox");
+			root.SetActive(false);
+			root.AddComponent<UIPanel>();
+			InboxSceneController inbox = root.AddComponent<InboxSceneController>();
+			inbox.scrollView = root.AddComponent<UIScrollView>();
+			inbox.table = Child<UIPoolTable>(root);
+			inbox.rowPrefab = Wire(prefab);
+			root.SetActive(true);
+			return inbox;
+		}
+
+		internal static InboxItemController[] Rows(InboxSceneController inbox) {
+			return inbox.table.GetComponentsInChildren<InboxItemController>();
+		}
+
+		[Fact]
+		public void TheInboxListsTheGiftsAClaimTakesOneOffAndGrantsItAndAGiftTheServerDoesNotHoldIsRefused() {
+			using (Loopback game = new Loopback()) {
+				InboxSceneController inbox = OpenFromOverlay(Scene.Inbox, Inbox, menu => menu.OnInbox());
+				RunUntil(() => Rows(inbox).Length == 2, "inbox rows");
+				Assert.Equal(new[] { "Credits x5000", "Energon Refill x1" }, Rows(inbox).Select(r => r.ItemNameQuantityLabel.text));
+
+				Rows(inbox)[0].OnClaim();
+				RunUntil(() => Rows(inbox).Length == 1, "claimed gift off the list");
+				Assert.Equal("Energon Refill x1", Rows(inbox)[0].ItemNameQuantityLabel.text);
+				Assert.Equal(5000, game.Balance("credits"));
+
+				// The last gift, gone from the server (claimed elsewhere): refused, nothing granted.
+				game.Server.Player.Profile.GiftInbox.Clear();
+				Rows(inbox)[0].OnClaim();
+				RunUntil(() => PopupManager.CurrentPopupDM is TexturedPopupSceneModel, "refusal");
+				Assert.Equal(new[] { 0, 0 }, new[] { game.Balance("energonFull"), game.Server.Player.Profile.GetCurrencyCount("energonFull") });
+				Assert.Single(Rows(inbox));
+			}
+		}
+
+		/// <summary>A scroll view of the row prefab's rows, as the popup's lists are.</summary>
+		static PerpetualScrollView ScrollView(GameObject parent, PerpetualScrollViewItem rowPrefab) {
+			GameObject go = Child(parent, "scroll");
+			go.AddComponent<UIPanel>();
+			go.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			PerpetualScrollView view = go.AddComponent<PerpetualScrollView>();
+			UiTweenTests.Set(view, "_perpetualScrollViewItemPrefab", rowPrefab.gameObject);
+			return view;
+		}
+
+		/// <summary>The leaderboard popup: the tier list with its "you" button, and the detail view with its rank rows and a reward slot.</summary>
+		static LeaderBoardPopupController LeaderBoardPopup() {
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			TierListItem tierRow = Wire(Child<TierListItem>(assets));
+			UiTweenTests.Set(tierRow, "_dimensions", new Vector2(300f, 60f));
+			RankListItem rankRow = Wire(Child<RankListItem>(assets));
+			rankRow.gameObject.AddComponent<UIWidget>().height = 40;
+			UiTweenTests.Set(rankRow, "_dimensions", new Vector2(300f, 40f));
+
+			GameObject root = new GameObject("LeaderBoardPopup");
+			root.SetActive(false);
+			LeaderBoardPopupController popup = root.AddComponent<LeaderBoardPopupController>();
+			popup.tierController = Child<LeaderBoardTierController>(root);
+			UiTweenTests.Set(popup.tierController, "_scrollView", ScrollView(popup.tierController.gameObject, tierRow));
+			UiTweenTests.Set(popup.tierController, "_youButton", Wire(Child<LeaderboardYouButton>(popup.tierController.gameObject)));
+			popup.detailView = Child<LeaderBoardDetailViewController>(root);
+			UiTweenTests.Set(popup.detailView, "_scrollView", ScrollView(popup.detailView.gameObject, rankRow));
+			LeaderboardRewardView reward = Child<LeaderboardRewardView>(popup.detailView.gameObject);
+			UiTweenTests.Set(reward, "_buttonController", IconButton(reward.gameObject));
+			RarityController rarity = Child<RarityController>(reward.gameObject);
+			rarity.rarityValues = new int[0];
+			rarity.rarityFrames = new GameObject[0];
+			UiTweenTests.Set(reward, "_rarityController", rarity);
+			UiTweenTests.Set(popup.detailView, "_rewardViews", new[] { Wire(reward) });
+			Wire(popup.detailView);
+			Wire(popup.detailView.GetComponent<LeaderBoardDetailView>());
+			root.SetActive(true);
+			return popup;
+		}
+
+		[Fact]
+		public void TheLeaderboardPopupShowsThePlayersRankAndMovesThroughTheTiers() {
+			using (Loopback game = new Loopback()) {
+				// Points earned in the running event, on the server; what the event panel's button shows.
+				game.Server.Player.Profile.UserStats.EventStats["eventPoints"] = "42";
+				GetRankResponse rank = null;
+				Done("rank", cb => Singleton<SessionManager>.Instance.GetCurrentUserEventDetails(new GetRankRequest { EventId = 1 }, (e, r) => { rank = r; cb(); }));
+				LeaderBoardPopupController popup = null;
+				BuildScenes(new Dictionary<Scene, Action> { { Scene.LeaderBoardPopupScene, () => popup = LeaderBoardPopup() } });
+				PopupManager.Show(new LeaderBoardPopupModel { EventMaster = Model.EventMaster[1], PlayerLeaderboardEntry = rank.MyRankStats });
+
+				// The detail view opens on the player's row, highlighted, in the first tier.
+				Func<RankListItem> me = () => Field<PerpetualScrollView>(popup.detailView, "_scrollView").Items.Cast<RankListItem>().SingleOrDefault(r => r.LeaderboardEntry != null);
+				RunUntil(() => popup != null && me() != null, "the player's rank");
+				Assert.Equal(new[] { "1.", "Stand-in Player", "42", "LeaderBoard_List_Selected" }, new[] { Field<UILabel>(me(), "_rankLabel").text,
+					Field<UILabel>(me(), "_userNameLabel").text, Field<UILabel>(me(), "_totalPointsLabel").text, Field<UISprite>(me(), "_backgroundSprite").spriteName });
+				LeaderBoardDetailView view = popup.detailView.GetComponent<LeaderBoardDetailView>();
+				Func<string> tier = () => Field<UILabel>(view, "_nameLabel").text + " " + Field<UILabel>(view, "_rangeLabel").text;
+				Assert.Equal("TIER 1 1 - 10", tier());
+
+				// The second tier chosen in the tier list, then "you" back to the player's.
+				TierListItem[] tiers = Field<PerpetualScrollView>(popup.tierController, "_scrollView").Items.Cast<TierListItem>().ToArray();
+				Assert.Equal(new[] { "1 - 10", "11 - 100" }, tiers.Select(t => Field<UILabel>(t, "_rangeLabel").text));
+				tiers[1].SendMessage("OnTierClick");
+				RunUntil(() => tier() == "TIER 2 11 - 100", "second tier");
+				Assert.Null(me());
+				popup.tierController.SendMessage("OnYouButtonClick");
+				RunUntil(() => tier() == "TIER 1 1 - 10" && me() != null, "the player's tier");
 			}
 		}
 

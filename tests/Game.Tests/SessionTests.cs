@@ -48,9 +48,10 @@ namespace Game.Tests {
 				string character = game.Profile.CurrentCharacter.InstanceId;
 
 				// The welcome gifts, claimed from their inbox rows.
-				UIPoolTable table = InboxTable();
-				foreach (Gift gift in game.Profile.GiftInbox.Values.ToList()) {
-					InboxRow(gift, table).OnClaim();
+				InboxSceneController inbox = ScreenTests.Inbox();
+				RunUntil(() => ScreenTests.Rows(inbox).Length == 2, "inbox rows");
+				foreach (InboxItemController row in ScreenTests.Rows(inbox)) {
+					row.OnClaim();
 				}
 				RunUntil(() => game.Profile.GiftInbox.Count == 0, "gifts claimed");
 				Assert.Equal(5000, game.Balance("credits"));
@@ -214,56 +215,34 @@ namespace Game.Tests {
 			}
 		}
 
+		[Fact]
+		public void AStartWithNoMobageSessionReachesTheLoginSceneWhoseLoginLetsTheStartupFinish() {
+			// The Login scene's controller, built as its level loads; the builder comes in with the first scene.
+			LoginSceneController login = null;
+			Action<SceneModel> onArrived = m => {
+				if (m._scene == SceneRegistry.Scene.OpeningSplash) {
+					new GameObject("levels").AddComponent<JobUiTests.SceneBuilder>().build = level => {
+						if (level == (int)SceneRegistry.Scene.Login) login = new GameObject("Login").AddComponent<LoginSceneController>();
+					};
+				}
+			};
+			SceneTransitionManager.SceneTransitionInFinishedCallback += onArrived;
+			Mobage.SocialService.TestOnlyNoSession = true;
+			try {
+				using (Loopback game = new Loopback()) {
+					Assert.True(login != null);
+					Assert.Equal(SceneRegistry.Scene.Login, SceneTransitionManager.GetCurrentScene());
+					Assert.Equal("Stand-in Player", Singleton<SessionManager>.Instance.mobageUserProfile.nickname);
+					Assert.Contains("/Login/Authorize", game.Server.Calls);
+				}
+			} finally {
+				Mobage.SocialService.TestOnlyNoSession = false;
+				SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
+			}
+		}
+
 		static int GearCount(UserProfile profile) {
 			return profile.Inventory.MeleeWeaponMap.Count + profile.Inventory.RangedWeaponMap.Count + profile.Inventory.ArmorMap.Count;
-		}
-
-		/// <summary>The inbox's table, as the Inbox scene holds it, fed by the profile's gifts.</summary>
-		static UIPoolTable InboxTable() {
-			GameObject panel = new GameObject("inbox");
-			panel.AddComponent<UIPanel>();
-			GameObject tableObject = new GameObject("table");
-			tableObject.transform.parent = panel.transform;
-			UIPoolTable table = tableObject.AddComponent<UIPoolTable>();
-			table.SetItemPool(new GiftRows());
-			return table;
-		}
-
-		class GiftRows : TableItemFactory {
-			public int GetItemCount() { return Singleton<UserProfileManager>.Instance.UserProfile.GiftInbox.Count; }
-			public GameObject GetItem(int index) { return new GameObject("row").AddComponent<UIWidget>().gameObject; }
-			public int GetItemHeight(int index, int atWidth) { return 100; }
-			public void ReleaseItem(GameObject item) { UnityEngine.Object.Destroy(item); }
-		}
-
-		/// <summary>An inbox row with the labels, icon and claim button its prefab gives it.</summary>
-		static InboxItemController InboxRow(Gift gift, UIPoolTable table) {
-			GameObject row = new GameObject("gift " + gift.InstanceId);
-			InboxItemController controller = row.AddComponent<InboxItemController>();
-			controller.GiftTitle = Label(row);
-			controller.GiftDescription = Label(row);
-			controller.ItemTypeDescription = Label(row);
-			controller.ItemNameQuantityLabel = Label(row);
-			controller.DateLabel = Label(row);
-			controller.ExpireLabel = Label(row);
-			GameObject icon = new GameObject("icon");
-			icon.transform.parent = row.transform;
-			icon.AddComponent<UITexture>();
-			icon.AddComponent<PrefabProxy>();
-			icon.AddComponent<ItemIcon>();
-			controller.ItemIconWidget = icon.AddComponent<ItemDescriptionButtonController>();
-			GameObject button = new GameObject("claim");
-			button.transform.parent = row.transform;
-			button.AddComponent<UISprite>();
-			controller.ClaimButtonController = button.AddComponent<ButtonController>();
-			controller.Initialize(gift, table, null);
-			return controller;
-		}
-
-		static UILabel Label(GameObject parent) {
-			GameObject label = new GameObject("label");
-			label.transform.parent = parent.transform;
-			return label.AddComponent<UILabel>();
 		}
 	}
 }
