@@ -322,6 +322,7 @@ namespace GameServerStandIn
 			Pay(step.EvolutionItem2Id, step.EvolutionItem2Cost);
 			Pay(step.EvolutionItem3Id, step.EvolutionItem3Cost);
 			c.EvoCount = request.EvolutionCount;
+			c.MaxLevel = MaxLevel(c.DefinitionId, c.EvoCount);
 			return new EvolveCharacterResponse { UserProfile = Profile };
 		}
 
@@ -367,7 +368,7 @@ namespace GameServerStandIn
 			if (def == null || Owns(def.CharacterId)) {
 				throw new Refusal(ErrorCode.OutOfSync, "character " + request.CharacterId + " cannot be unlocked");
 			}
-			if (request.CurrencyOption == 1) {
+			if (request.CurrencyOption == 2) {
 				Pay(def.CostItemId2, def.CostCount2);
 			} else {
 				Pay(def.CostItemId, def.CostCount);
@@ -487,11 +488,19 @@ namespace GameServerStandIn
 			WeaponMelee melee = Dm.MeleeWeaponDefinitionForId(def.DefaultMeleeId);
 			WeaponRanged ranged = Dm.RangedWeaponDefinitionForId(def.DefaultRangedId);
 			ProfileCharacter c = new ProfileCharacter {
-				InstanceId = NextId("character"), DefinitionId = def.CharacterId, Level = 1, Xp = 0, MaxLevel = Dm.CharacterXP.Count, EvoCount = 0,
+				InstanceId = NextId("character"), DefinitionId = def.CharacterId, Level = 1, Xp = 0, MaxLevel = MaxLevel(def.CharacterId, 0), EvoCount = 0,
 				Hp = armor == null ? 100 : armor.HpMin, DpMelee = melee == null ? 10 : melee.DpMin, DpRanged = ranged == null ? 10 : ranged.DpMin };
 			Profile.Inventory.CharacterMap[c.InstanceId] = c;
 			string none = SharedConstants.DefaultGearId;
 			Profile.EquipmentByCharacterId[c.InstanceId] = new EquippedGear { EquippedArmor = none, EquippedMeleeWeapon = none, EquippedRangedWeapon = none };
+		}
+
+		/// <summary>The level cap after evoCount evolutions: the next evolution's RequiredLevel, or the XP table's length after the last.</summary>
+		int MaxLevel(int definitionId, int evoCount)
+		{
+			List<CharacterLevelEvolution> steps;
+			CharacterLevelEvolution next = Dm.CharacterLevelEvolution.TryGetValue(definitionId, out steps) ? steps.Find(s => s.EvolutionCount == evoCount + 1) : null;
+			return next == null ? Dm.CharacterXP.Count : next.RequiredLevel;
 		}
 
 		string AddGear(ItemType type, int definitionId)

@@ -100,7 +100,7 @@ namespace Game.Tests {
 				FrameLoop.Step(); // the buttons list the currencies and characters
 				panel.addCurrencyButton.typeSelector.value = "Credits";
 				panel.addCurrencyButton.quantityInput.value = "250";
-				panel.levelCharacerButton.levelInput.value = "4";
+				panel.levelCharacerButton.levelInput.value = "3";
 				panel.OnGiveCurrency();
 				panel.OnUnlockAllCharacters();
 				panel.OnLevelCharacter();
@@ -110,7 +110,7 @@ namespace Game.Tests {
 				foreach (UserProfile profile in new[] { game.Profile, game.Server.Player.Profile }) {
 					Assert.Equal(250, profile.GetCurrencyCount("credits"));
 					Assert.Equal(3, profile.Inventory.CharacterMap.Count);
-					Assert.Equal(4, profile.Inventory.CharacterMap.Values.Single(c => c.DefinitionId == 1).Level);
+					Assert.Equal(3, profile.Inventory.CharacterMap.Values.Single(c => c.DefinitionId == 1).Level);
 					Gift gift = profile.GiftInbox.Values.Single(g => g.DescriptionText == "Debug Gift!");
 					Assert.Equal(new[] { 213, 5 }, new[] { gift.ItemId, gift.Quantity });
 				}
@@ -170,14 +170,23 @@ namespace Game.Tests {
 				Done("gear", cb => Session.DebugGiveEquipment(new AddAllEquipmentRequest(), (e, r) => cb()));
 				string scout = game.Profile.CurrentCharacter.InstanceId;
 
-				// Level up twice (150 and 200 credits for the XP left), then evolve (500).
+				// Level up twice (150 and 200 credits for the XP left) to the evolution level, 3.
 				Done("level up", cb => InventoryHelpers.LevelUpCharacter(new UpgradeGearRequest { ItemId = scout }, 150, cb));
 				Done("level up", cb => InventoryHelpers.LevelUpCharacter(new UpgradeGearRequest { ItemId = scout }, 200, cb));
-				Done("evolve", cb => InventoryHelpers.EvolveCharacter(new EvolveCharacterRequest { CharacterId = scout, EvolutionCount = 1 }, cb));
-				Assert.Equal(new[] { 3, 1 }, new[] { game.Profile.CurrentCharacter.Level, game.Profile.CurrentCharacter.EvoCount });
+				Assert.Equal(new[] { 3, 3 }, new[] { game.Profile.CurrentCharacter.Level, game.Profile.CurrentCharacter.MaxLevel });
 
-				// Unlock the Bruiser for 3000 credits: it becomes the current character.
-				Done("unlock", cb => InventoryHelpers.UnlockCharacter(new UnlockCharacterRequest { CharacterId = 2, CurrencyOption = 0 }, cb));
+				// The evolve popup, as the detail screen opens it, asks 500 credits; its button evolves the scout and lifts its cap.
+				bool evolved = false;
+				PopupManager.Show(new CharacterUpgradePopupSceneModel { scene = SceneRegistry.Scene.CharacterUpgradePopup, callbackCharacterEvolutionSuccess = () => evolved = true });
+				CharacterUpgradePopupController popup = EvolvePopup();
+				Assert.Equal(new[] { "Scout", "3", "Credits", "9650/500" }, new[] { popup.labelCharacterName.text, popup.labelStarsCount.text, popup.itemNameLabels[2].text, popup.countLabels[2].text });
+				popup.evolveButton.SendMessage("OnClick");
+				RunUntil(() => evolved, "evolve");
+				Assert.Equal(new[] { 3, 1, 5 }, new[] { game.Profile.CurrentCharacter.Level, game.Profile.CurrentCharacter.EvoCount, game.Profile.CurrentCharacter.MaxLevel });
+				Assert.Equal(0, PopupManager.PopupCount);
+
+				// Unlock the Bruiser for 3000 credits, the first price, as the prep screen's first unlock button asks: it becomes the current character.
+				Done("unlock", cb => InventoryHelpers.UnlockCharacter(new UnlockCharacterRequest { CharacterId = 2, CurrencyOption = 1 }, cb));
 				Assert.Equal(2, game.Profile.CurrentCharacter.DefinitionId);
 				Assert.Equal(10000 - 150 - 200 - 500 - 3000, game.Balance("credits"));
 				string[] report = Mobage.Analytics.Reported.Last(r => r[0] == "UNLOCK");
@@ -273,6 +282,27 @@ namespace Game.Tests {
 			settings.NotificationCheckbox = Child<UIToggle>(go);
 			return settings;
 		}
+
+		/// <summary>The evolve popup with its name and star labels, its five material slots and its evolve button.</summary>
+		static CharacterUpgradePopupController EvolvePopup() {
+			GameObject go = new GameObject("CharacterUpgradePopup");
+			go.SetActive(false);
+			CharacterUpgradePopupController popup = go.AddComponent<CharacterUpgradePopupController>();
+			popup.labelCharacterName = Child<UILabel>(go);
+			popup.labelStarsCount = Child<UILabel>(go);
+			popup.itemNameLabels = Five(() => Child<UILabel>(go));
+			popup.countLabels = Five(() => Child<UILabel>(go));
+			popup.iconMaterials = Five(() => Child<ItemDescriptionButtonController>(go).gameObject.AddComponent<ItemIcon>());
+			popup.checkboxMaterials = Five(() => Child<UIWidget>(go).gameObject);
+			popup.borderMaterials = Five(() => Child<UIWidget>(go).gameObject);
+			popup.evolveButton = Child<ButtonController>(go);
+			popup.evolveButton.target = go;
+			popup.evolveButton.functionName = "OnLeftButton";
+			go.SetActive(true);
+			return popup;
+		}
+
+		static T[] Five<T>(Func<T> make) { return Enumerable.Range(0, 5).Select(i => make()).ToArray(); }
 
 		/// <summary>The DebugPanel scene's controller with its label and its currency and level buttons.</summary>
 		static DebugPanelSceneController DebugPanel() {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ThriftProtocol.Mission;
 using UnityEngine;
 using Xunit;
 using Scene = SceneRegistry.Scene;
@@ -231,23 +232,29 @@ namespace Game.Tests {
 		// ---- B18 rate-us prompt
 
 		[Fact]
-		public void RateUsShowsOnceMissionTenHasStarsAndItsButtonOpensTheStorePage() {
+		public void RateUsShowsOnceMissionTenIsWonWithAStarAndItsButtonOpensTheStorePage() {
 			PlayerPrefs.DeleteKey(Constants.PlayerPrefKeys.RateUsPopupShown);
-			var profile = new ThriftProtocol.UserProfile { MissionProgress = new Dictionary<int, ThriftProtocol.MissionState>() };
-			Singleton<UserProfileManager>.Instance.UpdateUserProfile(profile);
-			RateUsPopupHelper.ShowRateUsPopup();
-			Assert.Equal(0, PopupManager.PopupCount);
+			using (Loopback game = new Loopback()) {
+				// Each check is the one the mission map makes as it opens.
+				RateUsPopupHelper.ShowRateUsPopup();
+				Assert.Equal(0, PopupManager.PopupCount);
 
-			profile.MissionProgress[1010] = new ThriftProtocol.MissionState { Stars = 1 };
-			RateUsPopupHelper.ShowRateUsPopup();
-			Assert.Equal(Scene.RateUs, PopupManager.CurrentPopupDM.scene);
-			FrameLoop.Step();
-			new GameObject("RateUs").AddComponent<RateUsSceneController>().OnRateButton();
-			Assert.Equal("APP_STORE", Mobage.SocialService.LastCustomerRelationPage);
-			Assert.Equal(0, PopupManager.PopupCount);
+				// Mission 10 played on the server and won with its first objective met.
+				SessionManager session = Singleton<SessionManager>.Instance;
+				Done("mission start", cb => session.StartMission(new MissionStartRequest { MissionId = 1010, CharacterId = game.Profile.CurrentCharacter.InstanceId }, (e, r) => cb()));
+				Done("mission finish", cb => session.FinishMission(new MissionFinishRequest(1010) {
+					PlayerStats = new PlayerMissionStats { ObjectiveComplete = true, EnemiesKilled = new List<int>() } }, (e, r) => cb()));
+				Assert.Equal(1, game.Profile.StarsEarnedForMission(1010));
+				RateUsPopupHelper.ShowRateUsPopup();
+				Assert.Equal(Scene.RateUs, PopupManager.CurrentPopupDM.scene);
+				FrameLoop.Step();
+				new GameObject("RateUs").AddComponent<RateUsSceneController>().OnRateButton();
+				Assert.Equal("APP_STORE", Mobage.SocialService.LastCustomerRelationPage);
+				Assert.Equal(0, PopupManager.PopupCount);
 
-			RateUsPopupHelper.ShowRateUsPopup();
-			Assert.Equal(0, PopupManager.PopupCount);
+				RateUsPopupHelper.ShowRateUsPopup();
+				Assert.Equal(0, PopupManager.PopupCount);
+			}
 		}
 
 		// ---- B17 cross-promotion
@@ -276,41 +283,52 @@ namespace Game.Tests {
 		// ---- C11 continue after dying
 
 		[Fact]
-		public void DecliningTheReviveReportsTheDeathResumesTimeAndSoundAndCloses() {
-			PlayerStatTracker stats = new GameObject("stats").AddComponent<PlayerStatTracker>();
-			UISceneAudioController sceneAudio = new GameObject("audio").AddComponent<UISceneAudioController>();
-			FrameLoop.Step();
-			float volume = sceneAudio.GeneralAudio.volume;
-			// What PlayerController.TakeDamage sets up when the player's health runs out.
-			bool died = false;
-			var offer = new ContinueAfterDyingPopupModel {
-				scene = Scene.ReviveAfterDyingPopup, damage = new AttackInfo(), cancelAction = () => died = true };
-			ContinueAfterDyingPopupModel.Instance = offer;
-			Singleton<TimeScaler>.Instance.Pause();
-			Singleton<VolumeController>.Instance.MuteSFXTemporary();
-			PopupManager.Show(offer);
-			FrameLoop.Step();
-			Assert.Equal(0f, sceneAudio.GeneralAudio.volume);
+		public void TheReviveIsPricedByItsStoreItemAndDecliningItReportsTheDeathResumesTimeAndSoundAndCloses() {
+			using (new Loopback()) {
+				PlayerStatTracker stats = new GameObject("stats").AddComponent<PlayerStatTracker>();
+				UISceneAudioController sceneAudio = new GameObject("audio").AddComponent<UISceneAudioController>();
+				FrameLoop.Step();
+				float volume = sceneAudio.GeneralAudio.volume;
+				// What PlayerController.TakeDamage sets up when the player's health runs out.
+				bool died = false;
+				var offer = new ContinueAfterDyingPopupModel {
+					scene = Scene.ReviveAfterDyingPopup, damage = new AttackInfo(), cancelAction = () => died = true };
+				ContinueAfterDyingPopupModel.Instance = offer;
+				Singleton<TimeScaler>.Instance.Pause();
+				Singleton<VolumeController>.Instance.MuteSFXTemporary();
+				PopupManager.Show(offer);
+				FrameLoop.Step();
+				Assert.Equal(0f, sceneAudio.GeneralAudio.volume);
 
-			GameObject root = new GameObject("Revive");
-			root.SetActive(false);
-			ContinueAfterDyingPopupController popup = root.AddComponent<ContinueAfterDyingPopupController>();
-			popup.rightButton = new GameObject("revive");
-			popup.rightButton.AddComponent<ButtonController>();
-			popup.cancelButton = new GameObject("cancel");
-			popup.cancelButton.AddComponent<ButtonController>();
-			root.SetActive(true);
-			Singleton<StartupManager>.Instance.lockStartupConnection = true;
-			Assert.True(Time.timeScale < 0.01f);
+				GameObject root = new GameObject("Revive");
+				root.SetActive(false);
+				ContinueAfterDyingPopupController popup = root.AddComponent<ContinueAfterDyingPopupController>();
+				popup.rightButton = new GameObject("revive");
+				popup.rightButton.AddComponent<ButtonController>();
+				popup.cancelButton = new GameObject("cancel");
+				popup.cancelButton.AddComponent<ButtonController>();
+				popup.rightLabel = new GameObject("price").AddComponent<UILabel>();
+				popup.message = new GameObject("message").AddComponent<UILabel>();
+				popup.messagePreText = "Revive";
+				ItemIcon icon = new GameObject("currency").AddComponent<ItemIcon>();
+				popup.CurrencyIcon = icon.gameObject;
+				root.SetActive(true);
+				Assert.True(Time.timeScale < 0.01f);
 
-			popup.OnCancelButton();
-			FrameLoop.Step();
-			Assert.True(died);
-			Assert.True(stats.GetMissionStats().PlayerDied);
-			Assert.Null(ContinueAfterDyingPopupModel.Instance);
-			Assert.Equal(0, PopupManager.PopupCount);
-			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal(volume, sceneAudio.GeneralAudio.volume);
+				// The revive store item is bought with the bank's coins; the balance is 0 of the 10 it costs.
+				RunUntil(() => icon.loadingCompleted, "currency icon");
+				Assert.Equal("icon_coins(Clone)", icon.GetComponent<PrefabProxy>().Prefab.name);
+				Assert.Equal(new[] { "0/10", "Revive Scout?" }, new[] { popup.rightLabel.text, popup.message.text });
+
+				popup.OnCancelButton();
+				FrameLoop.Step();
+				Assert.True(died);
+				Assert.True(stats.GetMissionStats().PlayerDied);
+				Assert.Null(ContinueAfterDyingPopupModel.Instance);
+				Assert.Equal(0, PopupManager.PopupCount);
+				Assert.Equal(1f, Time.timeScale);
+				Assert.Equal(volume, sceneAudio.GeneralAudio.volume);
+			}
 		}
 
 		// ---- C8 camera

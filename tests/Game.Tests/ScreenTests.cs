@@ -12,8 +12,8 @@ using static Game.Tests.Loopback;
 namespace Game.Tests {
 	/// <summary>
 	/// The front-end screens, each through its own controller built as its scene holds it, against
-	/// the game server stand-in on loopback: the main menu, the energon recharge popup, the bank page,
-	/// the gacha offer, the inventory and the mission results.
+	/// the game server stand-in on loopback: the main menu, the bottom HUD, the energon recharge popup,
+	/// the boost store, the bank page, the gacha offer, the inventory and the mission results.
 	/// </summary>
 	[Collection("Engine")]
 	public class ScreenTests {
@@ -151,12 +151,18 @@ namespace Game.Tests {
 				RunUntil(() => !popup.LoadingSpinner.activeSelf, "video check");
 				Assert.False(popup.VideoAdPanel.activeSelf);
 
-				// The refill is priced in the bank's currency: the confirmation shows the bank's balance.
+				// The refill is priced in the bank's currency: the confirmation shows the bank's balance,
+				// too short, so its button adds more through the bank page.
 				popup.OnAddButton();
 				RunUntil(() => PopupManager.CurrentPopupDM is ConfirmationPopupDataModel, "confirmation");
 				ConfirmationPopupDataModel confirm = (ConfirmationPopupDataModel)PopupManager.CurrentPopupDM;
 				Assert.Equal(new[] { 0, 0, 10 }, new[] { confirm.CurrencyId, confirm.Balance, confirm.Cost });
-				PopupManager.Hide(confirm);
+				ConfirmationPopupSceneController confirmation = Confirmation();
+				FrameLoop.Step();
+				Assert.Equal(new[] { "Not Enough Coins", "ADD MORE" }, new[] { confirmation.TitleLabel.text, confirmation.RightButtonLabel.text });
+				confirmation.OnPurchaseButton();
+				PopupManager.Hide(Assert.IsType<BankPagePopupDataModel>(PopupManager.CurrentPopupDM));
+				Assert.Equal(1, PopupManager.PopupCount);
 
 				// A refill arrives (here from the debug panel): the popup turns to using it.
 				Done("refill given", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "energonFull", Amount = 1 }, (e, r) => cb()));
@@ -168,6 +174,71 @@ namespace Game.Tests {
 				RunUntil(() => game.Balance("energonFull") == 0, "refill used");
 				Assert.Equal(10, game.Profile.CurrentEnergon());
 				Assert.Equal(10, game.Server.Player.Profile.CurrentEnergon());
+			}
+		}
+
+		/// <summary>The confirmation popup with its labels, its button's label and a currency icon.</summary>
+		static ConfirmationPopupSceneController Confirmation() {
+			GameObject root = new GameObject("ConfirmationPopup");
+			root.SetActive(false);
+			ConfirmationPopupSceneController popup = root.AddComponent<ConfirmationPopupSceneController>();
+			popup.TitleLabel = Child<UILabel>(root);
+			popup.NameLabel = Child<UILabel>(root);
+			popup.BalanceLabel = Child<UILabel>(root);
+			popup.CostLabel = Child<UILabel>(root);
+			popup.RightButtonLabel = Child<UILabel>(Child(root, "right button"));
+			popup.Icons = new[] { Child<ItemIcon>(root).gameObject };
+			root.SetActive(true);
+			return popup;
+		}
+
+		// ---- B2 bottom HUD
+
+		[Fact]
+		public void TheBottomHudShowsTheBankBalanceAndEachCurrencyWithItsIconAndFollowsTheProfile() {
+			using (Loopback game = new Loopback()) {
+				GameObject root = new GameObject("BottomHUD");
+				root.SetActive(false);
+				BottomHUDController hud = root.AddComponent<BottomHUDController>();
+				hud.CurrencyList = Enumerable.Range(0, 5).Select(i => {
+					GameObject entry = Child(root, "currency " + i);
+					Child<UILabel>(entry);
+					Child<ItemIcon>(entry);
+					return entry;
+				}).ToArray();
+				root.SetActive(true);
+				FrameLoop.Step();
+				Done("alloy", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "alloy", Amount = 12 }, (e, r) => cb()));
+				RunUntil(() => hud.CurrencyList.All(e => e.GetComponentInChildren<ItemIcon>().loadingCompleted), "icons");
+
+				Assert.Equal(new[] { "0", "0", "12", "0", "0" }, hud.CurrencyList.Select(e => e.GetComponentInChildren<UILabel>().text));
+				Assert.Equal(new[] { "icon_coins", "icon_credits", "icon_alloy", "icon_circuit", "icon_core" },
+					hud.CurrencyList.Select(e => e.GetComponentInChildren<PrefabProxy>().Prefab.name.Replace("(Clone)", "")));
+			}
+		}
+
+		// ---- B8 store
+
+		[Fact]
+		public void ABoostFromTheBoostStoreIsBoughtOnceAndBuyingItAgainShowsItIsOwned() {
+			using (Loopback game = new Loopback()) {
+				Done("credits", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 2500 }, (e, r) => cb()));
+				StoreBuyController store = new GameObject("store").AddComponent<StoreBuyController>();
+				bool? bought = null;
+				store.SetStoreItem(Model.Store.Values.Single(i => i.SetId == Model.Config.BoostStoreId), ok => bought = ok);
+				store.OnBuy();
+				ConfirmationPopupDataModel confirm = Assert.IsType<ConfirmationPopupDataModel>(PopupManager.CurrentPopupDM);
+				PopupManager.Hide(confirm);
+				confirm.ConfirmAction();
+				RunUntil(() => bought != null, "purchase");
+				Assert.True(bought.Value);
+				Assert.Equal(new[] { 500, 1 }, new[] { game.Balance("credits"), game.Balance("energonBoostInf") });
+
+				int calls = game.Server.Calls.Count;
+				store.OnBuy();
+				StandardPopupDataModel owned = Assert.IsType<StandardPopupDataModel>(PopupManager.CurrentPopupDM);
+				Assert.Equal(new[] { "Already purchased!", "Infinite Energon is already yours." }, new[] { owned.title, owned.message });
+				Assert.Equal(calls, game.Server.Calls.Count);
 			}
 		}
 

@@ -119,7 +119,7 @@ namespace Game.Tests {
 				// A store purchase for credits through the store's buy button.
 				StoreBuyController store = new GameObject("store").AddComponent<StoreBuyController>();
 				bool? bought = null;
-				store.SetStoreItem(Model.Store[2], ok => bought = ok);
+				store.SetStoreItem(Model.Store[4], ok => bought = ok);
 				store.OnBuy();
 				confirm = Assert.IsType<ConfirmationPopupDataModel>(PopupManager.CurrentPopupDM);
 				confirm.ConfirmAction();
