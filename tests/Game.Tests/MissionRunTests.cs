@@ -10,8 +10,8 @@ using static Game.Tests.Loopback;
 namespace Game.Tests {
 	/// <summary>
 	/// In-mission jobs run through the game's own code on the engine stand-in, with the objects a
-	/// Minigame scene would hold: pickups and score, the HUD, bosses, scripted sequences, the
-	/// specials and enemy movement.
+	/// Minigame scene would hold: a run from its start to the server's answer, pickups and score, the
+	/// HUD, bosses, scripted sequences, the specials and enemy movement.
 	/// </summary>
 	[Collection("Engine")]
 	public class MissionRunTests {
@@ -72,6 +72,8 @@ namespace Game.Tests {
 			objectives.star.gameObject.AddComponent<TweenScale>();
 			objectives.star.gameObject.SetActive(false);
 			objectives.objectiveIntroText = Child<UILabel>(o, "intro");
+			objectives.objectiveIntroText.gameObject.AddComponent<TweenScale>();
+			objectives.objectiveIntroText.gameObject.AddComponent<TweenAlpha>();
 			objectives.objectiveText = Child<UILabel>(o, "text");
 			objectives.objectiveProgress = Child<UILabel>(o, "progress");
 			objectives.objectiveProgress.gameObject.AddComponent<TweenScale>();
@@ -108,13 +110,18 @@ namespace Game.Tests {
 			return player;
 		}
 
-		/// <summary>
-		/// An enemy as its prefab holds it (body, motor, mover, action states, animation, one robot
-		/// form), made ready by the spawner's Initialize with the given health.
-		/// </summary>
+		/// <summary>An enemy with its prefab's body, made ready by the spawner's Initialize with the given health.</summary>
 		static T Spawn<T>(string name, int hp, EnemyAudio audio = null) where T : Enemy {
 			GameObject go = new GameObject(name + "(Clone)");
 			go.SetActive(false);
+			T enemy = Body<T>(go);
+			go.SetActive(true);
+			enemy.Initialize(new GameObject(name), 7, new ThriftDataModel.Enemy { Hp = hp }, audio, null, null);
+			return enemy;
+		}
+
+		/// <summary>An enemy's body as its prefab holds it: motor, mover, action states, animation, one robot form.</summary>
+		static T Body<T>(GameObject go) where T : Enemy {
 			go.AddComponent<Rigidbody>();
 			go.AddComponent<Motor>();
 			go.AddComponent<Mover>().moveSequences = new List<MoveSequence>();
@@ -122,8 +129,6 @@ namespace Game.Tests {
 			go.AddComponent<EnemyAnimationController>().enabled = false;
 			T enemy = go.AddComponent<T>();
 			enemy.characterForms = new List<CharacterFormInfo> { Child<CharacterFormInfo>(go.transform, "robot") };
-			go.SetActive(true);
-			enemy.Initialize(new GameObject(name), 7, new ThriftDataModel.Enemy { Hp = hp }, audio, null, null);
 			return enemy;
 		}
 
@@ -134,6 +139,160 @@ namespace Game.Tests {
 			missions.MissionReady(null);
 			missions.StartMission();
 			return missions;
+		}
+
+		// ---- C1, C2, C5, C12 a mission run from its start to the server's answer
+
+		/// <summary>
+		/// The Minigame scene's objects: the HUD, the player and the mission models of its characters,
+		/// input, pickups, camera, enemy spawner, track and the mission's script root.
+		/// </summary>
+		static void Minigame() {
+			UIController hud = Hud();
+			PlayerController player = Player(hud);
+			player.DashOffsetNode = new GameObject("model").transform;
+			player.DashOffsetNode.parent = player.transform;
+			player.playerTransformerNode = player.DashOffsetNode.gameObject;
+			player.audioController = Child<PlayerStateAudioController>(player.transform, "audio");
+			player.dashDamageData = new AttackInfo();
+			player.ramDamageData = new AttackInfo();
+			PlayerAnimationController animation = player.GetComponent<PlayerAnimationController>();
+			animation.generalAudio = Child<AudioSource>(player.transform, "general");
+			animation.movementAudio = Child<AudioSource>(player.transform, "movement");
+			animation.runStepsClips = new AudioClip[0];
+			new GameObject("input").AddComponent<InputController>();
+			new GameObject("collectibles").AddComponent<CollectibleGenerator>().collectiblePrefabs = new List<Transform>();
+
+			GameObject camera = new GameObject("camera");
+			camera.SetActive(false);
+			foreach (System.Type mode in new[] { typeof(CameraFollow), typeof(CameraDeathblow), typeof(CameraHighlight), typeof(CameraCarForm),
+				typeof(CameraDash), typeof(CameraRoadRage), typeof(CameraDying), typeof(CameraVictory), typeof(CameraJumpUp), typeof(CameraJumpDown),
+				typeof(CameraJumpHover), typeof(CameraHighlightFixedPoint), typeof(CameraShake) }) {
+				camera.AddComponent(mode);
+			}
+			camera.AddComponent<CameraManager>().playerController = player;
+			camera.SetActive(true);
+
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			Spawner(assets.transform);
+			Track(assets.transform);
+
+			// The scout's mission model: car and robot, the robot's weapon hands, pickup radii and attack probes.
+			PlayerTransformer scout = Child<PlayerTransformer>(assets.transform, "scout");
+			scout.CarNode = Child<Animator>(scout.transform, "car").gameObject;
+			scout.RobotNode = Child<Animator>(scout.transform, "robot").gameObject;
+			scout.CarNode.AddComponent<PlayerAnimEvents>();
+			scout.RobotNode.AddComponent<PlayerAnimEvents>();
+			CharacterWeaponPlacementManager hands = scout.RobotNode.AddComponent<CharacterWeaponPlacementManager>();
+			hands.meleeWeaponAttach = Child<MeshFilter>(hands.transform, "melee").transform;
+			hands.rangedWeaponAttach = Child<MeshFilter>(hands.transform, "ranged").transform;
+			scout.carCollectorCollider = Child<CapsuleCollider>(scout.CarNode.transform, "pickup");
+			scout.robotCollectorCollider = Child<CapsuleCollider>(scout.RobotNode.transform, "pickup");
+			scout.ForwardProbe = Child<MeshRenderer>(scout.transform, "forward").transform;
+			scout.RamProbe = Child<MeshRenderer>(scout.transform, "ram").transform;
+
+			GameObject root = new GameObject("Minigame");
+			root.SetActive(false);
+			root.AddComponent<MiniGameManager>().playerStats = hud.playerStats;
+			root.AddComponent<MinigameSceneController>().characterModels = new List<MinigameSceneController.CharacterModel> {
+				new MinigameSceneController.CharacterModel { characterId = 1, prefab = scout } };
+			root.SetActive(true);
+		}
+
+		/// <summary>The enemy spawner with the move sequences, move events, weapons and behaviour its enemies are built from.</summary>
+		static void Spawner(Transform assets) {
+			GameObject go = new GameObject("spawner");
+			go.SetActive(false);
+			EnemySpawner spawner = go.AddComponent<EnemySpawner>();
+			spawner.moveEntrances = new List<EntranceMoveSequence> { new EntranceMoveSequence { name = "Front_Robot" }, new EntranceMoveSequence { name = "Behind_Car" } };
+			spawner.movePatterns = new List<MoveSequence>();
+			foreach (string name in new[] { "GetInPosition_Front_Ground", "GetInPosition_Behind_Ground", "Transform", "Moving_Robot", "Lane_Robot",
+				"Escape_Robot", "Melee", "KeepDistance1", "KeepDistance2", "ChargeEscape", "GotHit" }) {
+				spawner.movePatterns.Add(new MoveSequence { name = name, moveActions = new List<MoveAction> { new MoveAction(), new MoveAction() } });
+			}
+			spawner.moveEventsPrefab = new GameObject("move events");
+			spawner.moveEventsPrefab.transform.parent = assets;
+			foreach (string name in new[] { "GetInPosition_Front_Done", "GetInPosition_Behind_Done", "ChargeEscape", "GotHit", "HitOtherEnemy" }) {
+				Child<MoveEventTimer>(spawner.moveEventsPrefab.transform, name).eventName = name;
+			}
+			spawner.weaponPrefabs = new List<EnemyWeaponPrefab> {
+				new EnemyWeaponPrefab { weaponType = EnemyWeaponType.Plasma, prefab = Child<MeshFilter>(assets, "plasma").gameObject },
+				new EnemyWeaponPrefab { weaponType = EnemyWeaponType.Machine, prefab = Child<MeshFilter>(assets, "machine").gameObject } };
+			spawner.defaultEnemyBehavior = Child<EnemyBehavior>(assets, "behavior");
+			go.SetActive(true);
+		}
+
+		/// <summary>The track: one environment of one 100 m piece of road.</summary>
+		static void Track(Transform assets) {
+			TF2Environment.Environment desert = Child<TF2Environment.Environment>(assets, "desert");
+			Segment road = Child<Segment>(assets, "road");
+			road.exit = Child<SegmentExit>(road.transform, "exit");
+			road.exit.transform.localPosition = new Vector3(0f, 0f, 100f);
+			desert.GetComponent<SegmentFactory>().segments.Add(road);
+			GameObject go = new GameObject("track");
+			go.SetActive(false);
+			PathManager track = go.AddComponent<PathManager>();
+			track.environment = go.AddComponent<TF2Environment.EnvironmentSystem>();
+			track.environment.environments = new List<TF2Environment.Environment> { desert };
+			track.startExit = Child<SegmentExit>(go.transform, "start");
+			go.SetActive(true);
+		}
+
+		/// <summary>What the bundles hold beyond a blank object: the blaster's gun and the enemies' bodies.</summary>
+		static void BundleContent() {
+			DataModel model = Singleton<DataModelManager>.Instance.DataModel;
+			WeaponRanged blaster = model.RangedWeaponDefinitionForId(1);
+			Singleton<AssetBundleManager>.Instance.GetAssetBundle(model.GetRangedWeaponBundleId(blaster),
+				(err, bundle, meta) => ((GameObject)bundle.Load(blaster.Asset, typeof(GameObject))).AddComponent<GunController>());
+			foreach (EnemyAsset asset in model.EnemyAssets.Values) {
+				Singleton<AssetBundleManager>.Instance.GetAssetBundle(model.GetEnemyAssetBundleId(asset),
+					(err, bundle, meta) => Body<Enemy>((GameObject)bundle.Load(asset.Asset, typeof(GameObject))));
+			}
+		}
+
+		[Fact]
+		public void AMissionRunsFromItsStartUntilItsObjectiveIsMetAndItsTimeUpThenTheServerJudgesIt() {
+			using (Loopback game = new Loopback()) {
+				int credits = game.Balance("credits");
+				PlayerPrefs.DeleteKey(Constants.PlayerPrefKeys.MissionComplete);
+				BundleContent();
+				new GameObject("levels").AddComponent<JobUiTests.SceneBuilder>().build = level => {
+					if (level == (int)SceneRegistry.Scene.Minigame) Minigame();
+					if (level == (int)SceneRegistry.Scene.MissionResultsTransition) {
+						GameObject transition = new GameObject("MissionResultsTransition");
+						transition.AddComponent<UICamera>();
+						transition.AddComponent<MissionResultsTransitionSceneController>();
+					}
+				};
+
+				// As the character prep screen starts it: the server takes the energon, and the run lasts as long as its two waves, plus 10 s.
+				MissionManager missions = Singleton<MissionManager>.Instance;
+				missions.InitMission(1);
+				RunUntil(() => missions.startMissionResponded, "mission start");
+				Assert.Equal(9, game.Server.Player.Profile.CurrentEnergon());
+				SceneTransitionManager.PushToScene(SceneRegistry.Scene.Minigame, new MinigameSceneModel(), false);
+				RunUntil(() => missions.Timer.Started, "intro");
+				Assert.Equal(50f, missions.Timer.TimeRemaining, 0);
+				UIController hud = PlayerController.instance.uiController;
+				Assert.Equal("5", hud.objectiveManager.objectiveTotal.text);
+				Enemy[] enemies = EnemySpawner.instance.GetComponentsInChildren<Enemy>(true);
+				Assert.Equal(2, enemies.Length);
+
+				// Five kills, as enemies report them, meet the first objective; 10 s later the time is up and the outro plays.
+				for (int i = 0; i < 5; i++) Singleton<EventObserver>.Instance.EnemyKilled(enemies[0], new AttackInfo());
+				Assert.Equal("Complete!", hud.objectiveManager.objectiveText.text);
+				Run(10.1f);
+				Assert.False(missions.inProgress);
+				Assert.Equal(CameraMode.VictoryFollow, CameraManager.instance.mode);
+				Assert.True(PlayerController.instance.transform.position.z > 100f);
+
+				// The results transition sends the finish; the answer brings the star and the rewards, then the results open.
+				RunUntil(() => SceneTransitionManager.GetCurrentScene() == SceneRegistry.Scene.MissionResults, "mission finish");
+				Assert.Equal(1, game.Profile.StarsEarnedForMission(1));
+				Assert.Equal(credits + 50 + 200, game.Balance("credits"));
+				Assert.Equal(1, PlayerPrefs.GetInt(Constants.PlayerPrefKeys.MissionComplete));
+			}
 		}
 
 		// ---- C7 collectibles and score, C9 HUD counters

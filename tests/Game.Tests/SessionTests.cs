@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using ThriftProtocol;
 using ThriftProtocol.Equipment;
-using ThriftProtocol.Mission;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Loopback;
@@ -56,41 +54,6 @@ namespace Game.Tests {
 				Assert.Equal(5000, game.Balance("credits"));
 				Assert.Equal(1, game.Balance("energonFull"));
 
-				// A mission started and finished through MissionManager.
-				MissionManager missions = Singleton<MissionManager>.Instance;
-				missions.InitMission(1);
-				RunUntil(() => missions.EnemyWavesReady(), "enemy waves");
-				Assert.Equal(9, game.Server.Player.Profile.GetCurrencyCount("energon")); // the server takes the energon at the start
-				// The mission lasts as long as its waves, plus 10 s for the last collectibles.
-				float waveTime = 0f;
-				missions.GetEnemyWaves(waves => waveTime = waves.Sum(w => (float)w.SpawnTime));
-				Assert.True(waveTime > 0f);
-				Assert.Equal(waveTime + 10f, missions.totalMissionTime);
-				MissionFinishResponse finished = null;
-				missions.MissionReady(response => finished = response);
-				// The Minigame scene's spawner and player, which the finish reports to analytics from.
-				GameObject spawner = new GameObject("spawner");
-				spawner.SetActive(false);
-				spawner.AddComponent<EnemySpawner>().moveEntrances = new List<EntranceMoveSequence>();
-				spawner.SetActive(true);
-				new GameObject("player").AddComponent<PlayerController>();
-				// What EndMission hands to the results scene, which sends it (the run itself needs the Minigame scene).
-				MissionFinishRequest request = new MissionFinishRequest(1) {
-					PlayerStats = new PlayerMissionStats { ObjectiveComplete = true, TotalKills = 6, BlueSparks = 10, EnemiesKilled = new List<int>() } };
-				typeof(MissionManager).GetMethod("SendFinishMissionRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(missions, new object[] { 1200, request });
-				RunUntil(() => finished != null, "mission finish");
-				Assert.True(finished.MissionSuccess);
-				Assert.Equal(1, game.Profile.StarsEarnedForMission(1));
-				Assert.Equal(5000 + 10 + 50 + 200, game.Balance("credits"));
-				Assert.Equal(1, PlayerPrefs.GetInt(Constants.PlayerPrefKeys.MissionComplete));
-
-				// The energon refill, consumed through ClientInventory.
-				bool refilled = false;
-				new ClientInventory().ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energonFull", Amount = 1 }, () => refilled = true);
-				RunUntil(() => refilled, "energon refill");
-				Assert.Equal(0, game.Balance("energonFull"));
-				Assert.Equal(10, game.Profile.CurrentEnergon());
-
 				// A gacha spin through the offer's buy button and its confirmation popup.
 				GachaOfferBuyController offer = new GameObject("offer").AddComponent<GachaOfferBuyController>();
 				offer.Initialize(Model.GachaOffers[1]);
@@ -101,7 +64,7 @@ namespace Game.Tests {
 				confirm.ConfirmAction();
 				RunUntil(() => SceneTransitionManager.GetCurrentScene() == SceneRegistry.Scene.GachaReveal, "gacha reveal");
 				Assert.Equal(gearBefore + 1, GearCount(game.Profile));
-				Assert.Equal(5260 - 1000, game.Balance("credits"));
+				Assert.Equal(5000 - 1000, game.Balance("credits"));
 
 				// The prize, equipped through ClientInventory.
 				Inventory inventory = game.Profile.Inventory;
@@ -125,15 +88,14 @@ namespace Game.Tests {
 				confirm.ConfirmAction();
 				RunUntil(() => bought != null, "store purchase");
 				Assert.True(bought.Value);
-				Assert.Equal(4260 - 500, game.Balance("credits"));
-				Assert.Equal(2, game.Balance("energonFull")); // one came with the spin as its bonus
+				Assert.Equal(4000 - 500, game.Balance("credits"));
+				Assert.Equal(3, game.Balance("energonFull")); // the gifts', the spin's bonus and this one
 
 				// The server's own record agrees.
 				UserProfile server = game.Server.Player.Profile;
-				Assert.Equal(3760, server.GetCurrencyCount("credits"));
+				Assert.Equal(3500, server.GetCurrencyCount("credits"));
 				gear = server.EquipmentByCharacterId[character];
 				Assert.Contains(prize, new[] { gear.EquippedMeleeWeapon, gear.EquippedRangedWeapon, gear.EquippedArmor });
-				Assert.Equal(1, server.StarsEarnedForMission(1));
 			}
 		}
 
