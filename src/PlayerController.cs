@@ -129,8 +129,6 @@ public class PlayerController : Actor
 		collectiblesHandler = GetComponent<PlayerCollectiblesHandler>();
 		       comboController = GetComponent<ComboController>();
 		     animController = GetComponent<PlayerAnimationController>();
-		stateMachine = GetComponent<PlayerStateMachine>();
-		shootBehavior = GetComponent<PlayerShootBehavior>();
 		
 		     skidMarks = GetComponentInChildren<SkidMarksPlayer>();
 		weaponPlacementMgr = playerTransformer.RobotNode.GetComponent<CharacterWeaponPlacementManager>();

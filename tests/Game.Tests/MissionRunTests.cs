@@ -102,6 +102,9 @@ namespace Game.Tests {
 		static PlayerController Player(UIController hud) {
 			PlayerController player = new GameObject("player").AddComponent<PlayerController>();
 			player.uiController = hud;
+			// The prefab links its state machine and shooting component through private serialized fields.
+			UiTweenTests.Set(player, "stateMachine", player.GetComponent<PlayerStateMachine>());
+			UiTweenTests.Set(player, "shootBehavior", player.GetComponent<PlayerShootBehavior>());
 			ComboController combo = player.GetComponent<ComboController>();
 			combo.maxCombo = 5;
 			combo.maxKillStreak = 10;
@@ -520,9 +523,6 @@ namespace Game.Tests {
 			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config() };
 			UIController hud = Hud();
 			PlayerController player = Player(hud);
-			// The prefab links its shooting component through a private serialized field.
-			typeof(PlayerController).GetField("shootBehavior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-				.SetValue(player, player.GetComponent<PlayerShootBehavior>());
 			player.ShootBehavior.fireRate = 0.2f;
 			InputController input = new GameObject("input").AddComponent<InputController>();
 
