@@ -238,12 +238,7 @@ public class ArmorGearDetailSceneModel : GearDetailSceneModel
 	{
 		int IComparer.Compare( object x, object y )
 		{
-			if (((ThriftProtocol.Armor)x).Hp > ((ThriftProtocol.Armor)y).Hp)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return ((ThriftProtocol.Armor)y).Hp.CompareTo(((ThriftProtocol.Armor)x).Hp);
 		}
 	}
 	
@@ -260,12 +255,7 @@ public class ArmorGearDetailSceneModel : GearDetailSceneModel
 		
 		int IComparer.Compare( object x, object y )
 		{
-			if (gearData[((ThriftProtocol.Armor)x).DefinitionId].Rarity > gearData[((ThriftProtocol.Armor)y).DefinitionId].Rarity)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return gearData[((ThriftProtocol.Armor)y).DefinitionId].Rarity.CompareTo(gearData[((ThriftProtocol.Armor)x).DefinitionId].Rarity);
 		}
 	}
 	
@@ -276,12 +266,7 @@ public class ArmorGearDetailSceneModel : GearDetailSceneModel
 	{
 		int IComparer.Compare( object x, object y )
 		{
-			if (((ThriftProtocol.Armor)x).Level > ((ThriftProtocol.Armor)y).Level)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return ((ThriftProtocol.Armor)y).Level.CompareTo(((ThriftProtocol.Armor)x).Level);
 		}
 	}
 

@@ -103,8 +103,8 @@ public class CharacterTurntableController : MonoBehaviour
 		}
 		if (profile.CurrentCharacter.DefinitionId == currentCharacter.CharacterId) {
 			ThriftProtocol.EquippedGear equipment = profile.CurrentCharacterEquipment;
-			MeleeWeaponRefreshOnGearDetail(profile.MeleeWeaponForId(equipment.EquippedMeleeWeapon).DefinitionId);
-			RangedWeaponRefreshOnGearDetail(profile.RangedWeaponForId(equipment.EquippedRangedWeapon).DefinitionId);
+			MeleeWeaponRefreshOnGearDetail(PlayerInventory.GetMeleeWeaponForId(equipment.EquippedMeleeWeapon, currentCharacter.CharacterId).DefinitionId);
+			RangedWeaponRefreshOnGearDetail(PlayerInventory.GetRangedWeaponForId(equipment.EquippedRangedWeapon, currentCharacter.CharacterId).DefinitionId);
 		} else {
 			MeleeWeaponRefreshOnGearDetail(currentCharacter.DefaultMeleeId);
 			RangedWeaponRefreshOnGearDetail(currentCharacter.DefaultRangedId);

@@ -174,7 +174,8 @@ public class EnemySpawner : MonoBehaviour
 
             foreach (var enemy in wave.Enemies)
             {
-                var waveEnemy = new ThriftProtocol.Mission.Enemy();
+                var waveEnemy = new ThriftProtocol.Mission.Enemy { EnemyId = enemy.EnemyId, TimeDelay = enemy.TimeDelay,
+                    BlueSparks = enemy.BlueSparks, GreenSparks = enemy.GreenSparks, RedSparks = enemy.RedSparks };
                 group.Add(enemy.EnemyId, GetEnemyPrefabDebug(enemy.EnemyId), enemy.TimeDelay, waveEnemy);
             }
         }

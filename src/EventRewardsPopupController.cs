@@ -89,9 +89,8 @@ public class EventRewardsPopupController : PopupController, TableItemFactory
             allRewadsHolder.SetActive(true);		
         }
 
-		// This comparer never returns a positive value, so it is not a consistent ordering and the
-		// result is not guaranteed to be ascending by MinPoints.
-		System.Array.Sort(rewards, (x, y) => y.MinPoints > x.MinPoints ? -1 : 0);
+		// Ascending by MinPoints.
+		System.Array.Sort(rewards, (x, y) => x.MinPoints.CompareTo(y.MinPoints));
 
 		rewardButtons = new GameObject[rewards.Length];
 		for(int i = 0; i < rewardButtons.Length; ++i) {

@@ -179,7 +179,7 @@ public class EventUXSceneController : GameSceneController<MissionSelectSceneMode
                     // events and rewards are the same array, so sorting rewards also reorders
                     // events.
                     EventPointRewards[] rewards = events;
-                    Array.Sort(rewards, (x, y) => y.MinPoints > x.MinPoints ? -1 : 0);
+                    Array.Sort(rewards, (x, y) => x.MinPoints.CompareTo(y.MinPoints));
 
                     int[] amount = new int[ProgressNodes.Length];
     

@@ -17,8 +17,8 @@ public class LocalNotifier : Singleton<LocalNotifier>
 	void OnApplicationPause(bool pauseStatus)
 	{
 		DataModel dataModel = DataModelManager.Instance.DataModel;
-		// With no data model loaded, nothing is scheduled or cancelled.
-		if(dataModel == null || dataModel.LocalNotifications == null)
+		// With no data model loaded, nothing is scheduled; cancelling needs none.
+		if(pauseStatus && (dataModel == null || dataModel.LocalNotifications == null))
 			return;
 		if(pauseStatus)
 		{

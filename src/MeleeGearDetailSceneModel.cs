@@ -238,12 +238,7 @@ public class MeleeGearDetailSceneModel : GearDetailSceneModel
 	{
 		int IComparer.Compare( object x, object y )
 		{
-			if (((MeleeWeapon)x).DpMelee > ((MeleeWeapon)y).DpMelee)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return ((MeleeWeapon)y).DpMelee.CompareTo(((MeleeWeapon)x).DpMelee);
 		}
 	}
 	
@@ -260,12 +255,7 @@ public class MeleeGearDetailSceneModel : GearDetailSceneModel
 		
 		int IComparer.Compare( object x, object y )
 		{
-			if (gearData[((MeleeWeapon)x).DefinitionId].Rarity > gearData[((MeleeWeapon)y).DefinitionId].Rarity)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return gearData[((MeleeWeapon)y).DefinitionId].Rarity.CompareTo(gearData[((MeleeWeapon)x).DefinitionId].Rarity);
 		}
 	}
 	
@@ -276,12 +266,7 @@ public class MeleeGearDetailSceneModel : GearDetailSceneModel
 	{
 		int IComparer.Compare( object x, object y )
 		{
-			if (((MeleeWeapon)x).Level > ((MeleeWeapon)y).Level)
-			{
-				return -1;
-			}
-		
-			return 0;
+			return ((MeleeWeapon)y).Level.CompareTo(((MeleeWeapon)x).Level);
 		}
 	}
 

@@ -17,7 +17,7 @@ public class PlayerFormTimedTransition : TimedEnabledTransition
         {
             stateMachine = PlayerController.instance.GetComponent<PlayerStateMachine>();
         }
-        // Any state other than CarForm counts as Infantry.
+        // Any state other than CarForm counts as Robot.
         CharacterForm			form = (stateMachine.InState(PlayerActionState.CarForm)) ? CharacterForm.Alt : CharacterForm.Robot;
         if (form != triggerForm)
         {

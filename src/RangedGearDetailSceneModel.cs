@@ -292,8 +292,7 @@ public class RangedGearDetailSceneModel : GearDetailSceneModel
             float xDamagePerSec = xRateOfFire * ((RangedWeapon)x).DpRanged;
             float yDamagePerSec = yRateOfFore * ((RangedWeapon)y).DpRanged;
             
-            if (xDamagePerSec > yDamagePerSec) return -1;
-            else return 0;
+            return yDamagePerSec.CompareTo(xDamagePerSec);
         }
     }
 
@@ -310,9 +309,7 @@ public class RangedGearDetailSceneModel : GearDetailSceneModel
 
         int IComparer.Compare(object x, object y)
         {
-            if (gearData[((RangedWeapon)x).DefinitionId].Rarity > 
-                gearData[((RangedWeapon)y).DefinitionId].Rarity) return -1;
-            else return 0;
+            return gearData[((RangedWeapon)y).DefinitionId].Rarity.CompareTo(gearData[((RangedWeapon)x).DefinitionId].Rarity);
         }
     }
 
@@ -327,8 +324,7 @@ public class RangedGearDetailSceneModel : GearDetailSceneModel
 
         int IComparer.Compare(object x, object y)
         {
-            if (((RangedWeapon)x).Level > ((RangedWeapon)y).Level) return -1;
-            else return 0;
+            return ((RangedWeapon)y).Level.CompareTo(((RangedWeapon)x).Level);
         }
     }
     #endregion

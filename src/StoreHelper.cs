@@ -198,8 +198,7 @@ public class StoreHelper
 	
 	/// <summary>
 	/// Direct products count as owned when their currency count is above 0. Bundles count only if
-	/// they contain a character, and then the result is the ownership of the owned character, or
-	/// else of the last item checked.
+	/// they contain a character, and then when the player owns that character.
 	/// </summary>
 	static public bool CheckItemOwn(int itemId)
 	{
@@ -223,14 +222,7 @@ public class StoreHelper
 			StoreBundleItem characterItem = StoreBundleItems.Find(x => x.ProductType == (int)ItemType.Character);
 			if (characterItem != null)
 			{
-				foreach (var StoreBundleItem in StoreBundleItems)
-				{
-					owned = CheckProductOwn((ItemType)StoreBundleItem.ProductType, StoreBundleItem.ProductId);
-					if (owned && StoreBundleItem.ProductType == (int)ItemType.Character)
-					{
-						break;
-					}
-				}
+				owned = CheckProductOwn(ItemType.Character, characterItem.ProductId);
 			}
 		}
 		return owned;

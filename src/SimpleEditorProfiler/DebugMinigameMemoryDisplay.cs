@@ -102,12 +102,21 @@ namespace SimpleEditorProfiler
 		}
 		
 		/// <summary>
-		/// Returns a footprint with every size zero and the label unset.
+		/// The memory in use now, under the given label: the engine's totals and the sizes of the
+		/// live objects of each kind.
 		/// </summary>
 		public static MemFootprint GetFootprint(string labelName)
 		{
 			MemFootprint m = new MemFootprint();
-			
+			m.label = labelName;
+			m.totalSize = Profiler.GetTotalAllocatedMemory();
+			m.heapSize = Profiler.usedHeapSize;
+			m.textureSize = GetSizeOfAllObjectsOfType(typeof(Texture));
+			m.audioSize = GetSizeOfAllObjectsOfType(typeof(AudioClip));
+			m.meshSize = GetSizeOfAllObjectsOfType(typeof(Mesh));
+			m.animationSize = GetSizeOfAllObjectsOfType(typeof(AnimationClip));
+			m.materialSize = GetSizeOfAllObjectsOfType(typeof(Material));
+			m.scriptSize = GetSizeOfAllObjectsOfType(typeof(MonoBehaviour));
 			return m;
 		}
 		
@@ -123,11 +132,16 @@ namespace SimpleEditorProfiler
 		
 		public static void LogSizeBetweenFootprints(MemFootprint end, MemFootprint start)
 		{
+			Debug.Log(SizeBetweenFootprints(end, start).ToString());
 		}
 
 		private static int GetSizeOfAllObjectsOfType(System.Type t)
 		{
 			int total = 0;
+			foreach (Object o in Object.FindObjectsOfType(t))
+			{
+				total += Profiler.GetRuntimeMemorySize(o);
+			}
 			return total;
 		}
 	}

@@ -286,6 +286,8 @@ namespace UnityEngine
 
 	// ---- Animation and particles ----
 
+	public class AnimationClip : Object { }
+
 	public sealed class AnimationState
 	{
 		public float speed { get; set; } = 1f;
@@ -390,6 +392,10 @@ namespace UnityEngine
 	public static class Profiler
 	{
 		public static uint GetTotalAllocatedMemory() { return (uint)Math.Min(GC.GetTotalMemory(false), uint.MaxValue); }
+		/// <summary>The managed heap in use at the last collection.</summary>
+		public static uint usedHeapSize { get { GCMemoryInfo gc = GC.GetGCMemoryInfo(); return (uint)Math.Min(gc.HeapSizeBytes - gc.FragmentedBytes, uint.MaxValue); } }
+		/// <summary>The engine memory an object holds: none here, the stand-in's objects are plain managed data.</summary>
+		public static int GetRuntimeMemorySize(Object o) { return 0; }
 	}
 
 	public static class AndroidJNI

@@ -67,6 +67,18 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>Every component of the type on the objects of an active hierarchy.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = new List<Object>();
+			foreach (GameObject go in GameObject.all) {
+				if (go.activeInHierarchy) {
+					found.AddRange(go.components.FindAll(c => type.IsInstanceOfType(c)));
+				}
+			}
+			return found.ToArray();
+		}
+
 		/// <summary>
 		/// Clones a GameObject's hierarchy (or a component's, returning the matching component), or copies any
 		/// other object. The clone is named "X(Clone)"; its behaviours are awoken as Unity does.

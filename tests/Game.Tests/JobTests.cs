@@ -77,7 +77,7 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void PausingSchedulesTheNotificationsAndResumingCancelsThemAndRefreshesTheProfile() {
+		public void PausingSchedulesTheNotificationsResumingOrRelaunchingCancelsThemAndResumingRefreshesTheProfile() {
 			using (Loopback game = new Loopback()) {
 				FrameLoop.ApplicationPause(true);
 				int id = Assert.Single(PlayerPrefsX.GetIntArray(Constants.PlayerPrefKeys.ScheduledNotifications));
@@ -90,6 +90,11 @@ namespace Game.Tests {
 				FrameLoop.ApplicationPause(false);
 				Assert.False(ELANManager.Scheduled.ContainsKey(id));
 				RunUntil(() => game.Profile.UserStats.DisplayName == "Renamed", "profile refresh");
+
+				// Paused again and closed: the next launch cancels them as it starts, before its data model is loaded.
+				FrameLoop.ApplicationPause(true);
+				id = Assert.Single(PlayerPrefsX.GetIntArray(Constants.PlayerPrefKeys.ScheduledNotifications));
+				using (new Loopback()) Assert.False(ELANManager.Scheduled.ContainsKey(id));
 			}
 		}
 
@@ -208,7 +213,7 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void TheMenuTurntableShowsThePlayersCurrentCharacter() {
+		public void TheMenuTurntableShowsThePlayersCurrentCharacterAndItsWeapons() {
 			using (Loopback game = new Loopback()) {
 				// Made by the first menu scene; the character prep screen reads CurrentVisibleCharacter from its Start.
 				CharacterTurntableController turntable = new GameObject("Turntable").AddComponent<CharacterTurntableController>();
@@ -217,6 +222,10 @@ namespace Game.Tests {
 				turntable.rangedProxy = new GameObject("ranged").AddComponent<PrefabProxy>();
 				RunUntil(() => turntable.characterProxy.Prefab != null, "character model");
 				Assert.Equal(game.Profile.CurrentCharacter.DefinitionId, turntable.CurrentVisibleCharacter.CharacterId);
+				// A new player has nothing equipped: the character's default weapons are shown.
+				RunUntil(() => turntable.meleeProxy.Prefab != null && turntable.rangedProxy.Prefab != null, "default weapons");
+				Assert.Equal(Model.MeleeWeaponDefinitionForId(turntable.CurrentVisibleCharacter.DefaultMeleeId).Asset + "(Clone)", turntable.meleeProxy.Prefab.name);
+				Assert.Equal(Model.RangedWeaponDefinitionForId(turntable.CurrentVisibleCharacter.DefaultRangedId).Asset + "(Clone)", turntable.rangedProxy.Prefab.name);
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using ThriftDataModel;
 using ThriftProtocol;
 using ThriftProtocol.Mission;
@@ -11,7 +12,7 @@ namespace Game.Tests {
 	/// <summary>
 	/// In-mission jobs run through the game's own code on the engine stand-in, with the objects a
 	/// Minigame scene would hold: pickups and score, the HUD, bosses, scripted sequences, the
-	/// specials and enemy movement.
+	/// specials, the enemy waves and enemy movement.
 	/// </summary>
 	[Collection("Engine")]
 	public class MissionRunTests {
@@ -113,7 +114,13 @@ namespace Game.Tests {
 		/// form), made ready by the spawner's Initialize with the given health.
 		/// </summary>
 		static T Spawn<T>(string name, int hp, EnemyAudio audio = null) where T : Enemy {
-			GameObject go = new GameObject(name + "(Clone)");
+			T enemy = Body<T>(name + "(Clone)");
+			enemy.Initialize(new GameObject(name), 7, new ThriftDataModel.Enemy { Hp = hp }, audio, null, null);
+			return enemy;
+		}
+
+		static T Body<T>(string name) where T : Enemy {
+			GameObject go = new GameObject(name);
 			go.SetActive(false);
 			go.AddComponent<Rigidbody>();
 			go.AddComponent<Motor>();
@@ -123,7 +130,6 @@ namespace Game.Tests {
 			T enemy = go.AddComponent<T>();
 			enemy.characterForms = new List<CharacterFormInfo> { Child<CharacterFormInfo>(go.transform, "robot") };
 			go.SetActive(true);
-			enemy.Initialize(new GameObject(name), 7, new ThriftDataModel.Enemy { Hp = hp }, audio, null, null);
 			return enemy;
 		}
 
@@ -403,6 +409,65 @@ namespace Game.Tests {
 			Singleton<EventObserver>.Instance.EnemyKilled(null, new AttackInfo());
 			Run(1f);
 			Assert.Equal(before + 0.1f + 0.1f, bar.value, 0.005f);
+		}
+
+		// ---- C5 enemies
+
+		[Fact]
+		public void DebugWavesSpawnTheirEnemiesWithTheSparksTheyDrop() {
+			// The Minigame scene's spawner, set to the scene's debug waves: one enemy with two blue sparks and a red one.
+			GameObject root = new GameObject("spawner");
+			root.SetActive(false);
+			EnemySpawner spawner = root.AddComponent<EnemySpawner>();
+			spawner.moveEntrances = new List<EntranceMoveSequence> { new EntranceMoveSequence { name = "Front_Robot" } };
+			spawner.defaultEnemyBehavior = Child<EnemyBehavior>(root.transform, "behavior");
+			EnemySpawnDebugData debug = spawner.debugEnemySpawnData = root.AddComponent<EnemySpawnDebugData>();
+			GameObject assets = new GameObject("assets");
+			assets.SetActive(false);
+			Enemy prefab = Body<Enemy>("Grounder");
+			prefab.transform.parent = assets.transform;
+			spawner.moveEventsPrefab = new GameObject("move events");
+			spawner.moveEventsPrefab.transform.parent = assets.transform;
+			debug.enemyDefinitions = new List<EnemyDef> { new EnemyDef { enemyId = 7, prefab = prefab.gameObject, hp = 50,
+				entrance = EnemyEntrance.Front, attackPattern = EnemyAttackPattern.Custom, weaponType = EnemyWeaponType.Fist } };
+			debug.bossDefinitions = new List<BossDef>();
+			debug.debugWaves = new List<DebugEnemyWave> { new DebugEnemyWave { SpawnTime = 30,
+				Enemies = new[] { new DebugEnemy { EnemyId = 7, BlueSparks = 2, RedSparks = 1 } } } };
+			root.SetActive(true);
+
+			spawner.StartCoroutine(spawner.Initialize());
+			spawner.started = true;
+			FrameLoop.Step();
+			Enemy enemy = Assert.Single(spawner.GetComponentsInChildren<Enemy>(true));
+			var drops = new List<CollectibleType>();
+			enemy.Drops.GetDrops(drops);
+			Assert.Equal(new[] { CollectibleType.SparkBlue, CollectibleType.SparkBlue, CollectibleType.SparkRed }, drops);
+		}
+
+		[Fact]
+		public void EachNewEnemyOfTheMissionLogsTheMemoryItsLoadTook() {
+			using (Loopback game = new Loopback()) {
+				MissionManager missions = Singleton<MissionManager>.Instance;
+				missions.InitMission(1);
+				RunUntil(() => missions.EnemyWavesReady(), "enemy waves");
+				GameObject root = new GameObject("spawner");
+				root.SetActive(false);
+				EnemySpawner spawner = root.AddComponent<EnemySpawner>();
+				spawner.moveEntrances = new List<EntranceMoveSequence>();
+				root.SetActive(true);
+
+				TextWriter console = System.Console.Out;
+				var log = new StringWriter();
+				System.Console.SetOut(log);
+				try {
+					spawner.StartCoroutine(spawner.Initialize());
+					RunUntil(() => log.ToString().Contains("EnemySpawner/"), "memory log");
+				} finally {
+					System.Console.SetOut(console);
+				}
+				Assert.Contains("( - EnemySpawner/enemy_drone):\n totalSize = ", log.ToString());
+				Assert.DoesNotContain("totalSize = 0 bytes", log.ToString());
+			}
 		}
 
 		// ---- C5 enemy movement

@@ -12,8 +12,9 @@ using static Game.Tests.Loopback;
 namespace Game.Tests {
 	/// <summary>
 	/// The front-end screens, each through its own controller built as its scene holds it, against
-	/// the game server stand-in on loopback: the main menu, the energon recharge popup, the bank page,
-	/// the gacha offer, the inventory and the mission results.
+	/// the game server stand-in on loopback: the main menu, the character prep, the gear lists, the
+	/// event screen and its rewards, the energon recharge popup, the bank page, the gacha offer, the
+	/// inventory and the mission results.
 	/// </summary>
 	[Collection("Engine")]
 	public class ScreenTests {
@@ -31,6 +32,20 @@ namespace Game.Tests {
 			GameObject child = new GameObject(name);
 			child.transform.parent = parent.transform;
 			return child;
+		}
+
+		/// <summary>
+		/// Gives each object, widget and list field of the controller that is still unset and shown in
+		/// the editor a child (or an empty list) of its own, as its scene does.
+		/// </summary>
+		static T Fill<T>(T controller) where T : Component {
+			foreach (System.Reflection.FieldInfo field in typeof(T).GetFields()) {
+				if (field.GetValue(controller) != null || field.IsDefined(typeof(HideInInspector), false)) continue;
+				if (field.FieldType == typeof(GameObject)) field.SetValue(controller, Child(controller.gameObject, field.Name));
+				else if (field.FieldType.IsArray) field.SetValue(controller, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+				else if (typeof(Component).IsAssignableFrom(field.FieldType)) field.SetValue(controller, Child(controller.gameObject, field.Name).AddComponent(field.FieldType));
+			}
+			return controller;
 		}
 
 		/// <summary>Builds the scenes the test names as their levels load.</summary>
@@ -116,6 +131,165 @@ namespace Game.Tests {
 				} finally {
 					SceneTransitionManager.SceneTransitionInFinishedCallback -= onArrived;
 				}
+			}
+		}
+
+		// ---- B4 character prep
+
+		/// <summary>The turntable the main menu made, showing the player's character.</summary>
+		static CharacterTurntableController MenuTurntable() {
+			GameObject turntable = new GameObject("Turntable") { tag = "PersistentSceneObject" };
+			CharacterTurntableController table = turntable.AddComponent<CharacterTurntableController>();
+			table.characterProxy = Child<PrefabProxy>(turntable);
+			table.meleeProxy = Child<PrefabProxy>(turntable);
+			table.rangedProxy = Child<PrefabProxy>(turntable);
+			table.armorProxy = Child<PrefabProxy>(turntable);
+			RunUntil(() => table.CurrentVisibleCharacter != null, "menu turntable");
+			return table;
+		}
+
+		/// <summary>A menu scene's root, with the menu turntable among its persistent objects.</summary>
+		static GameObject MenuScene(string name, CharacterTurntableController turntable) {
+			GameObject root = new GameObject(name);
+			root.SetActive(false);
+			root.AddComponent<PersistentSceneObjects>().persistentObjects = new List<PersistentSceneObject> {
+				new PersistentSceneObject { prefab = turntable.gameObject, parentObject = root } };
+			root.AddComponent<SceneTurntableController>();
+			return root;
+		}
+
+		/// <summary>The character prep scene: a child for each widget, icon and button its controller names.</summary>
+		static CharacterPrepSceneController Prep(CharacterTurntableController turntable) {
+			GameObject root = MenuScene("CharacterPrep", turntable);
+			root.AddComponent<StoreBuyController>();
+			CharacterPrepSceneController prep = Fill(root.AddComponent<CharacterPrepSceneController>());
+			foreach (GameObject widget in new[] { prep.goButton, prep.unlockCharacterButton.gameObject, prep.unlockCharacterButton2.gameObject }) widget.AddComponent<UIWidget>();
+			prep.pressToPlay.leftSided = Child<UIWidget>(prep.pressToPlay.gameObject).gameObject;
+			prep.pressToPlay.rightSided = Child<UIWidget>(prep.pressToPlay.gameObject).gameObject;
+			prep.missionAffinity.gameObject.AddComponent<ItemDescriptionButtonController>();
+			prep.audioController.AudioDatas = new AudioData[0];
+			foreach (RarityController frame in new[] { prep.armorFrame, prep.meleeFrame, prep.rangedFrame }) Fill(frame);
+			root.SetActive(true);
+			return prep;
+		}
+
+		[Fact]
+		public void TheCharacterPrepScreenShowsANewPlayersCharacterKeepsTheRequestsGoingAndOffersTheStarterBundle() {
+			using (Loopback game = new Loopback()) {
+				CharacterTurntableController table = MenuTurntable();
+				CharacterPrepSceneController prep = null;
+				BuildScenes(new Dictionary<Scene, Action> { { Scene.CharacterPrep, () => prep = Prep(table) } });
+				SceneTransitionManager.PushToScene(Scene.CharacterPrep, new CharacterPrepSceneModel { missionId = 1 }, false);
+				RunUntil(() => prep != null && prep.characterName.text == "Scout", "prep screen");
+
+				// A new player has nothing equipped: each profile change hangs the default weapons on the turntable
+				// before the request calls back.
+				Done("energon spent", cb => new ClientInventory().ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energon", Amount = 1 }, cb));
+				Done("next request", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 100 }, (e, r) => cb()));
+				Assert.Same(table, prep.GetComponent<PersistentSceneObjects>().GetPersistentObjectComponent<CharacterTurntableController>());
+
+				// The locked Bruiser is offered in the starter bundle, which a player with credits can buy.
+				prep.OnTurntableRight();
+				Assert.Equal("Bruiser", prep.characterName.text);
+				Assert.True(prep.characterBundleButton.activeSelf);
+				Assert.Equal("Starter Bundle", prep.characterBundleButtonLabel.text);
+				prep.GetComponent<StoreBuyController>().OnBuy();
+				RunUntil(() => PopupManager.CurrentPopupDM is ConfirmationPopupDataModel, "confirmation");
+				Assert.Equal(50, ((ConfirmationPopupDataModel)PopupManager.CurrentPopupDM).Cost);
+			}
+		}
+
+		// ---- B6 gear detail
+
+		/// <summary>The gear scene: its stats panel, buttons and labels, and the list's button prefab.</summary>
+		static GearDetailSceneController GearScreen(CharacterTurntableController turntable) {
+			GameObject root = MenuScene("GearDetail", turntable);
+			GearDetailSceneController screen = root.AddComponent<GearDetailSceneController>();
+			GameObject assets = Child(root, "assets");
+			assets.SetActive(false);
+			screen.gearButtonPrefab = Fill(Child<GearScrollButtonController>(assets));
+			screen.gearButtonPrefab.gameObject.AddComponent<HolographicPrefabProxy>();
+			Fill(screen.gearButtonPrefab.rarity);
+			Fill(screen);
+			screen.gearStats.gearMods = new[] { Fill(Child<GearDetailModHolder>(root)) };
+			Fill(Fill(screen.gearStats).rarity);
+			root.SetActive(true);
+			return screen;
+		}
+
+		[Fact]
+		public void TheGearScreensListTheGearByRarityThenLevel() {
+			using (Loopback game = new Loopback()) {
+				// Two of every piece; the second one of each rarity-2 piece is upgraded to level 2.
+				Done("credits", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 1000 }, (e, r) => cb()));
+				Done("gear", cb => Singleton<SessionManager>.Instance.DebugGiveEquipment(new AddAllEquipmentRequest(), (e, r) => cb()));
+				Done("gear", cb => Singleton<SessionManager>.Instance.DebugGiveEquipment(new AddAllEquipmentRequest(), (e, r) => cb()));
+				Func<Inventory> inventory = () => game.Profile.Inventory;
+				var upgrades = new Dictionary<ItemType, string> {
+					{ ItemType.MeleeWeapon, inventory().MeleeWeaponMap.Values.Last(w => w.DefinitionId == 2).InstanceId },
+					{ ItemType.RangedWeapon, inventory().RangedWeaponMap.Values.Last(w => w.DefinitionId == 2).InstanceId },
+					{ ItemType.Armor, inventory().ArmorMap.Values.Last(a => a.DefinitionId == 2).InstanceId } };
+				foreach (var upgrade in upgrades) {
+					Done("upgrade", cb => InventoryHelpers.UpgradeGear(new UpgradeGearRequest { ItemId = upgrade.Value, ItemType = upgrade.Key }, 150, cb));
+				}
+
+				CharacterTurntableController turntable = MenuTurntable();
+				GearDetailSceneController screen = null;
+				BuildScenes(new Dictionary<Scene, Action> { { Scene.GearDetail, () => screen = GearScreen(turntable) } });
+				// Each kind's rarity and level of a listed piece.
+				var kinds = new Dictionary<GearDetailSceneModel, Func<string, string>> {
+					{ new MeleeGearDetailSceneModel(), id => Model.WeaponsMelee[inventory().MeleeWeaponMap[id].DefinitionId].Rarity + "/" + inventory().MeleeWeaponMap[id].Level },
+					{ new RangedGearDetailSceneModel(), id => Model.WeaponsRanged[inventory().RangedWeaponMap[id].DefinitionId].Rarity + "/" + inventory().RangedWeaponMap[id].Level },
+					{ new ArmorGearDetailSceneModel(), id => Model.Armor[inventory().ArmorMap[id].DefinitionId].Rarity + "/" + inventory().ArmorMap[id].Level } };
+				foreach (var kind in kinds) {
+					screen = null;
+					SceneTransitionManager.PushToScene(Scene.GearDetail, kind.Key, false);
+					RunUntil(() => screen != null && screen.gearTable.transform.childCount == 4 && !UICamera.IsBlockingInput(), "gear list");
+					Assert.Equal(new[] { "2/2", "2/1", "1/1", "1/1" },
+						screen.gearTable.GetComponentsInChildren<GearScrollButtonController>().Select(button => kind.Value(button.gearInstanceId)).ToArray());
+				}
+			}
+		}
+
+		// ---- B13 event screen and its rewards
+
+		[Fact]
+		public void TheEventScreensProgressAndRewardsListFollowTheThresholdsInOrder() {
+			using (Loopback game = new Loopback()) {
+				// Rewards at 50, 10 and 30 points; the player has 35.
+				Model.EventPointRewards[1] = new[] { 50, 10, 30 }.Select(points => new ThriftDataModel.EventPointRewards {
+					MinPoints = points, ProductType = ItemType.Currency, ProductId = 103, Quantity = 500 }).ToList();
+				game.Server.Player.Profile.UserStats.EventStats["eventPoints"] = "35";
+				GameObject root = new GameObject("EventUX");
+				root.SetActive(false);
+				EventUXSceneController screen = root.AddComponent<EventUXSceneController>();
+				screen.ProgressNodes = Enumerable.Range(0, 4).Select(i => Child<UISprite>(root)).ToArray();
+				screen.PastProgressColor = Color.green;
+				Fill(screen);
+				root.SetActive(true);
+				RunUntil(() => screen.MainEventUXObject.activeSelf, "event progress");
+
+				// 10 and 30 passed, a quarter of the way from 30 to 50: 0.25 + 0.25 + 0.25 * 5 / 20.
+				Assert.Equal(0.5625f, screen.ProgressBar.value, 4);
+				Assert.Equal(new[] { true, true, false, false }, screen.ProgressNodes.Select(node => node.color == Color.green).ToArray());
+
+				screen.OnProgressRewardsBUtton();
+				GameObject popupRoot = new GameObject("EventRewardsPopup");
+				popupRoot.SetActive(false);
+				popupRoot.AddComponent<UIPanel>();
+				EventRewardsPopupController popup = popupRoot.AddComponent<EventRewardsPopupController>();
+				popup.rewardPrefab = new GameObject("row");
+				popup.rewardPrefab.AddComponent<UIWidget>().height = 100;
+				EventRewardScrollButton row = popup.rewardPrefab.AddComponent<EventRewardScrollButton>();
+				row.itemIcon = IconButton(popup.rewardPrefab);
+				row.itemIcon.gameObject.AddComponent<BoxCollider>();
+				Fill(row);
+				Fill(popup);
+				popupRoot.SetActive(true);
+				RunUntil(() => popup.title.text == "REWARDS", "rewards list");
+				EventRewardScrollButton[] rows = Enumerable.Range(0, popup.GetItemCount()).Select(i => popup.GetItem(i).GetComponent<EventRewardScrollButton>()).ToArray();
+				Assert.Equal(new[] { "10", "30", "50" }, rows.Select(r => r.itemPointReq.text).ToArray());
+				Assert.Equal(new[] { true, true, false }, rows.Select(r => r.completedObjects.activeSelf).ToArray());
 			}
 		}
 
