@@ -197,6 +197,17 @@ namespace Game.Tests {
 				prep.GetComponent<StoreBuyController>().OnBuy();
 				RunUntil(() => PopupManager.CurrentPopupDM is ConfirmationPopupDataModel, "confirmation");
 				Assert.Equal(50, ((ConfirmationPopupDataModel)PopupManager.CurrentPopupDM).Cost);
+				PopupManager.HideAllPopups();
+
+				// With 3000 credits, the first unlock button unlocks the Bruiser for its first price.
+				Done("credits", cb => Singleton<SessionManager>.Instance.DebugGiveCurrency(new ChangeCurrencyRequest { CurrencyName = "credits", Amount = 2900 }, (e, r) => cb()));
+				prep.OnUnlockCharacterPressed();
+				StandardPopupDataModel unlock = Assert.IsType<StandardPopupDataModel>(PopupManager.CurrentPopupDM);
+				PopupManager.Hide(unlock);
+				unlock.rightAction();
+				RunUntil(() => PopupManager.CurrentPopupDM is StandardPopupDataModel done && done.title == "UNLOCKED!", "unlocked");
+				Assert.Equal(2, game.Profile.CurrentCharacter.DefinitionId);
+				Assert.Equal(0, game.Balance("credits"));
 			}
 		}
 
