@@ -3,7 +3,8 @@ using ThriftDataModel;
 
 /// <summary>
 /// The leaderboard popup: lists the event's tiers and starts the detail view on the player's own
-/// rank; choosing a tier, "you" or friends in the tier list moves the detail view there.
+/// rank, or, for a player with no rank yet, on the tier that the list highlights (rank 1's);
+/// choosing a tier, "you" or friends in the tier list moves the detail view there.
 /// </summary>
 public class LeaderBoardPopupController : PopupController
 {
@@ -21,6 +22,13 @@ public class LeaderBoardPopupController : PopupController
 		LeaderboardTier[] tiers = Singleton<DataModelManager>.Instance.DataModel.LeaderboardTiersList(eventId);
 		tierController.Initialize(tiers.ToList(), tiers[0], model.PlayerLeaderboardEntry);
 		detailView.CurrentPlayerName = model.PlayerLeaderboardEntry.Nickname;
-		detailView.InitializeForCurrentPlayer(eventId);
+		if (Singleton<DataModelManager>.Instance.DataModel.TierForRank(model.PlayerLeaderboardEntry.Rank, eventId) != null)
+		{
+			detailView.InitializeForCurrentPlayer(eventId);
+		}
+		else
+		{
+			detailView.InitializeForRankNumber(1, eventId);
+		}
 	}
 }

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The Login scene, pushed by SessionManager when no Mobage session could be made: asks Mobage to
-/// log in and hands the answer to SessionManager, whose startup waits for it.
+/// log in and hands the answer to SessionManager, whose startup waits for it. A successful sign-in
+/// goes back as the back button does; a failed one leaves the scene to Connect's retry.
 /// </summary>
 public class LoginSceneController : SceneControllerBase
 {
@@ -12,6 +13,7 @@ public class LoginSceneController : SceneControllerBase
 			if (status == Mobage.CancelableAPIStatus.CancelableAPIStatusCompleted)
 			{
 				Singleton<SessionManager>.Instance.MobageLoginSucceeded = true;
+				SceneTransitionManagerHelper.PopScene();
 			}
 			else
 			{

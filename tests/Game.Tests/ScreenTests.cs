@@ -265,6 +265,19 @@ namespace Game.Tests {
 
 		// ---- B13 event screen and its rewards
 
+		/// <summary>The event screen with four progress nodes, once it shows the player's progress.</summary>
+		static EventUXSceneController EventScreen() {
+			GameObject root = new GameObject("EventUX");
+			root.SetActive(false);
+			EventUXSceneController screen = root.AddComponent<EventUXSceneController>();
+			screen.ProgressNodes = Enumerable.Range(0, 4).Select(i => Child<UISprite>(root)).ToArray();
+			screen.PastProgressColor = Color.green;
+			Fill(screen);
+			root.SetActive(true);
+			RunUntil(() => screen.MainEventUXObject.activeSelf, "event progress");
+			return screen;
+		}
+
 		[Fact]
 		public void TheEventScreensProgressAndRewardsListFollowTheThresholdsInOrder() {
 			using (Loopback game = new Loopback()) {
@@ -272,14 +285,7 @@ namespace Game.Tests {
 				Model.EventPointRewards[1] = new[] { 50, 10, 30 }.Select(points => new ThriftDataModel.EventPointRewards {
 					MinPoints = points, ProductType = ItemType.Currency, ProductId = 103, Quantity = 500 }).ToList();
 				game.Server.Player.Profile.UserStats.EventStats["eventPoints"] = "35";
-				GameObject root = new GameObject("EventUX");
-				root.SetActive(false);
-				EventUXSceneController screen = root.AddComponent<EventUXSceneController>();
-				screen.ProgressNodes = Enumerable.Range(0, 4).Select(i => Child<UISprite>(root)).ToArray();
-				screen.PastProgressColor = Color.green;
-				Fill(screen);
-				root.SetActive(true);
-				RunUntil(() => screen.MainEventUXObject.activeSelf, "event progress");
+				EventUXSceneController screen = EventScreen();
 
 				// 10 and 30 passed, a quarter of the way from 30 to 50: 0.25 + 0.25 + 0.25 * 5 / 20.
 				Assert.Equal(0.5625f, screen.ProgressBar.value, 4);
@@ -675,27 +681,33 @@ namespace Game.Tests {
 		[Fact]
 		public void TheLeaderboardPopupShowsThePlayersRankAndMovesThroughTheTiers() {
 			using (Loopback game = new Loopback()) {
-				// Points earned in the running event, on the server; what the event panel's button shows.
-				game.Server.Player.Profile.UserStats.EventStats["eventPoints"] = "42";
-				GetRankResponse rank = null;
-				Done("rank", cb => Singleton<SessionManager>.Instance.GetCurrentUserEventDetails(new GetRankRequest { EventId = 1 }, (e, r) => { rank = r; cb(); }));
 				LeaderBoardPopupController popup = null;
 				BuildScenes(new Dictionary<Scene, Action> { { Scene.LeaderBoardPopupScene, () => popup = LeaderBoardPopup() } });
-				PopupManager.Show(new LeaderBoardPopupModel { EventMaster = Model.EventMaster[1], PlayerLeaderboardEntry = rank.MyRankStats });
-
-				// The detail view opens on the player's row, highlighted, in the first tier.
 				Func<RankListItem> me = () => Field<PerpetualScrollView>(popup.detailView, "_scrollView").Items.Cast<RankListItem>().SingleOrDefault(r => r.LeaderboardEntry != null);
+				Func<string> tier = () => Field<UILabel>(popup.detailView.GetComponent<LeaderBoardDetailView>(), "_nameLabel").text + " "
+					+ Field<UILabel>(popup.detailView.GetComponent<LeaderBoardDetailView>(), "_rangeLabel").text;
+				Func<TierListItem[]> tiers = () => Field<PerpetualScrollView>(popup.tierController, "_scrollView").Items.Cast<TierListItem>().ToArray();
+
+				// No points yet in the running event, so no rank: the popup opens on the tier the list highlights, rank 1's.
+				EventScreen().OnLeaderboardButton();
+				RunUntil(() => popup != null && tier() == "TIER 1 1 - 10", "rank 1's tier");
+				Assert.Null(me());
+				tiers()[1].SendMessage("OnTierClick");
+				RunUntil(() => tier() == "TIER 2 11 - 100", "second tier");
+				PopupManager.HideAllPopups();
+
+				// Points earned in the running event, on the server: the detail view opens on the player's row, highlighted, in the first tier.
+				game.Server.Player.Profile.UserStats.EventStats["eventPoints"] = "42";
+				popup = null;
+				EventScreen().OnLeaderboardButton();
 				RunUntil(() => popup != null && me() != null, "the player's rank");
 				Assert.Equal(new[] { "1.", "Stand-in Player", "42", "LeaderBoard_List_Selected" }, new[] { Field<UILabel>(me(), "_rankLabel").text,
 					Field<UILabel>(me(), "_userNameLabel").text, Field<UILabel>(me(), "_totalPointsLabel").text, Field<UISprite>(me(), "_backgroundSprite").spriteName });
-				LeaderBoardDetailView view = popup.detailView.GetComponent<LeaderBoardDetailView>();
-				Func<string> tier = () => Field<UILabel>(view, "_nameLabel").text + " " + Field<UILabel>(view, "_rangeLabel").text;
 				Assert.Equal("TIER 1 1 - 10", tier());
 
 				// The second tier chosen in the tier list, then "you" back to the player's.
-				TierListItem[] tiers = Field<PerpetualScrollView>(popup.tierController, "_scrollView").Items.Cast<TierListItem>().ToArray();
-				Assert.Equal(new[] { "1 - 10", "11 - 100" }, tiers.Select(t => Field<UILabel>(t, "_rangeLabel").text));
-				tiers[1].SendMessage("OnTierClick");
+				Assert.Equal(new[] { "1 - 10", "11 - 100" }, tiers().Select(t => Field<UILabel>(t, "_rangeLabel").text));
+				tiers()[1].SendMessage("OnTierClick");
 				RunUntil(() => tier() == "TIER 2 11 - 100", "second tier");
 				Assert.Null(me());
 				popup.tierController.SendMessage("OnYouButtonClick");

@@ -217,7 +217,7 @@ namespace Game.Tests {
 		}
 
 		[Fact]
-		public void AStartWithNoMobageSessionReachesTheLoginSceneWhoseLoginLetsTheStartupFinish() {
+		public void AStartWithNoMobageSessionReachesTheLoginSceneWhoseLoginLetsTheStartupFinishOnTheMainMenu() {
 			// The Login scene's controller, built as its level loads; the builder comes in with the first scene.
 			LoginSceneController login = null;
 			Action<SceneModel> onArrived = m => {
@@ -231,8 +231,10 @@ namespace Game.Tests {
 			Mobage.SocialService.TestOnlyNoSession = true;
 			try {
 				using (Loopback game = new Loopback()) {
-					Assert.True(login != null);
-					Assert.Equal(SceneRegistry.Scene.Login, SceneTransitionManager.GetCurrentScene());
+					Assert.NotNull(login);
+					// Signed in, the Login scene goes back; with only itself in the history, to the main menu.
+					Assert.Equal(new[] { SceneRegistry.Scene.MainMenu }, SceneTransitionManager.GetNavigationStack());
+					Assert.Equal(SceneRegistry.Scene.MainMenu, SceneTransitionManager.GetCurrentScene());
 					Assert.Equal("Stand-in Player", Singleton<SessionManager>.Instance.mobageUserProfile.nickname);
 					Assert.Contains("/Login/Authorize", game.Server.Calls);
 				}
