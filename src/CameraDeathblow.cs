@@ -63,7 +63,8 @@ public class CameraDeathblow : CameraModeInterface
             {
                 bNeedsReinit = false;
 
-                lastTargetPosition = targets[0].position;
+                if (targets[0] != null)
+                    lastTargetPosition = targets[0].position;
                 lastPlayerPosition = cameraFollow.target.position;
             }
 
@@ -109,6 +110,7 @@ public class CameraDeathblow : CameraModeInterface
             {
                 currTargetTime = 0f;
                 targets.RemoveAt(0);
+                bNeedsReinit = true;
             }
         }
         else

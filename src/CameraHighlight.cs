@@ -48,7 +48,8 @@ public class CameraHighlight : CameraModeInterface
             {
                 bNeedsReinit = false;
 
-                lastTargetPosition = targets[0].position;
+                if (targets[0] != null)
+                    lastTargetPosition = targets[0].position;
             }
 
             // Applied every frame, so a time scale changed elsewhere during the highlight is
