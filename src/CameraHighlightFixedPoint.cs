@@ -39,6 +39,8 @@ public class CameraHighlightFixedPoint : CameraModeInterface
         newState.fov = Mathf.SmoothDampAngle(currentState.fov, fov, ref currentState.fovVelocity, timeToFOVTarget);
         newState.fovVelocity = currentState.fovVelocity;
 
+        lastTargetPosition = target.position;
+
         DebugState(newState);
 
         return newState;
