@@ -232,13 +232,13 @@ public class CharacterDetailSceneController : GameSceneController<CharacterDetai
         StartCoroutine(UpdateXpBar(currentCharacter.Xp-preXp));
 
         // The old stat values are parsed back from the labels, which still show the pre-change
-        // numbers in "N0" format; for example "1,250" gives 1250. This only works if the label
-        // text has no other separators.
-        model.hp = System.Convert.ToInt32(characterHp.text.Replace(",", ""));
+        // numbers in "N0" format; for example "1,250" gives 1250. They are parsed with the same
+        // culture that formatted them.
+        model.hp = int.Parse(characterHp.text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture);
         model.hpInc = currentCharacter.Hp - model.hp;
-        model.rangedDmg = System.Convert.ToInt32(characterRanged.text.Replace(",", ""));
+        model.rangedDmg = int.Parse(characterRanged.text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture);
         model.rangedDmgInc = currentCharacter.DpRanged - model.rangedDmg;
-        model.meleeDmg = System.Convert.ToInt32(characterMelee.text.Replace(",", ""));
+        model.meleeDmg = int.Parse(characterMelee.text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture);
         model.meleeDmgInc = currentCharacter.DpMelee - model.meleeDmg;
         model.maxLevel = currentCharacter.Level;
         // For example, if Level is 20 and MaxLevel is 30, maxLevel becomes 20 and maxLevelInc
