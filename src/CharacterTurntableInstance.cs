@@ -16,6 +16,7 @@ public class CharacterTurntableInstance : MonoBehaviour {
 	public List<TurntableCameraLocation> cameraLocations;
 	private SkinnedMeshRenderer[] renderers;
 	private Vector2[] robotUVs, carUVs;
+	private Vector2[][] meshUVs;
 	
 	private SkinnedMeshRenderer carMeshRenderer, robotMeshRenderer;
 	
@@ -31,6 +32,7 @@ public class CharacterTurntableInstance : MonoBehaviour {
 	
 	void StoreMeshUVs() {
 		renderers = GetComponentsInChildren<SkinnedMeshRenderer>(true);
+		meshUVs = new Vector2[renderers.Length][];
 		for (int i = 0; i < renderers.Length; i++) {
 			Vector2[] uvs;
 			SkinnedMeshRenderer smr = renderers[i];
@@ -38,8 +40,8 @@ public class CharacterTurntableInstance : MonoBehaviour {
 			// Any renderer whose lower-cased name ends in one of these suffixes counts as the
 			// vehicle mesh; every other renderer is treated as the robot mesh.
 			if (smr.name.ToLower().EndsWith("car_mesh") || smr.name.ToLower().EndsWith("truck_mesh") || smr.name.ToLower().EndsWith("trex_mesh") || smr.name.ToLower().EndsWith("dino_mesh")) {
-				// With several matches of one kind, only the last one found keeps its copy, and
-				// all renderers of that kind later get that copy.
+				// Each renderer keeps its own copy; with several matches of one kind, the last one
+				// found is also kept in the per-kind field.
 				uvs = carUVs = new Vector2[smr.sharedMesh.uv.Length];
 				carMeshRenderer = smr;
 			} else {
@@ -48,19 +50,15 @@ public class CharacterTurntableInstance : MonoBehaviour {
 			}
 			
 			System.Array.Copy(smr.sharedMesh.uv, uvs, uvs.Length);
+			meshUVs[i] = uvs;
 		}
 	}
 	
 	void UpdateMeshes() {
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			for (int i = 0; i < renderers.Length; i++) {
-				Vector2[] uvs;
+				Vector2[] uvs = meshUVs[i];
 				SkinnedMeshRenderer smr = renderers[i];
-				if (smr == carMeshRenderer) {
-					uvs = carUVs;
-				} else {
-					uvs = robotUVs;
-				}
 				// Writes to sharedMesh, so the change reaches every object using that mesh asset,
 				// not only this instance.
 				smr.sharedMesh.uv = uvs;
