@@ -163,11 +163,8 @@ public class ClientInventory
 		Singleton<SessionManager>.Instance.ConsumeCurrency(
 			request,
 			( ThriftProtocol.Error err, ThriftProtocol.ConsumeCurrencyResponse response ) => {
-				// On error the callback is dropped, so callers cannot tell a failure apart from a
-				// call still waiting.
-				if ( err == null ) {
-					cb();	
-				}
+				// Runs on success and on error alike, so callers always get control back.
+				cb();
 			});
 	}
 	
