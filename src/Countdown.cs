@@ -72,6 +72,8 @@ public class Countdown
 	
 	public Countdown Restart()
 	{
+		if (coroutine != null)
+			caller.StopCoroutine(coroutine);
 		timeRemaining = seconds;
 		return Start();
 	}
