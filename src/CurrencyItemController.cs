@@ -34,9 +34,11 @@ public class CurrencyItemController : MonoBehaviour
 		QuantityLabel.text = string.Format("{0:n0}", item.Quantity);
 		this.callback = callback;
 		this.parentController = sceneController;
-		// sceneController is read here without a null check, even though it defaults to null, so a
-		// caller must always pass one.
-		masterProxy = sceneController.MasterProxy;
+		// sceneController defaults to null; without it there is no masterProxy and no thumbnail load.
+		if (sceneController != null)
+		{
+			masterProxy = sceneController.MasterProxy;
+		}
 		
 		if (itemTag != null && itemTag.DisplayFlg == 1)
 		{
@@ -46,7 +48,10 @@ public class CurrencyItemController : MonoBehaviour
 		
 		// The thumbnail loads asynchronously through a copy of masterProxy. The loading icon stays
 		// visible until AfterAssetLoaded finds a prefab.
-		StartCoroutine(LoadAsset(item.AssetName, Singleton<DataModelManager>.Instance.DataModel.GetStoreItemBundleId(item), AfterAssetLoaded, ItemImage));
+		if (masterProxy != null)
+		{
+			StartCoroutine(LoadAsset(item.AssetName, Singleton<DataModelManager>.Instance.DataModel.GetStoreItemBundleId(item), AfterAssetLoaded, ItemImage));
+		}
         SetItemIcon(storeItem.CostItemId, CurrencyIcon);
 	}
 	
