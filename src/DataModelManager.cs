@@ -58,8 +58,17 @@ public class DataModelManager : Singleton<DataModelManager>
 		var protocol = new TCompactProtocol(transport);
 		
 		ThriftDataModel.DataModel dataModel = new ThriftDataModel.DataModel();
-		// If Read throws on malformed bytes, the coroutine stops here and cb is never called.
-		dataModel.Read(protocol);
+		// If Read throws on malformed bytes, the error is logged and cb runs with the previous model kept.
+		try
+		{
+			dataModel.Read(protocol);
+		}
+		catch(Exception e)
+		{
+			Log.Error("DataModel decode error:" + e.Message);
+			cb();
+			yield break;
+		}
 		dataModel.Md5Hash = dataModelHash;
 		
 		_dataModel = dataModel;

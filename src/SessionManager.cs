@@ -498,7 +498,16 @@ public class SessionManager : Singleton<SessionManager>
         TProtocol protocol = new TCompactProtocol(transport);
 
         var dm = new ThriftDataModel.DataModel();
-        dm.Read(protocol);
+        try
+        {
+            dm.Read(protocol);
+        }
+        catch (Exception e)
+        {
+            Log.Error("DataModel decode error:" + e.Message);
+            connectError = true;
+            yield break;
+        }
         dm.Md5Hash = dataModelHash;
 
         // The model is published only after Read returns; a parse exception leaves any earlier
