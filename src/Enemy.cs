@@ -145,7 +145,7 @@ public class Enemy : Actor, ICacheable
         if (this.behavior != null) {
             // This is a pooled Enemy, so despawn the old behavior.
             this.behavior.transform.parent = null;
-            Destroy(this.behavior);
+            Destroy(this.behavior.gameObject);
             this.behavior = null;
         }
         if (behaviorPrefab != null) {
