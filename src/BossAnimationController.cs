@@ -40,6 +40,12 @@ public class BossAnimationController : EnemyAnimationController {
 		IKTargetWeight2 = 0f;
 		IKTargetTimer2 = 0f;
 		base.InitIK();
+		if(botFabrikIK2 != null) {
+			botFabrikIK2.GetIKSolver().SetIKPositionWeight(IKTargetWeight2);
+		}
+		if(botAimIK2 != null) {
+			botAimIK2.GetIKSolver().SetIKPositionWeight(IKTargetWeight2);
+		}
 		// Null when the enemy audio is not a BossAudio; the trigger methods below then throw when
 		// they read its clips.
 		bossAudio = enemyAudio as BossAudio;
@@ -49,12 +55,10 @@ public class BossAnimationController : EnemyAnimationController {
 		base.RefreshIKNodes();
 
 		if(botFabrikIK2 != null) {
-			botFabrikIK2.GetIKSolver().SetIKPositionWeight(IKTargetWeight2);
 			botFabrikIK2.Disable();
 		}
 		
 		if(botAimIK2 != null) {
-			botAimIK2.GetIKSolver().SetIKPositionWeight(IKTargetWeight2);
 			botAimIK2.Disable();
 		}
 		

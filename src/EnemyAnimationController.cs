@@ -126,12 +126,13 @@ public class EnemyAnimationController : MonoBehaviour
 		if (botCCDIK == null && !CCDIKNotFound)
 		{
 			botCCDIK = botAnimator.GetComponentInChildren<CCDIK> ();
+			if (botCCDIK != null)
+				botCCDIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			CCDIKNotFound = botCCDIK == null;	
 		}
 		
 		if (botCCDIK != null)
 		{
-			botCCDIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			// The components are disabled so they do not update on their own; UpdateIK runs each
 			// solver by hand in LateUpdate.
 			botCCDIK.Disable ();
@@ -140,24 +141,26 @@ public class EnemyAnimationController : MonoBehaviour
 		if (botFabrikIK == null && !FabrikIKNotFound)
 		{
 			botFabrikIK = botAnimator.GetComponentInChildren<FABRIK> ();
+			if (botFabrikIK != null)
+				botFabrikIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			FabrikIKNotFound = botFabrikIK == null;	
 		}
 		
 		if (botFabrikIK != null)
 		{
-			botFabrikIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			botFabrikIK.Disable ();
 		}
 		
 		if (botAimIK == null && !AimIKNotFound)
 		{
 			botAimIK = botAnimator.GetComponentInChildren<AimIK> ();
+			if (botAimIK != null)
+				botAimIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			AimIKNotFound = botAimIK == null;	
 		}
 		
 		if (botAimIK != null)
 		{
-			botAimIK.GetIKSolver ().SetIKPositionWeight(IKTargetWeight);
 			botAimIK.Disable ();
 		}
 	}
@@ -485,13 +488,11 @@ public class EnemyAnimationController : MonoBehaviour
 							loopingRangedAudio.clip = rangeClip.clip;
 							loopingRangedAudio.Play();
 						}
+						currentLoopingAudioType = audioType;
 					}
 					else {
 						generalAudio.PlayOneShot (rangeClip.clip);
 					}
-					// Set for one-shot types too, so a later looping request of another type
-					// always restarts the loop source.
-					currentLoopingAudioType = audioType;
 					break;
 				}
 			}
@@ -511,11 +512,12 @@ public class EnemyAnimationController : MonoBehaviour
 				if (rangeClip.looping)
 				{
 					// The loop is stopped only when the requested type is the current one;
-					// currentLoopingAudioType itself is left unchanged.
+					// currentLoopingAudioType is then cleared.
 					if (currentLoopingAudioType == audioType)
 					{
 						loopingRangedAudio.Stop();
 						loopingRangedAudio.clip = null;
+						currentLoopingAudioType = EnemyAudio.RangedWeaponClip.AudioType.None;
 					}
 				}
 				break;
@@ -728,7 +730,7 @@ public class EnemyAnimationController : MonoBehaviour
 			if (AltMesh.activeInHierarchy)
 			{
 				// defensive
-				if (scaleTime > 1.133f*speedScale*IKTargetWeightFadeFactor) // length of vignerunner_mecha_to_mech
+				if (scaleTime > 1.133f*speedScale) // length of vignerunner_mecha_to_mech
 				{
 					AltMesh.SetActive(false);
 					stateMachine.AttemptEndState(EnemyActionState.Transforming);
