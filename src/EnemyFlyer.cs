@@ -14,7 +14,7 @@ public class EnemyFlyer : Enemy
 	
 		// With no shot-down sequence, or once it is playing, damage is applied normally; until
 		// then hits only add to a total.
-		if (shotDownMoveSequence == null || mover.GetCurrentMoveSequenceName() == shotDownMoveSequence)
+		if (string.IsNullOrEmpty(shotDownMoveSequence) || mover.GetCurrentMoveSequenceName() == shotDownMoveSequence)
 		{
 			base.TakeDamage(damage);
 		}
