@@ -989,9 +989,12 @@ public class EnemySpawner : MonoBehaviour
         {
             if (shouldAbortForceSpawnPoint(enemy, enemyUniqueId))
             {
-                // Resets the flag on abort so the next enemy that reuses this pooled object does
-                // not start out marked as spawned.
-                enemy.SpawnedSuccessfully = false;
+                // Resets the flag on abort, while the object still holds the same enemy, so the
+                // next enemy that reuses this pooled object does not start out marked as spawned.
+                if (enemyUniqueId == enemy.uniqueId)
+                {
+                    enemy.SpawnedSuccessfully = false;
+                }
                 yield break;
             }
 
