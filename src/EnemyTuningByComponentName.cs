@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -28,8 +29,8 @@ public class EnemyTuningByComponentName : EnemyTuningBase
                     {
                         return;
                     }
-                    // Uses the current culture. A value that is not numeric throws here.
-                    float       floatValue = (float)System.Convert.ToDouble(value);
+                    // Uses the invariant culture. A value that is not numeric throws here.
+                    float       floatValue = (float)System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
                     PropertyQuery.SetPropValue(component, targetProperty, floatValue);
                 }
             }

@@ -25,7 +25,7 @@ public class EnemyTuningFloatProperty : EnemyTuningBase
             {
                 return;
             }
-            float	floatValue = (float)System.Convert.ToDouble(value);
+            float	floatValue = (float)System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
             PropertyQuery.SetPropValue(target, targetProperty, floatValue);
             // The notification lets a target that is already active apply the new value straight
             // away.

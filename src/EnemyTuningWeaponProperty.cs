@@ -39,7 +39,7 @@ public class EnemyTuningWeaponProperty : EnemyTuningBase
                         {
                             return;
                         }
-                        float       floatValue = (float)System.Convert.ToDouble(value);
+                        float       floatValue = (float)System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
                         PropertyQuery.SetPropValue(weapon, property, floatValue);
                         // Stops after the first matching form, so a value is applied at most once.
                         break;
