@@ -18,8 +18,7 @@ public class EnemyTuningWeaponProperty : EnemyTuningBase
             Enemy enemy = Utilities.GetComponentInParents<Enemy>(transform);
             if (enemy != null)
             {
-                // The form only gates this step. The weapon still comes from the current form, not
-                // from the matched entry.
+                // The weapon comes from the entry whose form matches the chosen form.
                 foreach (var info in enemy.characterForms)
                 {
                     if (info.form == form)
@@ -28,10 +27,10 @@ public class EnemyTuningWeaponProperty : EnemyTuningBase
                         switch (weaponSelect)
                         {
                             case EnemyWeaponSelect.CMS:
-                                weapon = enemy.curFormInfo.CMSWeapon();
+                                weapon = info.CMSWeapon();
                                 break;
                             case EnemyWeaponSelect.Secondary:
-                                weapon = enemy.curFormInfo.secondaryWeapon;
+                                weapon = info.secondaryWeapon;
                                 break;
                         }
                         string      value = enemyTuningData.GetTuningValueForKey(tuningKey);
