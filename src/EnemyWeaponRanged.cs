@@ -50,6 +50,7 @@ public class EnemyWeaponRanged : EnemyWeapon {
 				Initialize();
 				
 				attacking = false;
+				raiseWeapon = false;
 				enemy.TriggerLowerRangedWeapon(this);
 				
 				if (turnWhenNotFiring) {
