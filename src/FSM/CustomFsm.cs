@@ -66,6 +66,7 @@ namespace FSM {
                 // The object is activated before fading, so a widget left inactive is still
                 // visible while it fades.
                 target.gameObject.SetActive(true);
+                target.enabled = true;
 
                 Color outColor = target.color;
                 // HOTween tweens from the current value, so the starting alpha has to be written
@@ -84,6 +85,7 @@ namespace FSM {
 
             foreach (UIWidget target in targetsIn) {
                 target.gameObject.SetActive(true);
+                target.enabled = true;
 
                 Color inColor = target.color;
 
@@ -707,6 +709,7 @@ namespace FSM {
                     }
                     stateIndex++;
                 }
+                stateIndex = Mathf.Min(stateIndex, nextStates.Length - 1);
             }
 
             return true;
