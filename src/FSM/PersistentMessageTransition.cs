@@ -18,6 +18,9 @@ namespace FSM
         
         public bool							clearMessageOnCheck;
 
+        private State						messageNextState;
+        private bool						nextStateSwapped;
+
         #region MonoBehaviour Support
         public void OnEnable()
         {
@@ -39,12 +42,22 @@ namespace FSM
             bool result = handler.CheckMessage(message, clearMessageOnCheck);
             if (result)
             {
+                if (nextStateSwapped)
+                {
+                    nextState = messageNextState;
+                    nextStateSwapped = false;
+                }
                 return true;
             }
             else if (nextStateNoMessage != null)
             {
-                // This replaces nextState for good, so the message path will also lead to
-                // nextStateNoMessage after this.
+                // This replaces nextState until a message arrives, at which point the
+                // original nextState is restored.
+                if (!nextStateSwapped)
+                {
+                    messageNextState = nextState;
+                    nextStateSwapped = true;
+                }
                 nextState = nextStateNoMessage;
                 return true;
             }
