@@ -84,6 +84,7 @@ public class FXPointCollisionTrigger : FXTrigger
 			// Check if we're supposed to fire any of this FX
 			PointFXInfo fxInfo = triggeredFX[i];
 			fxInfo.timer += Time.deltaTime;
+			triggeredFX[i] = fxInfo;
 			FireReadyFX(fxInfo.toFire, fxInfo.timer);
 		}
 	}
