@@ -39,7 +39,7 @@ public abstract class FXTrigger : MonoBehaviour
     {
         // An empty queue ends the loop immediately, so Peek is never called on it.
         bool keepChecking = timeQueue.Count == 0;
-        while (!keepChecking)
+        while (!keepChecking && timeQueue.Count > 0)
         {
             // Check if any FX are ready to be fired
             if (fxTriggerTimer >= timeQueue.Peek().timeDelay)
