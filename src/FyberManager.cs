@@ -324,6 +324,7 @@ public class FyberManager : Singleton<FyberManager>
 	}
 	
 	private bool initialized = false;
+	private bool interstitialHandlersAdded = false;
 	private string token;
 	
 	/// <summary>
@@ -348,15 +349,19 @@ public class FyberManager : Singleton<FyberManager>
 		while(!initialized)
 			yield return null;
 
-		SponsorPayPluginMonoBehaviour.PluginInstance.OnInterstitialRequestResponseReceived += offersAvailable => {
-			if (offersAvailable) {
-				TF2Analytics.Instance.AdComplete(AdType.interstitial);
-				SponsorPayPluginMonoBehaviour.PluginInstance.ShowInterstitialAd();
-			}
-		}; 
-		SponsorPayPluginMonoBehaviour.PluginInstance.OnInterstitialRequestErrorReceived += message => {
-			Debug.LogError(message);
-		}; 
+		if (!interstitialHandlersAdded)
+		{
+			interstitialHandlersAdded = true;
+			SponsorPayPluginMonoBehaviour.PluginInstance.OnInterstitialRequestResponseReceived += offersAvailable => {
+				if (offersAvailable) {
+					TF2Analytics.Instance.AdComplete(AdType.interstitial);
+					SponsorPayPluginMonoBehaviour.PluginInstance.ShowInterstitialAd();
+				}
+			}; 
+			SponsorPayPluginMonoBehaviour.PluginInstance.OnInterstitialRequestErrorReceived += message => {
+				Debug.LogError(message);
+			}; 
+		}
 		
 		TF2Analytics.Instance.AdRequest(AdType.interstitial);
 
