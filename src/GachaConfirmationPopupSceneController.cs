@@ -405,9 +405,9 @@ public class GachaConfirmationPopupSceneController : ConfirmationPopupSceneContr
 					itemLabel.text = "x" + extraItem[i].Quantity;
 				}
 				
-				// Only the last extra shown decides the title: "BONUS!" appears when its
-				// probability is 100 or more, whatever the earlier ones are.
-				isAllBonus = (extraItem[i].Probability >= 100);
+				// Every extra shown decides the title: "BONUS!" appears only when each one's
+				// probability is 100 or more.
+				isAllBonus = isAllBonus && (extraItem[i].Probability >= 100);
 			}
 			
 			if(BonusTitle != null)
