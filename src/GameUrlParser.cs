@@ -167,7 +167,7 @@ public class GameUrlParser
 	{ 
 		
 		// get the action
-		action =  uri.Host;
+		action =  string.IsNullOrEmpty(uri.Host) ? uri.AbsolutePath : uri.Host;
 		
 		Debug.LogError(" >>> GameUrlParser->action: " + action);
 		
