@@ -145,15 +145,15 @@ public class GearDetailStatsContainer : MonoBehaviour
 			//Display any gear mods
 				if(index < gearModIds.Length && dataModel.GearMods.ContainsKey(gearModIds[index]))
 			{
-				// Counts the valid mods so the affinity label can sit in the first slot after
-				// them, e.g. two mods put it at holder 2.
-				startIndex++;
 				int gearId = gearModIds[index];
 				
 				// Event point mods appear only while their event is running, and in a single
 				// colour.
 				if (dataModel.GearMods[gearModIds[index]].Type != "eventPoints")
 				{
+					// The affinity label sits in the first slot after the last shown mod, e.g. two
+					// mods put it at holder 2.
+					startIndex = index + 1;
 					gearModsContainer.SetActive (true);
 					gmh.SetStatDetails(dataModel.GearMods[gearId], dataModel);
 					gmh.SetStatUIColor(colors[0], colors[1], colors[2]);
@@ -162,9 +162,14 @@ public class GearDetailStatsContainer : MonoBehaviour
 					    && dataModel.CurrentlyRunningEvent != null 
 					    && dataModel.CurrentlyRunningEvent.EventId == dataModel.GearMods[gearId].EventId)
 				{
+					startIndex = index + 1;
 					gearModsContainer.SetActive (true);
 					gmh.SetStatDetails(dataModel.GearMods[gearId], dataModel);
 					gmh.SetStatUIColor(colors[3], colors[3], colors[3]);
+				}
+				else
+				{
+					gmh.HideStatDetails();
 				}
 			}
 			else
@@ -173,7 +178,10 @@ public class GearDetailStatsContainer : MonoBehaviour
 			}
 		}
 		
-		affinityLabel.transform.localPosition = gearMods[startIndex].transform.localPosition;
+		if(startIndex < gearMods.Length)
+		{
+			affinityLabel.transform.localPosition = gearMods[startIndex].transform.localPosition;
+		}
 	}
 	
 	public void StartLevelUpTween(int startVal, int endVal)
