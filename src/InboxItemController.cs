@@ -82,8 +82,9 @@ public class InboxItemController : MonoBehaviour
         {
             DateLabel.text = string.Format("Received {0} days ago", ts.Days);
         }
-        // A coroutine started on each enable; Unity stops coroutines when the object is disabled,
-        // so they do not pile up.
+        // Initialize on an active row runs this again, so the previous countdown is stopped first;
+        // Unity also stops it when the row is disabled.
+        StopAllCoroutines();
         StartCoroutine(ShowExpirationDate(gift.ExpireAt));
 		ClaimButtonController.Enable(true);
 	}
