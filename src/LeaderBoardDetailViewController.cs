@@ -200,6 +200,10 @@ public class LeaderBoardDetailViewController : MonoBehaviour
 				GetFacebookAPI( "/me/friends?fields=id,installed", results => {
 					_fbFriendsBeingProcessed = false;
 
+					if ( results == null ) {
+						return;
+					}
+
 					var friends = new List<string>();
 					
 					// Loop through all friends and construct array..
@@ -508,7 +512,7 @@ public class LeaderBoardDetailViewController : MonoBehaviour
 			
 			// Past the last known entry, the offset is reduced so the view lands on the final rank
 			// instead.
-			if ( _totalEntriesOnLastCall < _currentStartRank + offset ) { // We need to snap back.
+			if ( _totalEntriesOnLastCall > 0 && _totalEntriesOnLastCall < _currentStartRank + offset ) { // We need to snap back.
 				offset = _totalEntriesOnLastCall - _currentStartRank;
 			}
 			
@@ -519,7 +523,7 @@ public class LeaderBoardDetailViewController : MonoBehaviour
 			// This check only compares the total with the new start, so in practice it never
 			// limits a backward jump. MoveTierViewRange clamps the start to 1.
 			int offset = - (FAST_BUTTON_SKIP+1 - _currentStartRank % 20);
-			if ( _totalEntriesOnLastCall < _currentStartRank + offset ) { // We need to snap back.
+			if ( _totalEntriesOnLastCall > 0 && _totalEntriesOnLastCall < _currentStartRank + offset ) { // We need to snap back.
 				offset = _totalEntriesOnLastCall - _currentStartRank;
 			}
 			
@@ -543,7 +547,7 @@ public class LeaderBoardDetailViewController : MonoBehaviour
 				}
 			}
 
-			if ( _totalEntriesOnLastCall < start ) { // We need to snap back.
+			if ( _totalEntriesOnLastCall > 0 && _totalEntriesOnLastCall < start ) { // We need to snap back.
 				offset = _totalEntriesOnLastCall - _currentStartRank;
 			}
 			
@@ -562,7 +566,7 @@ public class LeaderBoardDetailViewController : MonoBehaviour
 				start = _currentStartRank + offset;
 			}
 			
-			if ( _totalEntriesOnLastCall < start ) { // We need to snap back.
+			if ( _totalEntriesOnLastCall > 0 && _totalEntriesOnLastCall < start ) { // We need to snap back.
 				offset = _totalEntriesOnLastCall - _currentStartRank;
 			}
 			
