@@ -57,6 +57,7 @@ public abstract class MaterialTweener : MonoBehaviour
         {
 	        float now = Time.realtimeSinceStartup;
 		    float elapsedTime = now - startTime;
+		    bool inProgress = elapsedTime < Duration;
 		    // A Duration of zero gives an infinite or undefined normalized time; the tween then
 		    // ends through the else branch.
 		    float normalizedTime = elapsedTime / Duration;
@@ -68,7 +69,7 @@ public abstract class MaterialTweener : MonoBehaviour
 		    	normalizedTime = 1.0f - normalizedTime;
 		    }
 		    
-		    if (elapsedTime < Duration)
+		    if (inProgress)
 		    {
 		        Process(elapsedTime, normalizedTime);
 		    }
@@ -76,7 +77,7 @@ public abstract class MaterialTweener : MonoBehaviour
 		    {
 		        // Sets the exact final value once on the last tick, since frames rarely land on
 		        // Duration.
-		        float remain = Duration - lastTime;
+		        float remain = Duration - (lastTime - startTime);
 		        if (remain > 0)
 		        {
 		            if (playForward) {
