@@ -105,6 +105,8 @@ public class MissionEventPanelController : MonoBehaviour
     /// </summary>
     public void UpdateDetails(int eventId)
     {
+        if (_savedEventId != eventId)
+            _savedStats = null;
         _savedEventId = eventId;
         //Dont spam the server!!!
         if (RealTime.time - _lastUpdateTime < 10)
