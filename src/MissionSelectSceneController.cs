@@ -532,10 +532,13 @@ public class MissionSelectSceneController : GameSceneController<MissionSelectSce
     {
         bool isEventMap = false;
 
-        // This returns true when the id is not a key of EventMaster.
-        if (!Singleton<DataModelManager>.Instance.DataModel.EventMaster.ContainsKey(mapId))
+        // A map is an event map when an event in EventMaster is held on it.
+        foreach (EventMaster evt in Singleton<DataModelManager>.Instance.DataModel.EventMaster.Values)
         {
-            isEventMap = true;
+            if (evt.MapId == mapId)
+            {
+                isEventMap = true;
+            }
         }
 
         return isEventMap;
