@@ -284,8 +284,11 @@ public class Mover: MonoBehaviour {
 						}
 					}
 					
-					// If no other sequence shares the prefix, the list is empty. Next(0, 0) then
-					// returns 0, and indexing the empty list throws.
+					// If no other sequence shares the prefix, the current sequence is the only
+					// candidate.
+					if(randomSequenceNames.Count == 0) {
+						randomSequenceNames.Add(curMoveSequence.name);
+					}
 					nextMoveIndex = randomMove.Next(0, randomSequenceNames.Count);
 					nextMoveIndex = GetMoveSequenceIndex(randomSequenceNames[nextMoveIndex]);
 					break;
