@@ -376,7 +376,7 @@ public class PerpetualScrollView : MonoBehaviour
 		_scrollView.ResetPosition();
 		
 		_centerLocalPos = gameObject.transform.localPosition;
-		_centerWorldPos = gameObject.transform.TransformPoint(_centerLocalPos);
+		_centerWorldPos = gameObject.transform.position;
 		
 		// Example: a 600-high panel with 80-high rows and zero offset puts the first row center at
 		// 260 above center, so its top edge meets the panel top.
