@@ -6,11 +6,11 @@ using System.Collections.Generic;
 /// </summary>
 public class PersistentMessageHandler : MonoBehaviour
 {
-    List<string> messages;
+    List<string> messages = new List<string>();
     
     public void Awake()
     {
-        messages = new List<string>();
+        if (messages == null) messages = new List<string>();
     }
 
     public void Clear()
@@ -20,7 +20,7 @@ public class PersistentMessageHandler : MonoBehaviour
 
     public void SendPersistentMessage(string message)
     {
-        // The null check covers sends that arrive before Awake.
+        // The list exists before Awake, so a send that arrives first is kept.
         if (messages != null && !messages.Contains(message))
         {
             messages.Add(message);
