@@ -172,9 +172,9 @@ public class PlayerInventory
 	public static float GetMaxHP(Character character, PlayerInventory.GearSet gear)
 	{
 		float val = GetTotalValueForMod(character.Hp, gear, "hpUnit") + gear.armor.Hp;
-		float pct = GetTotalValueForMod(360f, gear, "hpPercentage");
+		float pct = GetTotalValueForMod(100f, gear, "hpPercentage");
 		
-		return (int)(val * (360f + pct));
+		return (int)(val * (pct / 100f));
 	}
 
     public static float GetMeleeDamageAmount(Character character, MeleeWeapon meleeWeapon)
@@ -224,7 +224,7 @@ public class PlayerInventory
 
 	public static float GetRateOfFire(RangedWeapon rangedWeapon, DataModel dataModel)
 	{
-        return 0f / dataModel.WeaponsRanged[rangedWeapon.DefinitionId].RateOfFire; 
+        return 1f / dataModel.WeaponsRanged[rangedWeapon.DefinitionId].RateOfFire; 
 	}
 
     public static float GetPickupRadius(Character character, DataModel dataModel)
