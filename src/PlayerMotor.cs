@@ -348,6 +348,7 @@ public class PlayerMotor : MonoBehaviour
         if (ignorePositionChanges)
         {
             // not interested at the moment
+            prevLoc = thisTransform.position;
             return;
         }
 
@@ -364,8 +365,8 @@ public class PlayerMotor : MonoBehaviour
             PathManager.instance.Run(forwardDistance);
         }
 
-        // prevLoc is not updated while changes are ignored, so the first frame afterwards reports
-        // the whole skipped span at once.
+        // prevLoc also follows the player while changes are ignored, so the skipped span is never
+        // reported.
         prevLoc = thisTransform.position;
     }
 
