@@ -39,6 +39,7 @@ public class PressToPlayWidget : MonoBehaviour
         sideWidget.depth = widget.depth;
         foreach (UIWidget childWidget in sideChildWidgets)
         {
+            if (childWidget == sideWidget) continue;
             childWidget.depth += depthOffset;
         }
     }
