@@ -175,10 +175,12 @@ public class Projectile : MonoBehaviour, ICacheable {
 			// Any actor that is not an Enemy is treated as the player.
 			if (targetObject is Enemy) {
 				Battle.AttackEnemy(targetObject as Enemy, damage);
-			} else {
+			} else if (targetObject != null) {
 				Battle.AttackPlayer(damage);
 			}
-			targetObject.PlayDamgeSfx(damage.impactSfx);
+			if (targetObject != null) {
+				targetObject.PlayDamgeSfx(damage.impactSfx);
+			}
 			// Instant hits already played their effects in Fire.
 			if (instantHitChance == 0f) {
 				PlayImpactEffects(collisionPoint, targetObject);
