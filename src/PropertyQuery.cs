@@ -22,8 +22,9 @@ public static class PropertyQuery
 			FieldInfo field = type.GetField(part);
 			if (field != null)
 			{
-				// A field match returns at once, so any path parts after a field are ignored.
-				return field.GetValue(obj);			
+				// A field match takes the field value and carries on with the next path part.
+				obj = field.GetValue(obj);
+				continue;
 			}
 	
 			PropertyInfo info = type.GetProperty(part);
@@ -94,8 +95,8 @@ public static class PropertyQuery
 				
 				if(index != null){
 					if(obj is Array) obj = ((Array)obj).GetValue (indInt);
-					else if(info != null) obj = info.GetValue (obj, new object [] {indInt});
 					else if(obj is IList) obj = ((IList)obj) [indInt];
+					else if(info != null) obj = info.GetValue (obj, new object [] {indInt});
 					else { Debug.LogError ("SetPropValue: Could not cast '" + toset + "' to IList"); return; }
 				}
 			} else {
@@ -108,8 +109,8 @@ public static class PropertyQuery
 					}
 
 					if(obj is Array) ((Array)obj).SetValue(val, indInt);
-					else if(info != null) info.SetValue (obj, val, new object []{indInt});
 					else if(obj is IList) ((IList)obj) [indInt] = val;
+					else if(info != null) info.SetValue (obj, val, new object []{indInt});
 					else { Debug.LogError ("SetPropValue: Could not cast '" + toset + "' to IList"); return; }
 
 				}else if(info != null){
