@@ -46,7 +46,7 @@ public class LeaderboardFriendButton : MonoBehaviour {
 		DestroyTexture ();
 		www = new WWW( url );
 		yield return www;
-		_texture = www.texture;
+		_texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
 		
 		if ( _texture != null ) {
 			_iconTexture.mainTexture = _texture;

@@ -40,7 +40,7 @@ public class LeaderboardYouButton : MonoBehaviour {
 			DestroyTexture ();
 			www = new WWW( url );
 			yield return www;
-			_texture = www.texture;
+			_texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
 			
 			if ( _texture != null ) {
 				_userThumbnailTexture.mainTexture = _texture;

@@ -129,13 +129,13 @@ public class PromoPopupController : PopupController
     }
 
     /// <summary>
-    /// The loading icon stays visible if the download returns no texture.
+    /// The loading icon stays visible if the download fails or returns no texture.
     /// </summary>
     IEnumerator ShowImage(string url)
     {
         WWW www = new WWW(url);
         yield return www;
-        if (www.texture != null)
+        if (string.IsNullOrEmpty(www.error) && www.texture != null)
         {
             loadingIcon.gameObject.SetActive(false);
             bigImage.GetComponentInChildren<UITexture>().mainTexture = www.texture;

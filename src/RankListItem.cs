@@ -112,7 +112,7 @@ public class RankListItem : PerpetualScrollViewItem
 			
 			yield return www;
 			
-			_texture = www.texture;
+			_texture = string.IsNullOrEmpty(www.error) ? www.texture : null;
 			
 			if(_texture != null)
 			{
