@@ -60,7 +60,12 @@ public class RateOfFireSpecial : MonoBehaviour
 
     public bool StopFiring()
     {
-        // If called before any Fire, originalROF is still -1 and that value is written back.
+        // Only a running burst can be stopped; originalROF then holds the rate saved by Fire.
+        if (!shooting)
+        {
+            return false;
+        }
+
         shootBehavior.fireRate = originalROF;
 
         PlayerController.instance.StopShooting();
