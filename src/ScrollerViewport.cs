@@ -76,7 +76,7 @@ public class ScrollerViewport : MonoBehaviour
 				viewport.x = 0;
 			}
 			if (viewport.y < 0) {
-				offscreenPositionFix.y += Screen.height*.5f*viewport.y;
+				offscreenPositionFix.y -= Screen.height*.5f*viewport.y;
 				viewport.height += viewport.y;
 				viewport.y = 0;
 			}
