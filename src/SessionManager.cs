@@ -309,6 +309,10 @@ public class SessionManager : Singleton<SessionManager>
 
             dataModelDone = true;
 
+            if (connectError) {
+                yield break;
+            }
+
             SceneTransitionManager.PushToScene(SceneRegistry.Scene.Login, null, true);
         }
 
