@@ -37,7 +37,8 @@ public class StoreBuyController : MonoBehaviour
         if (storeItem.SetId == boostStoreId && StoreHelper.CheckItemOwn(storeItem.Id))
         {
             // The owned message looks up the AscBonus tag by SKU and falls back to a default text.
-            ThriftDataModel.StoreItemTagText tagText = Singleton<DataModelManager>.Instance.DataModel.AscBonus[storeItem.SKU];
+            ThriftDataModel.StoreItemTagText tagText;
+            Singleton<DataModelManager>.Instance.DataModel.AscBonus.TryGetValue(storeItem.SKU, out tagText);
             string message; 
             if (tagText != null) {
                 message = tagText.Text;
