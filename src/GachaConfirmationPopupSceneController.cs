@@ -221,14 +221,21 @@ public class GachaConfirmationPopupSceneController : ConfirmationPopupSceneContr
 	
 	private void MobageBalanceUpdatedHandler(int newBalance)
 	{
+		if(model.CurrencyId != 0)
+		{
+			return;
+		}
 		model.Balance = newBalance;
 		UpdateUI();
 	}
 	
 	private void UserProfileUpdatedHandler(UserProfile newUserProfile)
 	{
-		string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
-		model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+		if(model.CurrencyId != 0)
+		{
+			string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
+			model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+		}
 		UpdateUI();
 	}
 	

@@ -162,6 +162,10 @@ public class StoreConfirmationPopupSceneController : ConfirmationPopupSceneContr
 
     void MobageBalanceUpdatedHandler(int newBalance)
     {
+        if (model.CurrencyId != 0)
+        {
+            return;
+        }
         model.Balance = newBalance;
         UpdateUI();
     }
@@ -169,8 +173,11 @@ public class StoreConfirmationPopupSceneController : ConfirmationPopupSceneContr
     void UserProfileUpdatedHandler(global::ThriftProtocol.UserProfile newUserProfile)
     {
         // The balance is read by the currency item's name from the updated profile.
-        string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
-        model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+        if (model.CurrencyId != 0)
+        {
+            string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
+            model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+        }
         UpdateUI();
 
         RestartCountdownTimer();
