@@ -9,8 +9,8 @@ public class TouchBaseControl : MonoBehaviour {
 	public DpadManager dpad;
 
 	/// <summary>
-	/// Hold times only ever grow; they are never reset on release, so a later hold in the same
-	/// direction starts at full speed.
+	/// Hold times grow while a direction is held and are reset on release, so a later hold in the
+	/// same direction ramps up again.
 	/// </summary>
 	private float leftHoldTime = 0;
 	private float rightHoldTime = 0;
@@ -44,10 +44,8 @@ public class TouchBaseControl : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Reads the tracked touch only when its index is at least the last touch index; with
-		// buttonTouchId at -1 this only passes when no touch is tracked and it then calls
-		// GetTouch(-1).
-		if(Input.touchCount > 0 && buttonTouchId >= Input.touchCount - 1) {
+		// Reads the tracked touch only when its index lies within the current touches.
+		if(buttonTouchId >= 0 && buttonTouchId < Input.touchCount) {
 			Touch myTouch = Input.GetTouch (buttonTouchId);
 			currentTouchPhase = myTouch.phase;
 			Vector3 touchPos = uiCamera.ScreenToWorldPoint(new Vector3(myTouch.position.x, myTouch.position.y, 0));
@@ -84,6 +82,8 @@ public class TouchBaseControl : MonoBehaviour {
 			case TouchPhase.Ended:
 				isRightButtonHold = false;
 				isLeftButtonHold = false;
+				leftHoldTime = 0;
+				rightHoldTime = 0;
 				buttonHold = false;
 				// Remembers the finished touch index so other code can tell which touch just
 				// ended.
