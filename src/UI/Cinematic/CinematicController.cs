@@ -171,7 +171,11 @@ namespace UI.Cinematic
         /// </summary>
         public void Reset()
         {
-            _backgroundTexture.enabled = false;
+            if (_backgroundTexture != null)
+            {
+                _backgroundTexture.enabled = false;
+            }
+
             _index = NullIndex;
 
             foreach (var panel in _panels)
@@ -191,7 +195,11 @@ namespace UI.Cinematic
             // end never invokes the earlier onComplete.
             OnCompleteCallback = onComplete;
             IsPlaying = play;
-            _backgroundTexture.enabled = IsPlaying;
+
+            if (_backgroundTexture != null)
+            {
+                _backgroundTexture.enabled = IsPlaying;
+            }
 
             if (IsPlaying)
             {
