@@ -34,6 +34,8 @@ namespace UI.Cinematic
 
         private UIPanel _uiPanel;
 
+        private bool _fadingOut;
+
         public bool IsPlaying { get; protected set; }
 
         public float PlayTime { get; protected set; }
@@ -59,6 +61,7 @@ namespace UI.Cinematic
         {
             // Cancels any fade in progress before switching state.
             StopAllCoroutines();
+            _fadingOut = false;
             OnCompleteCallback = onComplete;
             IsPlaying = play;
             PlayTime = 0f;
@@ -176,8 +179,9 @@ namespace UI.Cinematic
                         // while this one is still visible.
                         OnComplete();
                     }
-                    else
+                    else if (!_fadingOut)
                     {
+                        _fadingOut = true;
                         FadeOut();
                     }
                 }
