@@ -44,8 +44,8 @@ public class UISceneAudioController : MonoBehaviour
     {
         if (clip != null)
         {
-            // Clears the loop flag so a one-shot doesn't inherit looping from an earlier PlayLoop.
-            GeneralAudio.loop = false;
+            // Clears the loop flag only when nothing is playing, so a running PlayLoop clip keeps looping.
+            if (!GeneralAudio.isPlaying) GeneralAudio.loop = false;
             GeneralAudio.PlayOneShot(clip);
         }
     }
