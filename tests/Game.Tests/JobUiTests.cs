@@ -218,6 +218,8 @@ namespace Game.Tests {
 				Assert.False(WebView.URLOverridden);
 				Assert.Equal(1, PopupManager.PopupCount);
 
+				// A link in the form the page's script writes, scheme:action?parameters, names its action as well.
+				Assert.Equal("navigateto", new GameUrlParser("tf4:navigateto?destination=Mission").GetAction());
 				WebView.URLObserver.SendMessage(WebView.URLObserverMethod, "tf4://navigateto?destination=Mission&destinationtype=scene&missionid=1005");
 				Assert.True(WebView.URLOverridden);
 				Assert.Equal(0, PopupManager.PopupCount);

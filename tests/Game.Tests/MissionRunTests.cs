@@ -280,6 +280,10 @@ namespace Game.Tests {
 				Assert.Equal(50f, missions.Timer.TimeRemaining, 0);
 				UIController hud = PlayerController.instance.uiController;
 				Assert.Equal("5", hud.objectiveManager.objectiveTotal.text);
+				// With no gear mods: the character's and the armor's health, and one shot per 1 / rate of fire seconds.
+				PlayerController player = PlayerController.instance;
+				Assert.Equal(player.activeCharacter.Hp + player.currentGear.armor.Hp, player.maxHP);
+				Assert.Equal(1f / (float)Singleton<DataModelManager>.Instance.DataModel.WeaponsRanged[player.currentGear.rangedWeapon.DefinitionId].RateOfFire, player.ShootBehavior.fireRate);
 				Enemy[] enemies = EnemySpawner.instance.GetComponentsInChildren<Enemy>(true);
 				Assert.Equal(2, enemies.Length);
 
@@ -517,6 +521,34 @@ namespace Game.Tests {
 			Assert.False(messages.CheckMessage("JUMP_TAUGHT", false));
 		}
 
+		[Fact]
+		public void AScriptWaitingForAMessageLoopsUntilItComesThenTakesTheMessagePathAndASendBeforeTheHandlerWokeIsKept() {
+			GameObject scripts = new GameObject("Tutorial");
+			scripts.SetActive(false);
+			scripts.AddComponent<SendPersistentMessage>().message = "READY";
+			PersistentMessageHandler messages = scripts.AddComponent<PersistentMessageHandler>();
+			FSM.StateMachine flow = Child<FSM.StateMachine>(scripts.transform, "Flow");
+			FSM.EmptyState wait = Node<FSM.EmptyState>(flow.transform, "Wait");
+			FSM.PersistentMessageTransition heard = wait.gameObject.AddComponent<FSM.PersistentMessageTransition>();
+			heard.message = "JUMP_TAUGHT";
+			FSM.EmptyState hide = Node<FSM.EmptyState>(flow.transform, "Hide");
+			heard.nextState = hide;
+			heard.nextStateNoMessage = Node<FSM.EmptyState>(flow.transform, "Again");
+			FSM.TimedTransition back = heard.nextStateNoMessage.gameObject.AddComponent<FSM.TimedTransition>();
+			back.waitTime = 0.2f;
+			back.nextState = wait;
+			flow.startState = wait;
+			flow.runOnStart = true;
+			scripts.SetActive(true);
+			Assert.True(messages.CheckMessage("READY", false));
+
+			Run(0.5f);
+			Assert.False(hide.gameObject.activeSelf);
+			messages.SendPersistentMessage("JUMP_TAUGHT");
+			Run(0.5f);
+			Assert.True(hide.gameObject.activeSelf);
+		}
+
 		// ---- C3 player specials and input overrides
 
 		[Fact]
@@ -600,6 +632,16 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void AFlyerWhoseShotDownSequenceIsLeftEmptyTakesItsHitsAtOnce() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config() };
+			EnemyFlyer flyer = Spawn<EnemyFlyer>("Flyer", 100, new GameObject("audio").AddComponent<EnemyAudio>());
+			flyer.GetComponent<EnemyAnimationController>().botAnimator = Child<Animator>(flyer.transform, "model");
+			flyer.shotDownMoveSequence = "";
+			flyer.TakeDamage(new AttackInfo { damageAmount = 30f });
+			Assert.Equal(70f, flyer.GetCurrentHP());
+		}
+
+		[Fact]
 		public void EachNewEnemyOfTheMissionLogsTheMemoryItsLoadTook() {
 			using (Loopback game = new Loopback()) {
 				MissionManager missions = Singleton<MissionManager>.Instance;
@@ -664,6 +706,14 @@ namespace Game.Tests {
 			float z = enemy.transform.position.z;
 			Run(1f);
 			Assert.Equal(z + 30f, enemy.transform.position.z, 0);
+
+			// A sequence that picks a random next one of its family, with no other in the family, runs again.
+			mover.AddMovementSequence(new MoveSequence { name = "Circle", boundryBehavior = BoundryBehavior.NextRandom, moveActions = new List<MoveAction> {
+				new MoveAction { duration = 0.5f, zPosition = new TranslationAction { relativeTo = Relation.Speed, value = 10f } } } });
+			mover.Go(mover.GetMoveSequenceIndex("Circle"));
+			z = enemy.transform.position.z;
+			Run(1.5f);
+			Assert.Equal(z + 15f, enemy.transform.position.z, 0);
 		}
 	}
 }

@@ -224,6 +224,7 @@ namespace Game.Tests {
 			Fill(screen.gearButtonPrefab.rarity);
 			Fill(screen);
 			screen.gearStats.gearMods = new[] { Fill(Child<GearDetailModHolder>(root)) };
+			screen.gearStats.colors = new Color[4];
 			Fill(Fill(screen.gearStats).rarity);
 			root.SetActive(true);
 			return screen;
@@ -245,6 +246,11 @@ namespace Game.Tests {
 					Done("upgrade", cb => InventoryHelpers.UpgradeGear(new UpgradeGearRequest { ItemId = upgrade.Value, ItemType = upgrade.Key }, 150, cb));
 				}
 
+				// Every piece carries one mod, as many as the screen has holders.
+				Model.GearMods[9] = new ThriftDataModel.GearMod { Name = "Health", Type = "hpUnit", Amount = 5 };
+				foreach (ThriftDataModel.WeaponMelee w in Model.WeaponsMelee.Values) w.GearMod1 = 9;
+				foreach (ThriftDataModel.WeaponRanged w in Model.WeaponsRanged.Values) w.GearMod1 = 9;
+				foreach (ThriftDataModel.Armor a in Model.Armor.Values) a.GearMod1 = 9;
 				CharacterTurntableController turntable = MenuTurntable();
 				GearDetailSceneController screen = null;
 				BuildScenes(new Dictionary<Scene, Action> { { Scene.GearDetail, () => screen = GearScreen(turntable) } });
@@ -259,6 +265,8 @@ namespace Game.Tests {
 					RunUntil(() => screen != null && screen.gearTable.transform.childCount == 4 && !UICamera.IsBlockingInput(), "gear list");
 					Assert.Equal(new[] { "2/2", "2/1", "1/1", "1/1" },
 						screen.gearTable.GetComponentsInChildren<GearScrollButtonController>().Select(button => kind.Value(button.gearInstanceId)).ToArray());
+					Assert.Equal(new[] { "Health", "+5" }, new[] { screen.gearStats.gearMods[0].statName.text, screen.gearStats.gearMods[0].statValue.text });
+					Assert.False(screen.characterSpecificHolder.activeSelf);
 				}
 			}
 		}
@@ -317,6 +325,9 @@ namespace Game.Tests {
 		public void TheEnergonPopupOffersARefillToBuyAndOnceOneIsOwnedUsesIt() {
 			using (Loopback game = new Loopback()) {
 				Done("energon spent", cb => new ClientInventory().ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energon", Amount = 3 }, cb));
+				// A refill the server does not hold is refused, and the caller still gets its answer.
+				Done("refill refused", cb => InventoryHelpers.ConsumeCurrency(new ConsumeCurrencyRequest { CurrencyName = "energonFull", Amount = 1 }, cb));
+				PopupManager.HideAllPopups();
 				// What the character prep screen shows for a mission that needs all ten.
 				PopupManager.Show(new EnergonRechargePopupModel(10f));
 				GameObject root = new GameObject("EnergonRechargePopup");
@@ -431,6 +442,12 @@ namespace Game.Tests {
 				StandardPopupDataModel owned = Assert.IsType<StandardPopupDataModel>(PopupManager.CurrentPopupDM);
 				Assert.Equal(new[] { "Already purchased!", "Infinite Energon is already yours." }, new[] { owned.title, owned.message });
 				Assert.Equal(calls, game.Server.Calls.Count);
+
+				// Without a tag text for the item, the popup says so in its own words.
+				PopupManager.Hide(owned);
+				Model.AscBonus.Clear();
+				store.OnBuy();
+				Assert.Equal("You already own this item.", Assert.IsType<StandardPopupDataModel>(PopupManager.CurrentPopupDM).message);
 			}
 		}
 
@@ -704,6 +721,11 @@ namespace Game.Tests {
 				Assert.Equal(new[] { "1.", "Stand-in Player", "42", "LeaderBoard_List_Selected" }, new[] { Field<UILabel>(me(), "_rankLabel").text,
 					Field<UILabel>(me(), "_userNameLabel").text, Field<UILabel>(me(), "_totalPointsLabel").text, Field<UISprite>(me(), "_backgroundSprite").spriteName });
 				Assert.Equal("TIER 1 1 - 10", tier());
+				// The next page from the player's row, before any count of entries has come, is the second tier.
+				popup.detailView.OnRight();
+				RunUntil(() => tier() == "TIER 2 11 - 100", "next page");
+				popup.detailView.OnLeft();
+				RunUntil(() => tier() == "TIER 1 1 - 10", "previous page");
 
 				// The second tier chosen in the tier list, then "you" back to the player's.
 				Assert.Equal(new[] { "1 - 10", "11 - 100" }, tiers().Select(t => Field<UILabel>(t, "_rangeLabel").text));

@@ -201,6 +201,10 @@ namespace Game.Tests {
 				Assert.Equal(game.Server.DataModelHash, Model.Md5Hash);
 				Assert.Contains("/DataModel/" + version + ".bin", game.Server.Calls);
 				Assert.Equal(2, game.Server.Calls.Count(c => c == "/Sync/UserProfile"));
+
+				// A download that does not decode as a data model keeps the model and still calls back.
+				Done("undecodable model", cb => Singleton<DataModelManager>.Instance.DownloadAndUpdateDataModel(game.Server.Url + "/Bundles/none", null, null, cb));
+				Assert.Equal(version, Model.Version);
 			}
 		}
 
