@@ -221,14 +221,21 @@ public class GachaConfirmationPopupSceneController : ConfirmationPopupSceneContr
 	
 	private void MobageBalanceUpdatedHandler(int newBalance)
 	{
+		if(model.CurrencyId != 0)
+		{
+			return;
+		}
 		model.Balance = newBalance;
 		UpdateUI();
 	}
 	
 	private void UserProfileUpdatedHandler(UserProfile newUserProfile)
 	{
-		string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
-		model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+		if(model.CurrencyId != 0)
+		{
+			string currencyName = Singleton<DataModelManager>.Instance.DataModel.Items[model.CurrencyId].Name;
+			model.Balance = newUserProfile.GetCurrencyCount(currencyName);
+		}
 		UpdateUI();
 	}
 	
@@ -405,9 +412,9 @@ public class GachaConfirmationPopupSceneController : ConfirmationPopupSceneContr
 					itemLabel.text = "x" + extraItem[i].Quantity;
 				}
 				
-				// Only the last extra shown decides the title: "BONUS!" appears when its
-				// probability is 100 or more, whatever the earlier ones are.
-				isAllBonus = (extraItem[i].Probability >= 100);
+				// Every extra shown decides the title: "BONUS!" appears only when each one's
+				// probability is 100 or more.
+				isAllBonus = isAllBonus && (extraItem[i].Probability >= 100);
 			}
 			
 			if(BonusTitle != null)

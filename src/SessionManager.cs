@@ -309,6 +309,10 @@ public class SessionManager : Singleton<SessionManager>
 
             dataModelDone = true;
 
+            if (connectError) {
+                yield break;
+            }
+
             SceneTransitionManager.PushToScene(SceneRegistry.Scene.Login, null, true);
         }
 
@@ -498,7 +502,16 @@ public class SessionManager : Singleton<SessionManager>
         TProtocol protocol = new TCompactProtocol(transport);
 
         var dm = new ThriftDataModel.DataModel();
-        dm.Read(protocol);
+        try
+        {
+            dm.Read(protocol);
+        }
+        catch (Exception e)
+        {
+            Log.Error("DataModel decode error:" + e.Message);
+            connectError = true;
+            yield break;
+        }
         dm.Md5Hash = dataModelHash;
 
         // The model is published only after Read returns; a parse exception leaves any earlier
