@@ -72,7 +72,7 @@ public class CrossPromotionHelper {
 			// does not fill out properly because of the post mission interstitial
 			
 			if (Singleton<UserProfileManager>.Instance.UserProfile.
-				StarsEarnedForMission(9999) != 0)
+				StarsEarnedForMission(Constants.tutMissionId) != 0)
 			{
                 ShowInterstitial(false);
 			}
@@ -108,7 +108,7 @@ public class CrossPromotionHelper {
 		
 		if (successful)
 		{
-			if (missionID == 9999) 			// tutorial
+			if (missionID == Constants.tutMissionId) 			// tutorial
 			{
 				placement = "Placement 5";
 			}

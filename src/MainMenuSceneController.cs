@@ -81,7 +81,7 @@ public class MainMenuSceneController : GameSceneController<MainMenuSceneModel>
         yield return StartCoroutine (UserProfileManager.Instance.WaitForUserProfile());
         // Mission 9999 is the tutorial mission; zero stars on it means the player has never
         // finished it, so the tutorial popup replaces all event, offer and news popups.
-        if (UserProfileManager.Instance.UserProfile.StarsEarnedForMission(9999) == 0)
+        if (UserProfileManager.Instance.UserProfile.StarsEarnedForMission(Constants.tutMissionId) == 0)
         {
             // Marking first run here also suppresses the news popup and its interstitial on later
             // visits in this session, since that branch checks IsFirstRun.
@@ -118,7 +118,7 @@ public class MainMenuSceneController : GameSceneController<MainMenuSceneModel>
                     // pushed either way.
                     if (model != null)
                     {
-                        MissionManager.Instance.InitMission(9999);
+                        MissionManager.Instance.InitMission(Constants.tutMissionId);
                     }
                     MinigameSceneModel mm = new MinigameSceneModel();
                     SceneTransitionManager.PushToScene(SceneRegistry.Scene.Minigame, mm, true);

@@ -17,7 +17,7 @@ public class RateUsPopupHelper {
 
 		
         // Shown only after mission 10 (1010) has earned stars.
-        if (Singleton<UserProfileManager>.Instance.UserProfile.StarsEarnedForMission(1010) > 0)
+        if (Singleton<UserProfileManager>.Instance.UserProfile.StarsEarnedForMission(Constants.rateAfterMissionId) > 0)
         {
 		 	// Set that the popup was shown
 		    PlayerPrefs.SetInt(Constants.PlayerPrefKeys.RateUsPopupShown, 1);
