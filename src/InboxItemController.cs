@@ -129,34 +129,34 @@ public class InboxItemController : MonoBehaviour
 		switch(gift.ItemType)
 		{
 			case ThriftProtocol.ItemType.Armor:
-				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count >= 50)
+				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count >= Constants.inventoryLimit)
 				{
 					//trigger popup
 					string what = "In order to claim this item, you must sell 1 or more Tech items.";
 					string count = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count.ToString();
-					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + 50.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
+					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + Constants.inventoryLimit.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
 					PopupManager.Show(d);
 					return;
 				}
 				break;
 			case ThriftProtocol.ItemType.MeleeWeapon:
-				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count >= 50)
+				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count >= Constants.inventoryLimit)
 				{
 					//trigger popup
 					string what = "In order to claim this item, you must sell 1 or more Melee items.";
 					string count = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count.ToString();
-					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + 50.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
+					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + Constants.inventoryLimit.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
 					PopupManager.Show(d);
 					return;
 				}
 				break;
 			case ThriftProtocol.ItemType.RangedWeapon:
-				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count >= 50)
+				if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count >= Constants.inventoryLimit)
 				{
 					//trigger popup
 					string what = "In order to claim this item, you must sell 1 or more Ranged items.";
 					string count = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count.ToString();
-					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + 50.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
+					StandardPopupDataModel d = StandardPopupDataModel.Ok("Inventory Full\n(" + count + "/" + Constants.inventoryLimit.ToString() + ")", what, StandardPopupDataModel.StandarPopupType.Normal);
 					PopupManager.Show(d);
 					return;
 				}

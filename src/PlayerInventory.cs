@@ -669,8 +669,8 @@ public class PlayerInventory
 
 	/// <summary>
 	/// Armor, ranged and melee are checked in that order, and only the first full category is
-	/// reported. The limit of 50 appears in the message, the three checks and the popup title, so
-	/// all of them must change together.
+	/// reported. The limit, Constants.inventoryLimit (50), appears in the message, the three checks
+	/// and the popup title.
 	/// </summary>
 	public static bool IsInventoryFull(bool showPopup = true)
 	{
@@ -680,21 +680,21 @@ public class PlayerInventory
 		string itemCount = string.Empty;
 
 		infoBuilder.Append("You have reached a limit of ");
-		infoBuilder.Append(50);
+		infoBuilder.Append(Constants.inventoryLimit);
 		infoBuilder.Append(" ");
-		if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count >= 50)
+		if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count >= Constants.inventoryLimit)
 		{
 			itemName = "Tech";
 			itemCount = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.ArmorMap.Count.ToString();
 			inventoryFull = true;
 		}
-		else if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count >= 50)
+		else if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count >= Constants.inventoryLimit)
 		{
 			itemName = "Ranged Weapon";
 			itemCount = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.RangedWeaponMap.Count.ToString();
 			inventoryFull = true;
 		}
-		else if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count >= 50)
+		else if(Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count >= Constants.inventoryLimit)
 		{
 			itemName = "Melee Weapon";
 			itemCount = Singleton<UserProfileManager>.Instance.UserProfile.Inventory.MeleeWeaponMap.Count.ToString();
@@ -712,7 +712,7 @@ public class PlayerInventory
 		if(inventoryFull && showPopup)
 		{
 			StandardPopupDataModel dataModel = StandardPopupDataModel.Ok("Inventory Full\n(" + itemCount + "/" +
-            50.ToString() +")", infoBuilder.ToString(), StandardPopupDataModel.StandarPopupType.Normal);
+            Constants.inventoryLimit.ToString() +")", infoBuilder.ToString(), StandardPopupDataModel.StandarPopupType.Normal);
 			PopupManager.Show(dataModel);
 		}
 
