@@ -32,7 +32,7 @@ public class CameraDeathblow : CameraModeInterface
         // Fixed step is scaled with time so physics keeps the same number of steps per scaled
         // second. Example: factor 0.1 gives a step of 0.002.
         Time.timeScale = slowMoFactor;
-        Time.fixedDeltaTime = 0.02f * slowMoFactor;
+        Time.fixedDeltaTime = Constants.defaultPhysicsTick * slowMoFactor;
 
         // The target and player positions are taken again on the first frame that has a target,
         // not at mode entry.
@@ -45,7 +45,7 @@ public class CameraDeathblow : CameraModeInterface
 
         Time.timeScale = 1.0f;
         // Restores the 0.02 step assumed by OnEnterMode; both must change together.
-        Time.fixedDeltaTime = 0.02f;
+        Time.fixedDeltaTime = Constants.defaultPhysicsTick;
     }
 
     public override CameraState ComponentLateUpdate(CameraState currentState)

@@ -21,7 +21,7 @@ public class CameraHighlight : CameraModeInterface
     public override void OnEnterMode(Vector3 lastPos)
     {
         Time.timeScale = slowMoFactor;
-        Time.fixedDeltaTime = 0.02f * slowMoFactor;
+        Time.fixedDeltaTime = Constants.defaultPhysicsTick * slowMoFactor;
 
         bNeedsReinit = true;
     }
@@ -31,7 +31,7 @@ public class CameraHighlight : CameraModeInterface
         currTargetTime = 0f;
 
         Time.timeScale = 1.0f;
-        Time.fixedDeltaTime = 0.02f;
+        Time.fixedDeltaTime = Constants.defaultPhysicsTick;
     }
 
     public override CameraState ComponentLateUpdate(CameraState currentState)
