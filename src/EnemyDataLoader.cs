@@ -25,9 +25,14 @@ public class EnemyDataLoader : MonoBehaviour
 			transition.LoadEnemyData(def);
 		}
 
-		EnemyDataHandler[] handlers = GetComponentsInChildren<EnemyDataHandler>(true);
-		foreach (EnemyDataHandler handler in handlers)
+		// The alt and Ltv timeout transitions implement the handler interface alone.
+		IEnemyDataHandler[] handlers = GetComponentsInChildren<IEnemyDataHandler>(true);
+		foreach (IEnemyDataHandler handler in handlers)
 		{
+			if (handler is EnemyDataTransition)
+			{
+				continue;
+			}
 			Debug.Log("Sending data to handler");
 			handler.LoadEnemyData(def);
 		}

@@ -11,7 +11,7 @@ public class EnemyTuningByComponentName : EnemyTuningBase
     public string targetProperty;
 
     /// <summary>
-    /// Runs in Awake, so the tuning data must already be parsed at that point.
+    /// Runs in Awake; the tuning data is parsed at the first lookup if its Start has not run yet.
     /// </summary>
     public void Awake()
     {

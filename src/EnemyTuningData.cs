@@ -29,8 +29,8 @@ public class EnemyTuningData : MonoBehaviour
 
     #region MonoBehaviour methods
     /// <summary>
-    /// Parsing starts in Start. Lookups made by Awake of other components run earlier and would
-    /// find the dictionary still null.
+    /// Parsing starts in Start, or at the first lookup when another component's Awake looks a
+    /// key up earlier.
     /// </summary>
     void Start()
     {
@@ -95,6 +95,11 @@ public class EnemyTuningData : MonoBehaviour
     /// </summary>
     public string GetTuningValueForKey(string key)
     {
+        if (parsedTuningData == null)
+        {
+            // A lookup from another component's Awake comes before Start: parse the table now.
+            WaitForGameDataLoaded().MoveNext();
+        }
         string      prefixedKey = keyPrefix + key;
         if (parsedTuningData.ContainsKey(prefixedKey))
         {

@@ -642,6 +642,31 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void AnEnemysBehaviourTakesItsTuningAsItWakesAndItsDataTimeoutsWaitForItsData() {
+			Singleton<DataModelManager>.Instance.DataModel = new DataModel { Config = new Config(), EnemyTuning =
+				new Dictionary<string, Dictionary<string, string>> { { "flyer", new Dictionary<string, string> { { "speed", "12" } } } } };
+			GameObject go = new GameObject("Flyer(Clone)");
+			go.SetActive(false);
+			Enemy enemy = Body<Enemy>(go);
+			go.AddComponent<EnemyTuningData>().tuningId = "flyer";
+			EnemyDataLoader behavior = Child<EnemyDataLoader>(go.transform, "behavior");
+			EnemyTuningByComponentName tuning = Child<EnemyTuningByComponentName>(behavior.transform, "tuning");
+			tuning.tuningKey = "speed";
+			tuning.componentName = "Motor";
+			tuning.targetProperty = "flyingSpeed";
+			EnemyDataAltTimeoutTransition timeout = Child<EnemyDataAltTimeoutTransition>(behavior.transform, "wait");
+			timeout.nextState = Child<FSM.State>(behavior.transform, "fly");
+
+			// The tuning is looked up in Awake, before the tuning data's Start.
+			go.SetActive(true);
+			Assert.Equal(12f, go.GetComponent<Motor>().FlyingSpeed());
+			Assert.False(timeout.IsReady());
+			enemy.Initialize(new GameObject("Flyer"), 7, new ThriftDataModel.Enemy { Hp = 50 }, null, null, null);
+			enemy.StartBehaviorFSM();
+			Assert.True(timeout.IsReady());
+		}
+
+		[Fact]
 		public void EachNewEnemyOfTheMissionLogsTheMemoryItsLoadTook() {
 			using (Loopback game = new Loopback()) {
 				MissionManager missions = Singleton<MissionManager>.Instance;
